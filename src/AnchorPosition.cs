@@ -1,0 +1,10 @@
+/// <summary>
+/// Corner choices for anchoring.
+/// </summary>
+public enum AnchorPosition
+{
+	TopLeft,
+	TopRight,
+	BottomLeft,
+	BottomRight
+}

@@ -1,0 +1,90 @@
+using System;
+using StagePresentation.Behaviours;
+using UnityEngine;
+using StagePresentation;
+
+namespace Behaviours
+{
+	public class ShowRootWithMenuBarDismissBehaviour : AbstractShowRootBehaviour<ShowRootWithMenuBarDismissBehaviour>
+	{
+		public event EventHandler<System.EventArgs> ReadyToDismiss;
+
+		public event EventHandler<System.EventArgs> ReplayTutorials;
+
+		public event EventHandler<System.EventArgs> ForceFirmwareInitiated;
+
+		[SerializeField]
+		private StageBehaviour _settingsStage;
+
+		[SerializeField]
+		private StageBehaviour _advancedSettingsStage;
+
+		[SerializeField]
+		private ConditionResolution _startTutorialResolutionCode = ConditionResolution.HelpClicked;
+
+		[SerializeField]
+		private ConditionResolution _firmwareUpdateResolutionCode = ConditionResolution.ClickedOption1;
+
+		private void Awake()
+		{
+			// Stage results arrive only through these Ended events; the other handlers in this
+			// class are not subscribed anywhere shown.
+			_settingsStage.Ended += HandleSettingsEnded;
+			_advancedSettingsStage.Ended += HandleAdvancedSettingsEnded;
+		}
+		
+		private void OnDestroy()
+		{
+		}
+
+		private void HandleAdvancedSettingsEnded( object sender, StageEndedEventArgs e )
+		{
+            // ResolutionCode is an int, so the serialized enum is cast for comparison; changing
+            // the enum value in the inspector changes which stage result triggers the event.
+            if (e.ResolutionCode == (int)_firmwareUpdateResolutionCode)
+            {
+                if (ForceFirmwareInitiated != null)
+                {
+                    ForceFirmwareInitiated(this, System.EventArgs.Empty);
+                }
+            }
+		}
+
+		private void HandleSettingsEnded( object sender, StageEndedEventArgs e )
+		{
+			// Only the resolution matching _startTutorialResolutionCode, HelpClicked by default,
+			// raises ReplayTutorials; any other result ends the stage silently.
+			if( e.ResolutionCode == (int)_startTutorialResolutionCode )
+			{
+				if( ReplayTutorials != null )
+				{
+					ReplayTutorials( this, System.EventArgs.Empty );
+				}
+			}
+		}
+		
+		private void HandleForceFirmwareInitiated( object sender, System.EventArgs e )
+		{
+			if( ForceFirmwareInitiated != null )
+			{
+				ForceFirmwareInitiated( this, System.EventArgs.Empty );
+			}
+		}
+		
+		private void HandleReplayTutorials( object sender, System.EventArgs e )
+		{
+			if( ReplayTutorials != null )
+			{
+				ReplayTutorials( this, System.EventArgs.Empty );
+			}
+		}
+
+		private void HandleReadyToDismiss( object sender, System.EventArgs e )
+		{
+			if( ReadyToDismiss != null )
+			{
+				ReadyToDismiss( this, System.EventArgs.Empty );
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+namespace Connection
+{
+    public interface IBluetoothStateMonitor
+    {
+        /// <summary>
+        /// Occurs when the local device's bluetooth state changes.
+        /// </summary>
+        event EventHandler<BluetoothStateEventArgs> BluetoothStateChanged;
+    }
+}

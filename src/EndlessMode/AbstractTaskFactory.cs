@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace EndlessMode
+{
+	/// <summary>
+	/// The base for task factories; it declares no members.
+	/// </summary>
+	public abstract class AbstractTaskFactory
+	{
+		public AbstractTaskFactory()
+		{
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+namespace EndlessMode.Behaviours
+{
+    [RequireComponent(typeof(UILabel))]
+    public class CurrentTaskLabelBehaviour : MonoBehaviour
+    {
+
+        UILabel _label;
+
+        void Awake()
+        {
+            _label = GetComponent<UILabel>();
+
+            // Subscribed in Awake and filled in Start, so the label follows the head of the task
+            // queue.
+            LazySingletonBehaviour<TaskStreamBehaviour>.Instance.Completed += HandleCompleted;
+        }
+
+        void Start()
+        {
+            _label.text = LazySingletonBehaviour<TaskStreamBehaviour>.Instance.CurrentTask.ToString();
+        }
+
+        void OnDestroy()
+        {
+        }
+
+        void HandleCompleted(object sender, EventArgs e)
+        {
+            // Completed fires after the old task is dequeued, so CurrentTask is already the next
+            // task.
+            _label.text = LazySingletonBehaviour<TaskStreamBehaviour>.Instance.CurrentTask.ToString();
+        }
+    }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback type that takes no arguments.
+/// </summary>
+public delegate void EventHandlerFunction();

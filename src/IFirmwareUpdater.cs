@@ -1,0 +1,7 @@
+public interface IFirmwareUpdater
+{
+    /// <summary>
+    /// Starts a firmware update on demand rather than waiting for one to be offered.
+    /// </summary>
+    void ForceFirmwareUpdate();
+}

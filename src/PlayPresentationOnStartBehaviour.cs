@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PlayPresentationOnStartBehaviour : MonoBehaviour {
+
+    [SerializeField]
+    private PresentationBehaviour _presentation;
+
+    /// <summary>
+    /// Starts the presentation once, at scene start.
+    /// </summary>
+    void Start()
+    {
+        this._presentation.StartPresentation();
+    }
+}

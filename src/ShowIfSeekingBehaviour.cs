@@ -1,0 +1,45 @@
+using UnityEngine;
+using Connection;
+
+/// <summary>
+/// Shows its object while disconnected and hides it once connecting starts.
+/// </summary>
+public class ShowIfSeekingBehaviour : MonoBehaviour
+{
+	[SerializeField]
+	private ConnectionStateMonitorBehaviour _stateMonitor;
+
+	// Use this for initialization
+	void Awake ()
+	{
+		if (_stateMonitor != null)
+		{
+			_stateMonitor.RobotConnecting += HandleRobotConnecting;
+			_stateMonitor.RobotDisconnected += HandleRobotDisconnected;
+		}
+	}
+
+	void Start()
+	{
+		// Awake checks _stateMonitor for null but this line does not, so a missing monitor throws
+		// here.
+		if(_stateMonitor.ConnectionState == ConnectionState.Disconnected)
+		{
+			gameObject.SetActive(true);
+		}
+		else
+		{
+			gameObject.SetActive(false);
+		}
+	}
+	
+	void HandleRobotDisconnected(object sender, RobotConnectionEventArgs e)
+	{
+		gameObject.SetActive(true);
+	}
+
+	void HandleRobotConnecting (object sender, RobotConnectionEventArgs e)
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Concrete, non-generic subclass with no members of its own.
+/// </summary>
+public class ShowRootBehaviour : AbstractShowRootBehaviour<ShowRootBehaviour>
+{
+}

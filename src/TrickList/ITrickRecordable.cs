@@ -1,0 +1,10 @@
+namespace TrickList
+{
+    /// <summary>
+    /// Gives the number of tricks that have been recorded.
+    /// </summary>
+    public interface ITrickRecordable
+    {
+        int GetTrickCount();
+    }
+}
