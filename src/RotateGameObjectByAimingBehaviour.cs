@@ -1,5 +1,4 @@
 using UnityEngine;
-using Aim;
 using Connection;
 using Behaviours;
 

@@ -23,7 +23,7 @@ public class ShowIfSeekingBehaviour : MonoBehaviour
 	{
 		// Awake checks _stateMonitor for null but this line does not, so a missing monitor throws
 		// here.
-		if(_stateMonitor.ConnectionState == ConnectionState.Disconnected)
+		if(_stateMonitor.ConnectionState == ConnectionState.Seeking)
 		{
 			gameObject.SetActive(true);
 		}

@@ -83,7 +83,7 @@ public class SoundPlayer : LazySingletonBehaviour<SoundPlayer>, ISoundPlayer
 	/// <param name="volume">Volume that the clip will be played at.</param>
 	/// <param name="pitch">Pitch the clip will be played at.</param>
 	/// <returns>AudioSource that the clip is being played on.</returns>
-	public AudioSource PlaySound(AudioClip clip, float volume, float pitch) 
+	public AudioSource PlaySound(AudioClip clip, float volume = 1f, float pitch = 1f) 
 	{
 		//Get or add a source to the GameObject
 		AudioSource source = GetAudioSource(volume, pitch);
@@ -107,7 +107,7 @@ public class SoundPlayer : LazySingletonBehaviour<SoundPlayer>, ISoundPlayer
 	/// <param name="volume">Volume that the clip will be played at.</param>
 	/// <param name="pitch">Pitch the clip will be played at.</param>
 	/// <returns>AudioSource that the clip is being played on.</returns>
-	public AudioSource PlaySoundNewSource(AudioClip clip, float volume, float pitch, bool loop = false) 
+	public AudioSource PlaySoundNewSource(AudioClip clip, float volume = 1f, float pitch = 1f, bool loop = false) 
 	{
 		//Get or add a source to the GameObject
 		AudioSource source = null;
@@ -245,7 +245,7 @@ public class SoundPlayer : LazySingletonBehaviour<SoundPlayer>, ISoundPlayer
 	/// <summary>
 	/// Fade the specified source over the specified time, towards the passed target volume.
 	/// </summary>
-	public void Fade(AudioSource source, float duration, float targetVolume, bool destroyOnFinish)
+	public void Fade(AudioSource source, float duration, float targetVolume, bool destroyOnFinish = false)
 	{
 		// The fade runs on this singleton, so destroying the caller does not stop it.
 		StartCoroutine(FadeRoutine(source, duration, targetVolume, destroyOnFinish));

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Helpers;
 
 /// <summary>
 /// Colours the widget by the sound setting and re-checks it every frame, so changes made elsewhere

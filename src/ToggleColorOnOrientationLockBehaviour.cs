@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Helpers;
 
 /// <summary>
 /// Highlights the widget while the stored locked orientation equals this widget's target, polling

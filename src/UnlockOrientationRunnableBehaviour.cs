@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Helpers;
 
 /// <summary>
 /// Releases any forced orientation lock when run.

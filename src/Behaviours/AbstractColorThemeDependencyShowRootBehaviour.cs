@@ -3,7 +3,7 @@ namespace Behaviours
     /// <summary>
     /// A show root that cannot act until its colour theme dependencies are given to it.
     /// </summary>
-    public abstract class AbstractColorThemeDependencyShowRootBehaviour: global::StagePresentation.Behaviours.AbstractShowRootBehaviour<AbstractColorThemeDependencyShowRootBehaviour>
+    public abstract class AbstractColorThemeDependencyShowRootBehaviour: global::AbstractShowRootBehaviour<AbstractColorThemeDependencyShowRootBehaviour>
     {
         public ColorThemeSelectionDependencies ColorThemeSelectionDependencies
         {

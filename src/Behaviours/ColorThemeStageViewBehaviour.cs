@@ -2,7 +2,6 @@ using UnityEngine;
 using Behaviours;
 using StagePresentation.Conditions;
 using StagePresentation.Behaviours;
-using Collectables;
 
 namespace Behaviours
 {

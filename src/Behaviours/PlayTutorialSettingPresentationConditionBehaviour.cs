@@ -1,4 +1,3 @@
-using Presentation;
 using UnityEngine;
 
 namespace Behaviours

@@ -31,9 +31,9 @@ namespace Behaviours
 				var settingsControl = LazySingletonBehaviour<SettingsController>.Instance;
 				settingsControl.LockedOrientation = _orientation;
 			
-				// None is stored as the lock but forces nothing, so the current screen orientation
+				// Free is stored as the lock but forces nothing, so the current screen orientation
 				// stays as it is.
-				if(_orientation != LockOrientation.None)
+				if(_orientation != LockOrientation.Free)
 				{
 					ForceOrientationToLockedOrientation();
 				}

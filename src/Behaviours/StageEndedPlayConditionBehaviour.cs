@@ -1,5 +1,4 @@
 using UnityEngine;
-using Helpers.Extensions;
 
 namespace Behaviours {
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Drive;
-using Uniject;
-using Uniject.Impl;
 namespace Behaviours
 {
     /// <summary>

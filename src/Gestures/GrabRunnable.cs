@@ -1,5 +1,4 @@
 using System;
-using Integration;
 using Oval;
 using Drive;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Models;
 using StagePresentation.Conditions;
 
 namespace StagePresentation

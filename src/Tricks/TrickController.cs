@@ -194,7 +194,7 @@ namespace Tricks
 		/// Messages are filtered by mode before being read, so off modes drop them without side
 		/// effects.
 		/// </summary>
-		private void HandleOvalEvent (IRobot robot, float[] values)
+		private void HandleOvalEvent (SpheroUnityPlugin.IRobot robot, float[] values)
 		{
 			OvalEventMessageType type = (OvalEventMessageType)values[(int)OravalValueIndices.MessageType];
 			
@@ -208,7 +208,7 @@ namespace Tricks
 		{
 			switch((int)values[(int)OravalValueIndices.MessageType])
 			{
-			case (int)OvalEventMessageType.SpinTrick:
+			case (int)OvalEventMessageType.Update:
 				EvaluateTrickMessage(values);
 				break;
 			case (int)OvalEventMessageType.JumpLanded:
@@ -220,7 +220,7 @@ namespace Tricks
 					EndTrick();
 				}
 				break;
-			case (int)OvalEventMessageType.EnterStall:
+			case (int)OvalEventMessageType.StallTrick:
 				EvaluateStallMessage();
 				break;
 			case (int)OvalEventMessageType.DriftTrick:

@@ -1,6 +1,5 @@
 using System.Collections;
 using Controllers;
-using Input.Behaviours;
 using SpheroUnityPlugin.ByteKeyValueShare;
 using UnityEngine;
 

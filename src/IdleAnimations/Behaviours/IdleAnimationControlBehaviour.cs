@@ -46,7 +46,7 @@ namespace IdleAnimations.Behaviours
 		private IdleAnimationController _controller = null;
 		private ISoundPlayer _soundPlayer = null;
 		private IRobot _ollie = null;
-        private Settings.SettingsController _settingsControl = null;
+        private global::SettingsController _settingsControl = null;
         private bool _initialized = false;
 
         private DeviceOrientationBehaviour _deviceOrientation = null;
@@ -55,7 +55,7 @@ namespace IdleAnimations.Behaviours
 		{
             _deviceOrientation = LazySingletonBehaviour<DeviceOrientationBehaviour>.Instance;
             _connectionControl.Initialized += HandleInitialized;
-            _settingsControl = LazySingletonBehaviour<Settings.SettingsController>.Instance;
+            _settingsControl = LazySingletonBehaviour<global::SettingsController>.Instance;
 			_soundPlayer = LazySingletonBehaviour<SoundPlayer>.Instance;
 
 			// Only the first connected robot is subscribed. If no robot is connected at Awake,

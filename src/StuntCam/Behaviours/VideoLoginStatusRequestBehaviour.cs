@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using AOT;
-using MiniJSON;
 
 namespace StuntCam.Behaviours
 {
