@@ -42,7 +42,7 @@ public class AutoResponsePowerStateMonitorBehaviour : MonoBehaviour, IPowerState
 		PowerState = _batteryState;
 		if (this.PowerStateUpdated != null)
 		{
-			this.PowerStateUpdated(null, PowerState, PreviousPowerState);
+			this.PowerStateUpdated(null, PreviousPowerState, PowerState);
 		}
 	}
 

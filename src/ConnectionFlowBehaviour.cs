@@ -138,7 +138,18 @@ public class ConnectionFlowBehaviour : MonoBehaviour
 
     void HandleInitialized(object sender, EventArgs e)
     {
-        
+        if (_firmwareUpdateInstance != null)
+        {
+            FinishFirmwareUpdateConnection();
+        }
+        else if (_shouldShowTansparentOverlays)
+        {
+            FinishReconnect();
+        }
+        else
+        {
+            FinishConnection();
+        }
     }
 
     /// <summary>
@@ -501,7 +512,10 @@ public class ConnectionFlowBehaviour : MonoBehaviour
 
     void ShowDrivingMinigame()
     {
-
+        if (_drivingMinigameInstance == null)
+        {
+            _drivingMinigameInstance = _drivingMinigamePrefab.Show();
+        }
     }
 
     private void HandleRobotConnecting(object sender, RobotConnectionEventArgs e)
@@ -602,6 +616,8 @@ public class ConnectionFlowBehaviour : MonoBehaviour
         if (ShouldShowProximity())
         {
             ShowBackground();
+            _proximityInstance = (ProximityShowRootBehaviour)_proximityPrefab.Show();
+            _proximityInstance.ConnectionStateMonitor = _connectionState;
         }
     }
 

@@ -122,6 +122,7 @@ public class TrickModeTutorialFlowControllerBehaviour : MonoBehaviour
         if (_goToTrickModeInstance == null)
         {
             _goToTrickModeInstance = _goToTrickModePrefab.Show ();
+            _goToTrickModeInstance.SupportedOrientations = new[] { DeviceOrientation.LandscapeLeft, DeviceOrientation.LandscapeRight };
             _goToTrickModeInstance.OrientationChanged += HandleGoToEnded;
         }
     }

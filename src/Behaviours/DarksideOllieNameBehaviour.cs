@@ -47,7 +47,7 @@ namespace Behaviours
 	
 		private int _nameChangeTryCounter;
 	
-		private ByteLengthCheckDelegate m_byteLengthCheck;
+		private ByteLengthCheckDelegate m_byteLengthCheck = s => new System.Text.UTF8Encoding().GetByteCount(s);
 	
 		#region Initialization
 		
@@ -162,8 +162,6 @@ namespace Behaviours
 			// Blocks newlines so the name stays on one line.
 			if(nextChar == '\n')
 				return '\0';
-			// m_byteLengthCheck is never assigned here; if it is still null this call throws on
-			// each typed character.
 			int currentCount = m_byteLengthCheck(currentText);
 			int nextCharCount = m_byteLengthCheck(System.Convert.ToString(nextChar));
 			if(currentCount + nextCharCount > m_nameMaxByteLength)

@@ -20,6 +20,9 @@ namespace Behaviours
 		private StageBehaviour _advancedSettingsStage;
 
 		[SerializeField]
+		private MenuFlowControlBehaviour _menuFlow;
+
+		[SerializeField]
 		private ConditionResolution _startTutorialResolutionCode = ConditionResolution.HelpClicked;
 
 		[SerializeField]
@@ -27,10 +30,12 @@ namespace Behaviours
 
 		private void Awake()
 		{
-			// Stage results arrive only through these Ended events; the other handlers in this
-			// class are not subscribed anywhere shown.
+			// Stage results arrive through these Ended events, the menu panels' through the flow's.
 			_settingsStage.Ended += HandleSettingsEnded;
 			_advancedSettingsStage.Ended += HandleAdvancedSettingsEnded;
+			_menuFlow.ReadyToDismiss += HandleReadyToDismiss;
+			_menuFlow.ReplayTutorials += HandleReplayTutorials;
+			_menuFlow.ForceFirmwareInitiated += HandleForceFirmwareInitiated;
 		}
 		
 		private void OnDestroy()

@@ -26,9 +26,9 @@ namespace GameMode
 		{
 			get
 			{
-				// Starts at zero, so only tricks scoring above zero are picked; ties keep the
-				// earliest trick.
-				int score = 0;
+				// Starts below zero, so a game of tricks scoring zero (drifts, plain jumps) still has
+				// one; ties keep the earliest trick.
+				int score = -1;
 
 				Trick highestScoringTrick = null;
 				foreach (Trick trick in Tricks)
@@ -51,8 +51,8 @@ namespace GameMode
 		{
 			get
 			{
-				// Picks the trick with the longest name; ties keep the earliest trick.
-				int longestNameLength = 0;
+				// Picks the trick with the longest name, empty names too; ties keep the earliest trick.
+				int longestNameLength = -1;
 
 				Trick coolestTrick = null;
 				foreach (Trick trick in Tricks)

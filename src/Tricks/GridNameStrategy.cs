@@ -68,7 +68,8 @@ namespace Tricks
 
 			string yawName = GetYawNameString(yaw);
 			
-			string stalled = GetStalledName(trick);
+			// A space parts the stall name from a spin, flip or roll before it.
+			string stalled = trick.Stalled && (yawName + rollPitch).Length > 0 ? " " + GetStalledName(trick) : GetStalledName(trick);
 			
 			// Adds a space after the yaw number only when a pitch or roll part follows.
 			if(!string.IsNullOrEmpty(rollPitch) && !string.IsNullOrEmpty(yawName))

@@ -135,6 +135,8 @@ namespace Tricks
 			_trickInProgress = false;
 			// The trick joins the history before listeners see it, so TrickList includes it.
 			_tricks.Add(_currentTrick);
+			// The trick's own score goes to the total and, when higher, becomes the high score.
+			_scoreController.AddScore(_currentTrick.Score);
 			SendTrickOccured(score);
 			CheckHighScore(score);
 		}

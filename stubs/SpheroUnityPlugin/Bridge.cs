@@ -7,7 +7,8 @@ namespace SpheroUnityPlugin.Internal
 {
 	/// <summary>
 	/// The robot's replies and the discovery steps run as coroutines on this object, which lives
-	/// across scene loads; a pause of the application is reported as its background state.
+	/// across scene loads; on iPhone a pause of the application is reported as its background state
+	/// (the native bridge is iOS's).
 	/// </summary>
 	public class SpheroBridgeBehaviour : MonoBehaviour
 	{
@@ -55,7 +56,7 @@ namespace SpheroUnityPlugin.Internal
 
 		private void OnApplicationPause(bool paused)
 		{
-			if (ApplicationBackgroundStateChanged != null)
+			if (Application.platform == RuntimePlatform.IPhonePlayer && ApplicationBackgroundStateChanged != null)
 			{
 				ApplicationBackgroundStateChanged(paused);
 			}

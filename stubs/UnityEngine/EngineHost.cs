@@ -53,7 +53,7 @@ namespace UnityEngine
 		/// PlayerPrefs are read from and written to this file; null keeps them in memory.
 		public static void SetPlayerPrefsFile(string path) { PlayerPrefs.UseFile(path); }
 
-		/// Destroys everything (OnDisable, OnDestroy) and clears the scenes, resources, prefs, time and platform.
+		/// Destroys everything (OnDisable, OnDestroy) and clears the scenes, resources, prefs, time, platform, tilt and Java values.
 		public static void Reset()
 		{
 			Loop.Reset();
@@ -64,6 +64,8 @@ namespace UnityEngine
 			SetPlatform(RuntimePlatform.Android, false);
 			Application.streamingAssetsPath = "StreamingAssets";
 			Application.targetFrameRate = -1;
+			Input.SetAcceleration(new Vector3(0f, -1f, 0f));
+			AndroidJavaObject.Values.Clear();
 		}
 	}
 }

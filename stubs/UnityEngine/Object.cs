@@ -164,7 +164,7 @@ namespace UnityEngine
 				|| (t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t));
 		}
 
-		/// Objects inside the clone are remapped; arrays, lists and [Serializable] classes are copied, as Unity does.
+		/// Objects inside the clone are remapped; arrays, lists and [Serializable] classes and structs are copied, as Unity does.
 		static object CopyValue(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o)
@@ -183,7 +183,7 @@ namespace UnityEngine
 					copy.Add(CopyValue(item, map));
 				return copy;
 			}
-			if (value != null && value.GetType().IsClass && SerializableType(value.GetType()) && value.GetType().Assembly != typeof(Object).Assembly)
+			if (value != null && !(value is string) && !value.GetType().IsPrimitive && !value.GetType().IsEnum && SerializableType(value.GetType()) && value.GetType().Assembly != typeof(Object).Assembly)
 			{
 				object copy = Activator.CreateInstance(value.GetType(), true);
 				CopyFields(value, copy, map);

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: SystemInfo, Handheld (records only) and the Android Java bridge (does nothing).
+// Stand-in for the Unity engine: SystemInfo, Handheld (records only) and the Android Java bridge (values the host sets).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -35,18 +36,29 @@ namespace UnityEngine
 		public static void Vibrate() { VibrateCount++; }
 	}
 
-	/// No Java here: calls do nothing and return the default.
+	/// No Java here: calls do nothing; a call or field gives the value the host set for its name, else a new
+	/// object where an object is asked for, else the default.
 	public class AndroidJavaObject : IDisposable
 	{
+		/// Java values by field or method name, set by the host (e.g. the package's versionName and versionCode).
+		public static readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+
 		public AndroidJavaObject(string className, params object[] args) { }
 
 		public void Call(string methodName, params object[] args) { }
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Value<ReturnType>(methodName); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-		public FieldType Get<FieldType>(string fieldName) { return default(FieldType); }
-		public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Value<ReturnType>(methodName); }
+		public FieldType Get<FieldType>(string fieldName) { return Value<FieldType>(fieldName); }
+		public FieldType GetStatic<FieldType>(string fieldName) { return Value<FieldType>(fieldName); }
 		public void Dispose() { }
+
+		static T Value<T>(string name)
+		{
+			if (Values.TryGetValue(name, out object value))
+				return (T)value;
+			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default(T);
+		}
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

@@ -28,6 +28,7 @@ namespace Connection.AppLifecycleMonitor {
         else {
             _lifecycleMonitor = new AppLifecycleMonitor();
         }
+        _lifecycleMonitor.Paused += HandlePaused;
         _lifecycleMonitor.Backgrounded += HandleBackgrounded;
         _lifecycleMonitor.UnBackgrounded += HandleUnBackgrounded;
         _lifecycleMonitor.ManuallyUnBackgrounded += HandleManuallyUnBackgrounded;
@@ -42,6 +43,12 @@ namespace Connection.AppLifecycleMonitor {
         var backgroundable = new SpheroBridgeBackgroundable(spheroBridge);
         var lifecycleMonitor = new IosAppLifecycleMonitor(backgroundable);
         return lifecycleMonitor;
+    }
+
+    private void HandlePaused(object sender, System.EventArgs e) {
+        if (Paused != null) {
+            Paused(this, e);
+        }
     }
 
     private void HandleBackgrounded(object sender, System.EventArgs e) {
@@ -98,6 +105,7 @@ namespace Connection.AppLifecycleMonitor {
 
     private void OnDestroy() {
         if (_lifecycleMonitor != null) {
+            _lifecycleMonitor.Paused -= HandlePaused;
             _lifecycleMonitor.Backgrounded -= HandleBackgrounded;
             _lifecycleMonitor.UnBackgrounded -= HandleUnBackgrounded;
             _lifecycleMonitor.ManuallyUnBackgrounded -= HandleManuallyUnBackgrounded;

@@ -4,7 +4,7 @@ using StagePresentation.Conditions;
 namespace StagePresentation.Behaviours.Conditions
 {
 	public class StageEndedConditionBehaviour :
-		AbstractConditionBehaviour<global::StagePresentation.Conditions.StageStarted>
+		AbstractConditionBehaviour<global::StagePresentation.Conditions.StageEnded>
 	{
 		[SerializeField]
 		private StageBehaviour _stage;

@@ -3,7 +3,7 @@ using StagePresentation.Conditions;
 namespace StagePresentation.Behaviours.Conditions
 {
 	public class VideoStatusAlreadyLoggedInConditionBehaviour :
-		AbstractConditionBehaviour<global::StagePresentation.Conditions.VideoStatusNotAlreadyLoggedIn>
+		AbstractConditionBehaviour<global::StagePresentation.Conditions.VideoStatusAlreadyLoggedIn>
 	{
 		protected override global::StagePresentation.Conditions.ICondition GetCondition()
 		{

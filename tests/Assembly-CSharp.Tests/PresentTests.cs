@@ -1,0 +1,388 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Behaviours;
+using Connection.AppLifecycleMonitor;
+using SpheroUnityPlugin;
+using StagePresentation.Behaviours;
+using StagePresentation.Behaviours.Conditions;
+using StagePresentation.Monitors;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Naming the robot, the Darkside naming, stages, presentations and the aim/drive tutorial.
+/// </summary>
+public class PresentTests : GameTest
+{
+	[Fact]
+	public void ATypedNameRenamesTheRobot()
+	{
+		UIInput input = NameInput<OllieNameBehaviour>();
+		string named = null;
+		SettingsController.Instance.OllieNamed += (sender, e) => named = e.Name;
+
+		input.Type("Rolly");
+		input.Submit();
+
+		Assert.Equal("Rolly", SimulatedRobot.Name);
+		Assert.Equal("Rolly", named);
+	}
+
+	[Fact]
+	public void ANameIsRefusedWhenEmptyAndKeptToOneLineOf32Bytes()
+	{
+		UIInput input = NameInput<OllieNameBehaviour>();
+		bool named = false;
+		SettingsController.Instance.OllieNamed += (sender, e) => named = true;
+
+		input.Submit();
+		Assert.False(named);
+		Assert.Equal("Robot-0A01", SimulatedRobot.Name);
+
+		input.Type(new string('a', 40));
+		Assert.Equal(new string('a', 32), input.value);
+		input.value = "";
+		input.Type(new string('é', 20));
+		Assert.Equal(new string('é', 16), input.value);
+		input.value = "";
+		input.Type("ab\ncd");
+		Assert.Equal("abcd", input.value);
+	}
+
+	[Fact]
+	public void DarksideNamingSwapsTypedNamesForEvilOnesUntilItsTriesRunOut()
+	{
+		EngineHost.SetStreamingAssetsPath(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"));
+		string[] evil = File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "EvilNames.txt"));
+		UIInput input = NameInput<DarksideOllieNameBehaviour>("_maxTriesBeforeAllowingName", 1, "m_nameMaxByteLength", 32);
+
+		for (int i = 0; i < 2; i++)
+		{
+			input.Type("Rolly");
+			input.Submit();
+			Assert.Contains(SimulatedRobot.Name, evil);
+			input.value = "";
+		}
+		input.Type("Rolly");
+		input.Submit();
+		Assert.Equal("Rolly", SimulatedRobot.Name);
+	}
+
+	[Fact]
+	public void AStageShowsOnItsStartAndEndsOnItsFirstEndConditionRunningItsRunnables()
+	{
+		Stages stages = BuildStages();
+		int expiries = 0, ends = 0;
+		stages.Timer.Condition.Met += (sender, e) => expiries++;
+		stages.Lesson.Ended += (sender, e) => ends++;
+		Frames(0.1f);
+		Assert.Null(GameObject.Find("LessonView(Clone)"));
+
+		stages.Start.StartCondition();
+		Frames(1f);
+		Assert.NotNull(GameObject.Find("LessonView(Clone)"));
+		Assert.False(SettingsController.Instance.ShouldPlayTutorials);
+		Assert.False(SettingsController.Instance.ShouldPlayTrickSummaries);
+
+		Frames(2f);
+		Assert.Null(GameObject.Find("LessonView(Clone)"));
+		Assert.True(SettingsController.Instance.ShouldPlayTrickSummaries);
+		Assert.True(stages.AfterTimer.Stage.IsShowing);
+		Assert.False(stages.AfterClick.Stage.IsShowing);
+		Assert.False(stages.ClickRunnable.Ran);
+		Frames(3f);
+		Assert.Equal(1, expiries);
+		Assert.Equal(1, ends);
+	}
+
+	[Fact]
+	public void AStageEndedByItsViewsConditionPassesOnThatCode()
+	{
+		Stages stages = BuildStages();
+		int ends = 0;
+		stages.Lesson.Ended += (sender, e) => ends++;
+		Frames(0.1f);
+		stages.Start.StartCondition();
+		Frames(0.1f);
+
+		GameObject.Find("LessonDone").SendMessage("OnClick");
+		Frames(3f);
+
+		Assert.Null(GameObject.Find("LessonView(Clone)"));
+		Assert.True(stages.ClickRunnable.Ran);
+		Assert.True(stages.AfterClick.Stage.IsShowing);
+		Assert.False(stages.AfterTimer.Stage.IsShowing);
+		Assert.Equal(1, ends);
+	}
+
+	[Fact]
+	public void AnIphoneLosingFocusMeetsTheAppPausedCondition()
+	{
+		EngineHost.SetPlatform(RuntimePlatform.IPhonePlayer, false);
+		StageBehaviour stage = null;
+		Build(() =>
+		{
+			GameObject go = new GameObject("Paused");
+			stage = Stage(go, EngineHost.NewPrefab("PausedView"), Add<OnAppPausedConditionBehaviour>(go, "_stateMonitor", go.AddComponent<AppLifecycleStateMonitorBehaviour>()), null, null, null);
+		});
+		Frames(0.1f);
+
+		EngineHost.Focus(false);
+
+		Assert.True(stage.Stage.IsShowing);
+	}
+
+	[Fact]
+	public void APresentationPlaysItsStepsInOrderOnceItsConditionsAreMet()
+	{
+		PresentationBehaviour lesson = null, unwanted = null;
+		Build(() =>
+		{
+			lesson = Presentation("Lesson", true);
+			unwanted = Presentation("Unwanted", false);
+		});
+		PresentationBehaviour.PresentationEndedEventArgs ended = null;
+		lesson.Ended += (sender, e) => ended = e;
+		Frames(0.1f);
+
+		Assert.False(unwanted.HasPlayed);
+		Click("LessonFirstDone");
+		Assert.Null(GameObject.Find("LessonFirst(Clone)"));
+		Assert.NotNull(GameObject.Find("LessonSecond(Clone)"));
+		Assert.Null(ended);
+		Click("LessonSecondDone");
+		Assert.Null(GameObject.Find("LessonSecond(Clone)"));
+		Assert.False(ended.WasCancelled);
+	}
+
+	[Fact]
+	public void ACancelledStepEndsThePresentationAsCancelled()
+	{
+		PresentationBehaviour lesson = null;
+		Build(() => lesson = Presentation("Lesson", true));
+		PresentationBehaviour.PresentationEndedEventArgs ended = null;
+		lesson.Ended += (sender, e) => ended = e;
+		Frames(0.1f);
+
+		Click("LessonFirstCancel");
+
+		Assert.True(ended.WasCancelled);
+		Assert.Null(GameObject.Find("LessonFirst(Clone)"));
+		Assert.Null(GameObject.Find("LessonSecond(Clone)"));
+	}
+
+	[Fact]
+	public void AfterTheFirstConnectionTheAimThenDriveTutorialPlaysToItsEnd()
+	{
+		AimDriveTutorialControlBehaviour tutorial = null;
+		Build(() =>
+		{
+			GameObject go = new GameObject("Connection");
+			AppLifecycleStateMonitorBehaviour lifecycle = go.AddComponent<AppLifecycleStateMonitorBehaviour>();
+			ConnectionStateMonitorBehaviour state = go.AddComponent<ConnectionStateMonitorBehaviour>();
+			FirmwareUpdaterBehaviour firmware = Add<FirmwareUpdaterBehaviour>(go, "_stateMonitor", state, "_firmwareVersion", SimulatedRobot.FirmwareVersion);
+			Add<ConnectionControlSingleton>(go, "_ovalInitializationBehaviour", go.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
+			BluetoothStateMonitorBehaviour bluetooth = Add<BluetoothStateMonitorBehaviour>(go, "_lifecycleStateMonitor", lifecycle);
+			Add<BluetoothDiscoveryBehaviour>(go, "_lifecycle", lifecycle, "_stateMonitor", state, "_bluetoothStateMonitor", bluetooth);
+			ConnectionFlowBehaviour flow = Add<ConnectionFlowBehaviour>(go, "_connectionState", state, "_firmwareUpdater", firmware, "_connectionControl", go.AddComponent<ConnectionControlBehaviour>(),
+				"_bluetoothState", bluetooth, "_darkBackgroundPrefab", EngineHost.NewPrefab("Background").AddComponent<ShowRootBehaviour>(),
+				"_linkedPrefab", EngineHost.NewPrefab("Linked").AddComponent<InstantiateLinkedPrefabBehaviour>(), "_proximityPrefab", Proximity());
+			tutorial = Add<AimDriveTutorialControlBehaviour>(go, "_connectionFlow", flow, "_aimTutorialPrefab", Lesson("AimTutorial"), "_driveTutorialPrefab", Lesson("DriveTutorial"));
+		});
+		bool ended = false;
+		tutorial.Ended += (sender, e) => ended = true;
+
+		Frames(6f);
+		Assert.NotNull(GameObject.Find("AimTutorial(Clone)"));
+		Assert.Null(GameObject.Find("DriveTutorial(Clone)"));
+		Frames(2f);
+		Assert.Null(GameObject.Find("AimTutorial(Clone)"));
+		Assert.NotNull(GameObject.Find("DriveTutorial(Clone)"));
+		Assert.False(ended);
+		Frames(2f);
+		Assert.Null(GameObject.Find("DriveTutorial(Clone)"));
+		Assert.True(ended);
+	}
+
+	[Fact]
+	public void TheTrickModeLessonMovesOnWhenThePhoneIsTurnedSideways()
+	{
+		TrickModeTutorialFlowControllerBehaviour trickMode = null;
+		Build(() =>
+		{
+			GameObject go = new GameObject("TrickMode");
+			trickMode = Add<TrickModeTutorialFlowControllerBehaviour>(go, "_delay", 1f, "_goToTrickModePrefab", EngineHost.NewPrefab("TurnSideways").AddComponent<ShowRootWithEventOnOrientationBehaviour>(),
+				"_celebrationPrefab", Lesson("Celebration"), "_swipeLiftDemo", go.AddComponent<TrickDemoTutorialFlowControllerBehaviour>(),
+				"_swipePressDemo", go.AddComponent<TrickDemoTutorialFlowControllerBehaviour>(), "_swipeMoveDemo", go.AddComponent<TrickDemoTutorialFlowControllerBehaviour>());
+		});
+		Frames(0.1f);
+
+		trickMode.Show();
+		Frames(1.5f);
+		Assert.NotNull(GameObject.Find("TurnSideways(Clone)"));
+		Input.SetAcceleration(new Vector3(-1f, 0f, 0f));
+		Frames(1f);
+
+		Assert.Null(GameObject.Find("TurnSideways(Clone)"));
+		Assert.NotNull(GameObject.Find("Celebration(Clone)"));
+	}
+
+	/// <summary>
+	/// A lesson whose animation plays for two seconds once shown.
+	/// </summary>
+	static ShowRootWithEventAfterAnimationBehaviour Lesson(string name)
+	{
+		GameObject prefab = EngineHost.NewPrefab(name);
+		return Add<ShowRootWithEventAfterAnimationBehaviour>(prefab, "_animation", Add<AfterEffectAnimation>(Child(prefab, name + "Animation"), "totalFrames", 60));
+	}
+
+	static ProximityShowRootBehaviour Proximity()
+	{
+		GameObject prefab = EngineHost.NewPrefab("Proximity");
+		AfterEffectAnimation signal = Add<AfterEffectAnimation>(Child(prefab, "Signal"), "totalFrames", 100, "PlayOnStart", false);
+		return Add<ProximityShowRootBehaviour>(prefab, "_seekingAnimation", Add<PlayAnimationWhileSeekingBehaviour>(prefab, "_animation", signal, "_maxSignalStrength", 100));
+	}
+
+	class Stages
+	{
+		public StageBehaviour Lesson, AfterTimer, AfterClick;
+		public StartManuallyConditionBehaviour Start;
+		public OnTimerExpiredConditionBehaviour Timer;
+		public Runnable ClickRunnable;
+	}
+
+	class Runnable : AbstractRunnableBehaviour
+	{
+		public bool Ran;
+
+		public override void Run() { Ran = true; }
+	}
+
+	/// <summary>
+	/// The lesson starts manually, shows its view (ended by a click on LessonDone), and ends on a 2 s timer; a stage
+	/// follows each ending, the timer's only off the iPhone.
+	/// </summary>
+	static Stages BuildStages()
+	{
+		Stages s = new Stages();
+		Build(() =>
+		{
+			GameObject go = new GameObject("Stages");
+			GameObject view = EngineHost.NewPrefab("LessonView");
+			GameObject done = Child(view, "LessonDone");
+			Add<ShowRootBehaviour>(view, "_endConditions", new AbstractConditionBehaviour[] { Add<MonitorReportedCondition>(done, "_monitor", done.AddComponent<SendEventOnClickBehaviour>(), "_resolution", ConditionResolution.Clicked) });
+			s.Start = Add<StartManuallyConditionBehaviour>(go);
+			s.Timer = Add<OnTimerExpiredConditionBehaviour>(go, "_timer", Add<TimerBehaviour>(go), "_time", 2f, "_resolution", ConditionResolution.TimerExpired);
+			s.Lesson = Stage(go, view, s.Start, s.Timer, Add<SetShouldPlayTutorialsRunnableBehaviour>(go, "_shouldPlayTutorials", false), Add<EnableTrickSummariesRunnableBehaviour>(go));
+			s.AfterTimer = Stage(go, EngineHost.NewPrefab("AfterTimerView"), Add<StageEndedConditionBehaviour>(go, "_stage", s.Lesson, "_expectedResolution", ConditionResolution.TimerExpired), null, null, null);
+			Set(s.AfterTimer, "_preconditions", new AbstractConditionBehaviour[] { Add<ApplicationPlatformConditionBehaviour>(go, "_expectedPlatform", RuntimePlatform.IPhonePlayer, "_reverse", true) });
+			s.AfterClick = Stage(go, EngineHost.NewPrefab("AfterClickView"), Add<StageEndedConditionBehaviour>(go, "_stage", s.Lesson, "_expectedResolution", ConditionResolution.Clicked), null, null, null);
+			s.ClickRunnable = Add<Runnable>(go);
+			Add<RunRunnableOnStageEndedBehaviour>(go, "_stage", s.Lesson, "_expectedResolution", ConditionResolution.Clicked, "_runnable", s.ClickRunnable);
+		});
+		return s;
+	}
+
+	static StageBehaviour Stage(GameObject go, GameObject view, AbstractConditionBehaviour start, AbstractConditionBehaviour end, AbstractRunnableBehaviour startRun, AbstractRunnableBehaviour endRun)
+	{
+		if (view.GetComponent<ShowRootBehaviour>() == null)
+		{
+			view.AddComponent<ShowRootBehaviour>();
+		}
+		GameObject stage = Child(go, view.name + "Stage");
+		return Add<StageBehaviour>(stage, "_view", Add<StageViewBehaviour>(stage, "_viewPrefab", view.GetComponent<ShowRootBehaviour>()),
+			"_startConditions", new[] { start }, "_endConditions", end == null ? new AbstractConditionBehaviour[0] : new[] { end },
+			"_startRunnables", startRun == null ? new AbstractRunnableBehaviour[0] : new[] { startRun },
+			"_endRunnables", endRun == null ? new AbstractRunnableBehaviour[0] : new[] { endRun });
+	}
+
+	/// <summary>
+	/// Two click-dismiss steps (NameFirst, NameSecond, each with Done and Cancel buttons), played on start when the
+	/// tutorials setting is as given.
+	/// </summary>
+	static PresentationBehaviour Presentation(string name, bool playWhenTutorials)
+	{
+		GameObject go = new GameObject(name);
+		PresentationBehaviour presentation = Add<PresentationBehaviour>(go, "_steps", new AbstractStepBehaviour[] { Step(go, name + "First"), Step(go, name + "Second") });
+		Add<ConditionalPlayPresentationBehaviour>(go, "_presentation", presentation,
+			"_preconditions", new AbstractPresentationPlayConditionBehaviour[] { Add<PlayTutorialSettingPresentationConditionBehaviour>(go, "_playWhenTrue", playWhenTutorials) },
+			"_conditions", new AbstractPresentationPlayConditionBehaviour[] { Add<PlayOnStartPlayConditionBehaviour>(go) });
+		return presentation;
+	}
+
+	static ClickDismissStepBehaviour Step(GameObject go, string name)
+	{
+		GameObject prefab = EngineHost.NewPrefab(name);
+		SendEventOnClickBehaviour done = Child(prefab, name + "Done").AddComponent<SendEventOnClickBehaviour>();
+		SendEventOnClickBehaviour cancel = Child(prefab, name + "Cancel").AddComponent<SendEventOnClickBehaviour>();
+		return Add<ClickDismissStepBehaviour>(go, "_clickPrefab", Add<ShowRootWithClickDismissBehaviour>(prefab, "_doneClickBehaviour", done, "_cancelOnClickBehaviour", cancel));
+	}
+
+	/// <summary>
+	/// A connected robot and a name input with its label, as the settings screen has them.
+	/// </summary>
+	static UIInput NameInput<T>(params object[] fields) where T : MonoBehaviour
+	{
+		RobotProvider.Instance.StartDiscovery(DiscoveryProtocol.BLE);
+		Frames(3f);
+		UIInput input = null;
+		Build(() =>
+		{
+			GameObject go = new GameObject("NameInput");
+			input = go.AddComponent<UIInput>();
+			UILabel label = Child(go, "NameLabel").AddComponent<UILabel>();
+			Set(Add<T>(go, fields), "_label", label, "_labelLocalizer", label.gameObject.AddComponent<LabelLocalizerBehavior>(), "_notInMyHouseTween", go.AddComponent<TweenAlpha>());
+		});
+		Frames(0.1f);
+		return input;
+	}
+
+	static void Click(string name)
+	{
+		GameObject.Find(name).SendMessage("OnClick");
+		Frames(0.1f);
+	}
+
+	/// <summary>
+	/// The objects are made as a scene file would make them: their Awake runs once all are made.
+	/// </summary>
+	static void Build(Action build)
+	{
+		EngineHost.RegisterScene("Test", build);
+		EngineHost.LoadFirstScene("Test");
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static T Add<T>(GameObject go, params object[] fields) where T : Component
+	{
+		T component = go.AddComponent<T>();
+		Set(component, fields);
+		return component;
+	}
+
+	/// <summary>
+	/// Sets serialized fields by name (those of base classes too); names the type lacks are skipped.
+	/// </summary>
+	static void Set(object target, params object[] fields)
+	{
+		for (int i = 0; i < fields.Length; i += 2)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo field = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (field != null)
+				{
+					field.SetValue(target, fields[i + 1]);
+					break;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,290 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using Behaviours;
+using Connection.AppLifecycleMonitor;
+using EndlessMode.Behaviours;
+using GameMode.Behaviours;
+using SpheroUnityPlugin;
+using StagePresentation.Behaviours;
+using StagePresentation.Behaviours.Conditions;
+using Tricks;
+using Tricks.ScoreStrategies.Behaviours;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Trick gestures, trick naming and scoring, the timed game and the endless task stream, on a connected robot.
+/// </summary>
+public class TricksTests : GameTest, IDisposable
+{
+	ConnectionControlBehaviour _connection;
+	TrickControlBehaviour _tricks;
+	GameBehaviour _game;
+	readonly StringWriter _robot = new StringWriter();
+
+	/// <summary>
+	/// Builds the connection as the boot scene does, plus the given objects, and lets the robot connect (phone upright).
+	/// </summary>
+	void Play(Action build)
+	{
+		EngineHost.RegisterScene("Tricks", () =>
+		{
+			GameObject root = new GameObject("Connection");
+			var lifecycle = root.AddComponent<AppLifecycleStateMonitorBehaviour>();
+			var state = root.AddComponent<ConnectionStateMonitorBehaviour>();
+			var firmware = Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", "1.0");
+			Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", root.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
+			Add<BluetoothDiscoveryBehaviour>(root, "_lifecycle", lifecycle, "_stateMonitor", state, "_bluetoothStateMonitor", Add<BluetoothStateMonitorBehaviour>(root, "_lifecycleStateMonitor", lifecycle));
+			_connection = root.AddComponent<ConnectionControlBehaviour>();
+			build();
+		});
+		Console.SetOut(_robot);
+		Input.SetAcceleration(new Vector3(0f, -1f, 0f));
+		EngineHost.LoadFirstScene("Tricks");
+		Frames(5f);
+	}
+
+	void IDisposable.Dispose()
+	{
+		Dispose();
+		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+	}
+
+	static T Add<T>(GameObject go, params object[] fields) where T : Component
+	{
+		T component = go.AddComponent<T>();
+		Set(component, fields);
+		return component;
+	}
+
+	/// <summary>
+	/// Sets serialized fields by name, as a scene file would: name, value, name, value...
+	/// </summary>
+	static void Set(object target, params object[] fields)
+	{
+		for (int i = 0; i < fields.Length; i += 2)
+		{
+			Type type = target.GetType();
+			FieldInfo field;
+			while ((field = type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) == null)
+			{
+				type = type.BaseType;
+			}
+			field.SetValue(target, fields[i + 1]);
+		}
+	}
+
+	/// <summary>
+	/// The trick controller with its words, score keeping and strategy, tricks on while the phone is sideways.
+	/// </summary>
+	TrickControlBehaviour Tricks(bool sideways = true)
+	{
+		Input.SetAcceleration(sideways ? new Vector3(-1f, 0f, 0f) : new Vector3(0f, -1f, 0f));
+		GameObject go = new GameObject("Tricks");
+		var names = Add<TrickNamesBehaviour>(go, "_exceededMaxSpinTrickName", "Tornado", "_maxSpinDegrees", 1800, "_countAdjectives", new[] { "", "Double", "Triple" }, "_heightAdjectives", new[] { "Low", "High" }, "_baseTrickNames", new[] {
+			Word(TrickCategory.Flip, "Flip"), Word(TrickCategory.BackFlip, "Back Flip"), Word(TrickCategory.RightRoll, "Right Roll"), Word(TrickCategory.LeftRoll, "Left Roll") });
+		var tricks = _tricks = Add<TrickControlBehaviour>(go, "_trickNameBehaviour", names, "_scoreSaver", go.AddComponent<ScoreSaverBehaviour>(), "_connectionControl", _connection,
+			"_scoreStrategy", go.AddComponent<PointPerRotationScoreStrategyBehaviour>());
+		Add<EnableTricksByOrientationBehaviour>(go, "_trickControl", tricks);
+		return tricks;
+	}
+
+	static TrickNameTuple Word(TrickCategory category, string name)
+	{
+		return new TrickNameTuple { _category = category, _name = name };
+	}
+
+	static UILabel Label(string name)
+	{
+		return new GameObject(name).AddComponent<UILabel>();
+	}
+
+	/// <summary>
+	/// Plays with the trick name and points labels (TrickName, TrickPoints).
+	/// </summary>
+	void TrickLabels(bool sideways = true)
+	{
+		Play(() => Add<UpdateSummaryLabelsBehaviour>(new GameObject("Hud"), "_trickControlBehaviour", Tricks(sideways),
+			"_summaryTextLabels", new[] { Label("TrickName") }, "_summaryPointLabels", new[] { Label("TrickPoints") }));
+	}
+
+	static readonly string[] SummaryLabels = { "_trickCountLabel", "_totalScoreLabel", "_averageScoreLabel", "_airTimeLabel", "_averageAirTimeLabel", "_switchCountLabel", "_highestScoreTrickLabel", "_coolestTrickLabel", "_lamestTrickLabel" };
+
+	/// <summary>
+	/// The game stage (countdown shown, the runnable starts the game, ends with the game) and the summary stage after it.
+	/// </summary>
+	StageBehaviour TimedGame(float seconds)
+	{
+		GameObject go = new GameObject("TimedGame");
+		var game = _game = Add<GameBehaviour>(go, "_timer", go.AddComponent<TimerBehaviour>(), "_gameDuration", seconds, "_trickController", Tricks());
+		GameObject countdown = EngineHost.NewPrefab("Countdown"), clock = new GameObject("Clock"), summary = EngineHost.NewPrefab("Summary");
+		clock.transform.parent = countdown.transform;
+		var root = Add<GameCountdownShowRootBehaviour>(countdown, "_countdown", Add<CountdownClockBehaviour>(clock, "_label", clock.AddComponent<UILabel>()));
+		var stage = Add<StageBehaviour>(go, "_view", Add<GameStageViewBehaviour>(go, "_viewPrefab", root, "_game", game),
+			"_endConditions", new AbstractConditionBehaviour[] { Add<OnGameEndedConditionBehaviour>(go, "_game", game) }, "_startRunnables", new AbstractRunnableBehaviour[] { Add<StartGameRunnableBehaviour>(go, "_game", game) });
+		var summaryRoot = Add<GameSummaryShowRootBehaviour>(summary, "_scroller", summary.AddComponent<AutoAnimateScrollViewBehaviour>());
+		foreach (string label in SummaryLabels)
+		{
+			GameObject line = new GameObject(label);
+			line.transform.parent = summary.transform;
+			Set(summaryRoot, label, line.AddComponent<UILabel>());
+		}
+		GameObject after = new GameObject("SummaryStage");
+		Add<StageBehaviour>(after, "_view", Add<GameStageViewBehaviour>(after, "_viewPrefab", summaryRoot, "_game", game),
+			"_startConditions", new AbstractConditionBehaviour[] { Add<StageEndedConditionBehaviour>(after, "_stage", stage) });
+		return stage;
+	}
+
+	static string Text(string name)
+	{
+		return GameObject.Find(name).GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void ASwipeLeftOnTheTrickPadSpinsTheRobotLeft()
+	{
+		Play(() =>
+		{
+			GameObject ui = new GameObject("UI");
+			ui.AddComponent<UIRoot>();
+			ui.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
+			ui.AddComponent<UICamera>();
+			ui.transform.position = new Vector3(0f, 0f, -10f);
+			GameObject pad = new GameObject("TrickPad");
+			pad.AddComponent<BoxCollider>().size = new Vector3(400f, 400f, 1f);
+			var drag = pad.AddComponent<DragTouchBehaviour>();
+			var spin = Add<SpinRunnableBehaviour>(pad, "_dragBehaviour", drag, "_spinDirection", SpinDirection.Left);
+			var hold = Add<SingleTapHoldBehaviour>(pad, "_runnableBehaviour", pad.AddComponent<GrabRunnableBehaviour>());
+			var swipe = Add<SwipeGestureBehaviour>(pad, "_runnableBehaviour", spin, "_xDistance", -0.5f, "_yCancelDistance", 0.5f);
+			Add<GestureAreaBehaviour>(pad, "_dragBehaviour", drag, "_singleTapHold", hold, "_connectionControl", _connection, "_gestures", new AbstractGestureBehaviour[] { swipe, hold });
+		});
+		int before = _robot.ToString().Length;
+		Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
+		UICamera.Press(centre);
+		UICamera.Drag(centre - new Vector2(150f, 0f));
+		Frames(0.05f);
+		UICamera.Release();
+		Frames(0.3f);
+		Assert.Equal("robot <- startSpin();\nrobot <- spinTrick(-3071.25, 3071.25);\n", _robot.ToString().Substring(before));
+		Frames(2f);
+		Assert.EndsWith("robot <- endSpin();\n", _robot.ToString());
+	}
+
+	[Fact]
+	public void TrickNotificationsShowTheNamedTrickWithItsPointsAndRaiseTheHighScore()
+	{
+		TrickLabels();
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 0, 0, 0.5f);
+		SimulatedRobot.SendOvalNotification(1, 2, 0, 360, 0, 0.5f);
+		SimulatedRobot.SendOvalNotification(4);
+		Assert.Equal("360 Flip", Text("TrickName"));
+		Assert.Equal("+720", Text("TrickPoints"));
+		Assert.Equal(720, PlayerPrefs.GetInt("HighScore"));
+	}
+
+	[Fact]
+	public void ATimedGameCountsDownThenShowsItsSummary()
+	{
+		StageBehaviour stage = null;
+		Play(() => stage = TimedGame(3f));
+		stage.Stage.Start();
+		Frames(1f);
+		Assert.Equal("02.0", Text("Clock"));
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 360, 0, 0.5f);
+		SimulatedRobot.SendOvalNotification(4);
+		Frames(2.1f);
+		Assert.Null(GameObject.Find("Clock"));
+		Assert.Equal("Total Tricks: 1", Text("_trickCountLabel"));
+		Assert.Equal("Total Score: 720", Text("_totalScoreLabel"));
+		Assert.Equal("\nHighest Scoring Trick: \n360 Flip", Text("_highestScoreTrickLabel"));
+	}
+
+	/// <summary>
+	/// Notifications are separated by '|': 1 = spin update (trick type, yaw, pitch, roll, time), 2 = landed (air time,
+	/// landing score), 4 = end, 5 = stall, 6 = drift (1 started, 0 ended).
+	/// </summary>
+	[Theory]
+	[InlineData("1 2 0 0 180 0|4", false, false, "Right Roll")]
+	[InlineData("1 2 0 0 -300 0|1 2 0 0 -300 0|4", false, false, "Triple Left Roll")]
+	[InlineData("1 2 0 -360 0 0|4", false, false, "Back Flip")]
+	[InlineData("1 2 190 720 360 0|4", false, false, "180 Double Flip Right Roll")]
+	[InlineData("1 2 400 0 0 0|4", true, false, "Switch 360")]
+	[InlineData("1 2 1800 0 0 0|4", true, true, "Twisted Tornado")]
+	[InlineData("1 1 360 0 0 0|2 0.9 1|4", false, true, "High Flying Invert 360")]
+	[InlineData("5|1 2 360 0 0 0|4", false, false, "360 Power Plant")]
+	[InlineData("6 1|1 2 360 0 0 0|6 0", false, false, "Drift")]
+	public void TricksAreNamedFromTheirTurnsAndModifiers(string notifications, bool switched, bool inverted, string name)
+	{
+		TrickLabels();
+		_tricks.Switched = switched;
+		_tricks.Inverted = inverted;
+		foreach (string notification in notifications.Split('|'))
+		{
+			SimulatedRobot.SendOvalNotification(Array.ConvertAll(notification.Split(' '), v => float.Parse(v, CultureInfo.InvariantCulture)));
+		}
+		Assert.Equal(name, Text("TrickName"));
+	}
+
+	[Fact]
+	public void UprightOnlyDriftAndAirTricksCount()
+	{
+		TrickLabels(false);
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 0, 0, 0);
+		SimulatedRobot.SendOvalNotification(4);
+		Assert.Equal("", Text("TrickName"));
+		SimulatedRobot.SendOvalNotification(6, 1);
+		SimulatedRobot.SendOvalNotification(6, 0);
+		Assert.Equal("Drift", Text("TrickName"));
+	}
+
+	[Fact]
+	public void AGameCountsOnlyTricksWhileItRunsAndLeavesAnEmptySummaryAsItIs()
+	{
+		StageBehaviour stage = null;
+		Play(() => stage = TimedGame(2f));
+		SimulatedRobot.SendOvalNotification(6, 1);
+		SimulatedRobot.SendOvalNotification(6, 0);
+		stage.Stage.Start();
+		Frames(1f);
+		_game.StartGame();
+		Frames(1.1f);
+		Assert.Null(GameObject.Find("Clock"));
+		Assert.Equal("", Text("_trickCountLabel"));
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 0, 0, 0);
+		SimulatedRobot.SendOvalNotification(4);
+		Assert.Equal(0, _game.Game.Score);
+	}
+
+	[Fact]
+	public void AGameOfPointlessTricksEndsWithItsSummaryAndCanBePlayedAgain()
+	{
+		StageBehaviour stage = null;
+		Play(() => stage = TimedGame(2f));
+		stage.Stage.Start();
+		SimulatedRobot.SendOvalNotification(6, 1);
+		SimulatedRobot.SendOvalNotification(6, 0);
+		Frames(2.1f);
+		Assert.Equal("\nLamest Trick: \nDrift", Text("_lamestTrickLabel"));
+		Assert.Equal("\nHighest Scoring Trick: \nDrift", Text("_highestScoreTrickLabel"));
+		stage.Stage.Start();
+		Frames(0.5f);
+		Assert.Equal("01.5", Text("Clock"));
+	}
+
+	[Fact]
+	public void TheTaskLabelShowsTheCurrentOfTenTasksAndFollowsCompletion()
+	{
+		UILabel label = new GameObject("Task").AddComponent<CurrentTaskLabelBehaviour>().GetComponent<UILabel>();
+		var stream = LazySingletonBehaviour<TaskStreamBehaviour>.Instance;
+		var completed = new GameObject("Completed").AddComponent<OnTaskCompletedConditionBehaviour>().GetNewCondition();
+		Frames(0.1f);
+		Assert.Equal(stream.CurrentTask.ToString(), label.text);
+		TaskType next = stream.Tasks.ToArray()[1];
+		stream.CompleteTask();
+		Assert.Equal(next.ToString(), label.text);
+		Assert.Equal(10, stream.Tasks.Count);
+		Assert.True(completed.IsMet);
+	}
+}
