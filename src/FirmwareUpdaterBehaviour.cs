@@ -48,7 +48,19 @@ public class FirmwareUpdaterBehaviour : MonoBehaviour, IFirmwareUpdater, IFirmwa
 		}
 	}
 
+	/// <summary>
+	/// The robot has one update, so every updater behaviour (the persistent one and the scene's)
+	/// runs and reports it.
+	/// </summary>
 	public void ForceFirmwareUpdate()
+	{
+		foreach (FirmwareUpdaterBehaviour updater in FindObjectsOfType<FirmwareUpdaterBehaviour>())
+		{
+			updater.Force();
+		}
+	}
+
+	private void Force()
 	{
 		if (_ollie == null)
 		{
