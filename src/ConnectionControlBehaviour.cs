@@ -37,7 +37,7 @@ public class ConnectionControlBehaviour : MonoBehaviour, IConnectionInitializati
 	{
 		if (this.Initialized != null)
 		{
-			// Repackages the arguments without Ollie, so listeners of this relay get a null Ollie.
+			// Repackages the arguments, the robot included, with the singleton as sender.
 			this.Initialized(_connectionControl, new ConnectionInitializedEventArgs
 			{
 				IsDarkside = e.IsDarkside,
@@ -48,7 +48,8 @@ public class ConnectionControlBehaviour : MonoBehaviour, IConnectionInitializati
 				Driveable = e.Driveable,
 				GyroNotifier = e.GyroNotifier,
 				MacroControl = e.MacroControl,
-				OvalInitializer = e.OvalInitializer
+				OvalInitializer = e.OvalInitializer,
+				Ollie = e.Ollie
 			});
 		}
 	}

@@ -330,9 +330,6 @@ public class ConnectionControlSingleton : SingletonBehaviour<ConnectionControlSi
 		}
 		RegisterStateMonitor();
 		RegisterFirmwareBehaviour();
-		// Destroys this component right after re-registering; OnDestroy then unregisters those
-		// listeners again.
-		UnityEngine.Object.Destroy(this);
 	}
 
 	private void HandleBackgrounded(object sender, System.EventArgs e)

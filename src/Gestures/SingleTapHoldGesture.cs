@@ -73,6 +73,8 @@ public class SingleTapHoldGesture : IGesture
 	public void Update (float fixedTime)
 	{
 		_fixedTime = fixedTime;
+		// Ticked like the other gestures' runnables, so a timed one (a grab's minimum) can end.
+		_runnable.Update(fixedTime);
 		
 		if(ShouldStart())
 		{

@@ -68,9 +68,10 @@ namespace SpheroUnityPlugin.ByteKeyValueShare
 namespace SpheroUnityPlugin.Platform.ByteKeyValueShare
 {
 	/// <summary>
-	/// The one Central and the one Peripheral of the process link while the central discovers and
-	/// the peripheral advertises. Link changes reach both sides, and a message one side sends while
-	/// linked reaches the other, each on the next frame and in the order sent.
+	/// The one Central and the one Peripheral of the process link on the next frame if the central
+	/// is then discovering and the peripheral advertising; both sides hear of it. A disconnect the
+	/// central asks for reaches the central at once and the peripheral on the next frame. A message
+	/// one side sends while linked reaches the other on the next frame, in the order sent.
 	/// </summary>
 	internal static class Link
 	{
@@ -78,15 +79,15 @@ namespace SpheroUnityPlugin.Platform.ByteKeyValueShare
 
 		internal static void Connect()
 		{
-			if (!s_linked && Central.Instance.Discovering && Peripheral.Instance.Advertising)
+			SpheroBridgeBehaviour.Post(0f, delegate
 			{
-				s_linked = true;
-				SpheroBridgeBehaviour.Post(0f, delegate
+				if (!s_linked && Central.Instance.Discovering && Peripheral.Instance.Advertising)
 				{
+					s_linked = true;
 					Peripheral.Instance.ChangeState(ConnectionState.Connected);
 					Central.Instance.ChangeState(ConnectionState.Ready);
-				});
-			}
+				}
+			});
 		}
 
 		internal static void Disconnect()
@@ -94,11 +95,8 @@ namespace SpheroUnityPlugin.Platform.ByteKeyValueShare
 			if (s_linked)
 			{
 				s_linked = false;
-				SpheroBridgeBehaviour.Post(0f, delegate
-				{
-					Central.Instance.ChangeState(ConnectionState.NotConnected);
-					Peripheral.Instance.ChangeState(ConnectionState.Disconnected);
-				});
+				Central.Instance.ChangeState(ConnectionState.NotConnected);
+				SpheroBridgeBehaviour.Post(0f, delegate { Peripheral.Instance.ChangeState(ConnectionState.Disconnected); });
 			}
 		}
 

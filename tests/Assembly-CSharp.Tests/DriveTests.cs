@@ -16,6 +16,7 @@ public class DriveTests : GameTest
 {
 	readonly StringWriter _robot = new StringWriter();
 	ConnectionControlBehaviour _connection;
+	ConnectionStateMonitorBehaviour _state;
 
 	/// <summary>
 	/// Builds the connection as the boot scene does, a UI camera, and the given objects, and lets the robot connect.
@@ -26,7 +27,7 @@ public class DriveTests : GameTest
 		{
 			GameObject root = new GameObject("Connection");
 			var lifecycle = root.AddComponent<AppLifecycleStateMonitorBehaviour>();
-			var state = root.AddComponent<ConnectionStateMonitorBehaviour>();
+			var state = _state = root.AddComponent<ConnectionStateMonitorBehaviour>();
 			var firmware = Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", "1.0");
 			Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", root.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
 			Add<BluetoothDiscoveryBehaviour>(root, "_lifecycle", lifecycle, "_stateMonitor", state, "_bluetoothStateMonitor", Add<BluetoothStateMonitorBehaviour>(root, "_lifecycleStateMonitor", lifecycle));
@@ -215,6 +216,27 @@ public class DriveTests : GameTest
 		Assert.Contains("robot <- calibrate();\nrobot <- endAim();", end);
 		AudioSource.Played -= played;
 		Assert.Equal("aim start;aim end;", sounds);
+	}
+
+	[Fact]
+	public void LosingTheRobotEndsTheAimAndFreesTheJoystick()
+	{
+		JoystickTouch joystick = null;
+		DragCalibrateBehaviour calibrate = null;
+		Play(() =>
+		{
+			calibrate = Aim(joystick = Joystick());
+			Add<StopAimingOnDisconnectBehaviour>(calibrate.gameObject, "_connectionMonitor", _state, "_connectionControl", _connection, "_dragCalibrate", calibrate);
+		});
+		UICamera.Press(At(350f, 0f));
+		UICamera.Release();
+		Assert.True(joystick.IsPaused);
+
+		SimulatedRobot.Lose();
+		Frames(0.5f);
+
+		Assert.Equal(DragCalibrateBehaviour.CalibrationState.Off, calibrate.State);
+		Assert.False(joystick.IsPaused);
 	}
 
 	[Fact]

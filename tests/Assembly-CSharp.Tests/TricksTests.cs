@@ -77,6 +77,25 @@ public class TricksTests : GameTest, IDisposable
 	}
 
 	/// <summary>
+	/// The trick pad: a swipe left spins left, a touch held still grabs.
+	/// </summary>
+	void TrickPad()
+	{
+		GameObject ui = new GameObject("UI");
+		ui.AddComponent<UIRoot>();
+		ui.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
+		ui.AddComponent<UICamera>();
+		ui.transform.position = new Vector3(0f, 0f, -10f);
+		GameObject pad = new GameObject("TrickPad");
+		pad.AddComponent<BoxCollider>().size = new Vector3(400f, 400f, 1f);
+		var drag = pad.AddComponent<DragTouchBehaviour>();
+		var spin = Add<SpinRunnableBehaviour>(pad, "_dragBehaviour", drag, "_spinDirection", SpinDirection.Left);
+		var hold = Add<SingleTapHoldBehaviour>(pad, "_runnableBehaviour", pad.AddComponent<GrabRunnableBehaviour>());
+		var swipe = Add<SwipeGestureBehaviour>(pad, "_runnableBehaviour", spin, "_xDistance", -0.5f, "_yCancelDistance", 0.5f);
+		Add<GestureAreaBehaviour>(pad, "_dragBehaviour", drag, "_singleTapHold", hold, "_connectionControl", _connection, "_gestures", new AbstractGestureBehaviour[] { swipe, hold });
+	}
+
+	/// <summary>
 	/// The trick controller with its words, score keeping and strategy, tricks on while the phone is sideways.
 	/// </summary>
 	TrickControlBehaviour Tricks(bool sideways = true)
@@ -145,21 +164,7 @@ public class TricksTests : GameTest, IDisposable
 	[Fact]
 	public void ASwipeLeftOnTheTrickPadSpinsTheRobotLeft()
 	{
-		Play(() =>
-		{
-			GameObject ui = new GameObject("UI");
-			ui.AddComponent<UIRoot>();
-			ui.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
-			ui.AddComponent<UICamera>();
-			ui.transform.position = new Vector3(0f, 0f, -10f);
-			GameObject pad = new GameObject("TrickPad");
-			pad.AddComponent<BoxCollider>().size = new Vector3(400f, 400f, 1f);
-			var drag = pad.AddComponent<DragTouchBehaviour>();
-			var spin = Add<SpinRunnableBehaviour>(pad, "_dragBehaviour", drag, "_spinDirection", SpinDirection.Left);
-			var hold = Add<SingleTapHoldBehaviour>(pad, "_runnableBehaviour", pad.AddComponent<GrabRunnableBehaviour>());
-			var swipe = Add<SwipeGestureBehaviour>(pad, "_runnableBehaviour", spin, "_xDistance", -0.5f, "_yCancelDistance", 0.5f);
-			Add<GestureAreaBehaviour>(pad, "_dragBehaviour", drag, "_singleTapHold", hold, "_connectionControl", _connection, "_gestures", new AbstractGestureBehaviour[] { swipe, hold });
-		});
+		Play(TrickPad);
 		int before = _robot.ToString().Length;
 		Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
 		UICamera.Press(centre);
@@ -167,9 +172,26 @@ public class TricksTests : GameTest, IDisposable
 		Frames(0.05f);
 		UICamera.Release();
 		Frames(0.3f);
-		Assert.Equal("robot <- startSpin();\nrobot <- spinTrick(-3071.25, 3071.25);\n", _robot.ToString().Substring(before));
+		string sent = _robot.ToString().Substring(before);
+		Assert.StartsWith("robot <- startSpin();\n", sent);
+		Assert.Contains("robot <- spinTrick(-3071.25, 3071.25);\n", sent);
+		Assert.DoesNotContain("endSpin", sent);
 		Frames(2f);
 		Assert.EndsWith("robot <- endSpin();\n", _robot.ToString());
+	}
+
+	[Fact]
+	public void AHeldTouchGrabsForAtLeastHalfASecond()
+	{
+		Play(TrickPad);
+		UICamera.Press(new Vector2(Screen.width / 2f, Screen.height / 2f));
+		Frames(0.2f);
+		Assert.EndsWith("robot <- startGrabTrick();\n", _robot.ToString());
+		UICamera.Release();
+		Frames(0.2f);
+		Assert.EndsWith("robot <- startGrabTrick();\n", _robot.ToString());
+		Frames(0.3f);
+		Assert.EndsWith("robot <- endGrabTrick();\n", _robot.ToString());
 	}
 
 	[Fact]

@@ -1,0 +1,42 @@
+using SpheroUnityPlugin;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : GameTest
+{
+	private static ConnectionControlSingleton StartGame()
+	{
+		Player.Scenes.RegisterAll();
+		EngineHost.LoadFirstScene(Player.BootScene.Name);
+		Frames(5f);
+		return ConnectionControlSingleton.Instance;
+	}
+
+	[Fact]
+	public void TheBootSceneOpensDriveSceneAndTheRobotConnects()
+	{
+		ConnectionControlSingleton connection = StartGame();
+
+		Assert.NotNull(Object.FindObjectOfType(typeof(ConnectionFlowBehaviour)));
+		Assert.True(connection.IsInitialized);
+		Assert.True(SimulatedRobot.Robot.IsOnline);
+	}
+
+	[Fact]
+	public void AfterThePhoneResumesTheRobotIsConnectedAndInitializedAgain()
+	{
+		ConnectionControlSingleton connection = StartGame();
+		int initializations = 0;
+		connection.Initialized += (sender, e) => initializations++;
+
+		EngineHost.Pause(true);
+		Frames(1f);
+		Assert.False(SimulatedRobot.Robot.IsOnline);
+		EngineHost.Pause(false);
+		Frames(5f);
+
+		Assert.True(connection != null);
+		Assert.True(SimulatedRobot.Robot.IsOnline);
+		Assert.Equal(1, initializations);
+	}
+}
