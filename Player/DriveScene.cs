@@ -48,6 +48,7 @@ namespace Player
 			BuildSounds(state, bluetooth, power, control, tricks, joystick, gestures, calibrate);
 			PresentScene.Build(connection);
 			MiscScene.Build(control, state, bluetooth, power, lifecycle, tricks, joystick, gestures, calibrate);
+			StuntCamScene.Build(control, lifecycle, tricks, joystick);
 		}
 
 		static JoystickTouch BuildJoystick(GameObject controls, ConnectionControlBehaviour control)

@@ -44,6 +44,9 @@ namespace Player
 			ToggleClickBehaviour toggle = Scene.Add<ToggleClickBehaviour>(button, "_defaultStateRunnable", button.AddComponent<LockOrientationToggleDefaultRunnableBehaviour>());
 			Scene.Add<SetLockedOrientationOnToggleBehaviour>(button, "_toggle", toggle, "_orientation", LockOrientation.LandscapeLeft);
 			Scene.Add<SetLockedOrientationOnToggleBehaviour>(button, "_toggle", toggle, "_orientation", LockOrientation.Free, "_toggleState", ToggleClickBehaviour.ToggleState.NotToggled);
+			GameObject skip = Scene.Button(go, "SkipTutorialsButton", -560f, -330f, 100f, 40f);
+			Scene.Label(skip, "SkipTutorialsLabel", "Skip tutorials");
+			Scene.Add<DisableTutorialsOnEventBehaviour>(skip, "_eventMonitor", skip.AddComponent<SendEventOnClickBehaviour>());
 
 			GameObject advanced = Prefab("AdvancedSettingsPanel");
 			Scene.Add<AppVersionBehaviour>(advanced, "_label", Scene.Label(advanced, "AppVersionLabel", "", 0f, 220f));

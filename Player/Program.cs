@@ -207,6 +207,13 @@ namespace Player
 					_out.WriteLine("  " + label.name + ": " + text);
 				}
 			}
+			foreach (UIWidget widget in UnityEngine.Object.FindObjectsOfType<UIWidget>())
+			{
+				if (widget.alpha < 1f && !(widget is UILabel))
+				{
+					_out.WriteLine("  " + widget.name + ": alpha " + widget.alpha.ToString("0.00", CultureInfo.InvariantCulture));
+				}
+			}
 		}
 
 		/// <summary>
