@@ -31,7 +31,7 @@ namespace Player
 	public static class Program
 	{
 		const float Frame = 1f / 30f;
-		const string Help = "commands: tap|touch NAME, press NAME, drag NAME DX DY [STEPS], release, type NAME TEXT, back, pause, resume, "
+		const string Help = "commands: tap|touch NAME, press NAME, drag NAME DX DY [STEPS], release, type NAME TEXT, alert BUTTON, back, pause, resume, "
 			+ "tilt portrait|landscape, bluetooth on|off, robot connect|trick V...|battery STATE|sleep|gyrolimit|lose|fail|firmware VERSION, wait SECONDS, screen, objects, quit";
 
 		static bool _pressed;
@@ -100,6 +100,10 @@ namespace Player
 					UIInput input = Find(c[1]).GetComponent<UIInput>();
 					input.Type(string.Join(" ", c, 2, c.Length - 2));
 					input.Submit();
+					Step();
+					break;
+				case "alert":
+					Prime31.EtceteraAndroidManager.ClickAlertButton(c[1]);
 					Step();
 					break;
 				case "back":
@@ -341,7 +345,7 @@ namespace Player
 			}
 			string line = _line.ToString().TrimEnd('\r');
 			_line.Clear();
-			(line.StartsWith("robot <- ") || line.StartsWith("OpenURL: ") ? _out : _log).WriteLine(line);
+			(line.StartsWith("robot <- ") || line.StartsWith("OpenURL: ") || line.StartsWith("[Android ") ? _out : _log).WriteLine(line);
 		}
 	}
 }

@@ -7,6 +7,7 @@ using System.Text;
 using Behaviours;
 using Connection.AppLifecycleMonitor;
 using DataShare.Behaviours;
+using MainMenu.Behaviours;
 using Settings;
 using SpheroUnityPlugin.ByteKeyValueShare;
 using SpheroUnityPlugin.Platform.ByteKeyValueShare;
@@ -25,8 +26,9 @@ namespace Player
 	/// the weekly challenge (ChallengeName, ChallengeDescription, ChallengeEnd) and the stunt cam. This phone drives: a
 	/// camera's ask shows AskOverlay (AskYesButton, AskNoButton), then ShareOverlay (ShareGuestButton, ShareLoginButton);
 	/// the camera's countdown shows on CountdownLabel and its recording as RecordingOverlay. CameraPhoneButton opens a
-	/// camera phone in the same process (CameraPhone): it asks the driver; CameraRecordButton counts down and records as
-	/// its native view would, and CameraTrickLabel shows the tricks it hears.
+	/// camera phone in the same process (CameraPhone), once: it asks the driver (who refuses it while the tutorials are
+	/// to play); CameraRecordButton counts down and records as its native view would, CameraTrickLabel shows the tricks it
+	/// hears, and CameraCancelButton ends the filming.
 	/// </summary>
 	public static class StuntCamScene
 	{
@@ -65,19 +67,24 @@ namespace Player
 			StageBehaviour asking = Stage(go, ask, driver, Scene.Add<OnCameraManConnectedConditionBehaviour>(go, "_dataShareController", driver));
 			Stage(go, share, driver, Scene.Add<StageEndedConditionBehaviour>(go, "_stage", asking, "_expectedResolution", ConditionResolution.ClickedOption1));
 			Stage(go, Overlay("RecordingOverlay", "Recording"), null, Scene.Add<OnCameramanStartedRecordingConditionBehaviour>(go, "_recordingBehaviour", recording),
-				Scene.Add<OnCameramanStoppedRecordingConditionBehaviour>(go, "_recordingBehaviour", recording));
+				Scene.Add<OnCameramanStoppedRecordingConditionBehaviour>(go, "_recordingBehaviour", recording), Scene.Add<OnStuntCamCancelledConditionBehaviour>(go, "_dataShare", driver));
 
 			GameObject camera = Overlay("CameraPhone", "");
 			CentralDataShareControlBehaviour central = Scene.Add<CentralDataShareControlBehaviour>(camera, "_userNameFilters",
 				new UserNameFilter[] { Scene.Add<CharacterReplacementFilter>(camera, "_charactersToReplace", " ", "_charactersToInsert", "_") });
 			Scene.Label(camera, "CameraTitle", "Camera phone", -300f, 330f);
 			Scene.Add<CameraViewStandIn>(Scene.Button(camera, "CameraRecordButton", 0f, -300f), "_trickLabel", Scene.Label(camera, "CameraTrickLabel", "", -300f, 300f));
-			Stage(camera, Overlay("CameraAskingOverlay", "Asking the driver"), null, Scene.Add<OnAwaitingDriverResponseConditionBehaviour>(camera, "_dataShareDiscovery", central),
-				Scene.Add<OnDriverAcceptedConnectionConditionBehaviour>(camera, "_dataShareDiscovery", central), Scene.Add<OnDriverDeniedConnectionConditionBehaviour>(camera, "_dataShareDiscovery", central),
-				Scene.Add<OnDriverConnectionRejectedConditionBehaviour>(camera, "_discoveryBehaviour", central));
-			Stage(camera, Overlay("CameraAcceptedOverlay", "The driver said yes"), null, Scene.Add<OnDriverAcceptedConnectionConditionBehaviour>(camera, "_dataShareDiscovery", central));
-			Stage(camera, Overlay("CameraDeniedOverlay", "The driver said no"), null, Scene.Add<OnDriverDeniedConnectionConditionBehaviour>(camera, "_dataShareDiscovery", central));
-			Stage(camera, Overlay("CameraRejectedOverlay", "The driver can't be filmed yet"), null, Scene.Add<OnDriverConnectionRejectedConditionBehaviour>(camera, "_discoveryBehaviour", central));
+			GameObject cancel = Scene.Button(camera, "CameraCancelButton", 200f, -300f);
+			Scene.Add<RunRunnableOnMonitorReportedBehaviour>(cancel, "_monitor", cancel.AddComponent<SendEventOnClickBehaviour>(),
+				"_optionalSerializedRunnable", Scene.Add<SendCancellationNotificationRunnableBehaviour>(cancel, "_dataShareControl", central));
+			AbstractConditionBehaviour asked = Scene.Add<OnAwaitingDriverResponseConditionBehaviour>(camera, "_dataShareDiscovery", central);
+			AbstractConditionBehaviour accepted = Scene.Add<OnDriverAcceptedConnectionConditionBehaviour>(camera, "_dataShareDiscovery", central);
+			AbstractConditionBehaviour denied = Scene.Add<OnDriverDeniedConnectionConditionBehaviour>(camera, "_dataShareDiscovery", central);
+			AbstractConditionBehaviour rejected = Scene.Add<OnDriverConnectionRejectedConditionBehaviour>(camera, "_discoveryBehaviour", central);
+			Stage(camera, Overlay("CameraAskingOverlay", "Asking the driver"), null, asked, accepted, denied, rejected);
+			Stage(camera, Overlay("CameraAcceptedOverlay", "The driver said yes"), null, accepted, asked);
+			Stage(camera, Overlay("CameraDeniedOverlay", "The driver said no"), null, denied, asked);
+			Stage(camera, Overlay("CameraRejectedOverlay", "The driver can't be filmed yet"), null, rejected, asked);
 			GameObject open = Scene.Button(go, "CameraPhoneButton", -200f, 300f);
 			Stage(go, camera, null, Scene.Add<MonitorReportedCondition>(open, "_monitor", open.AddComponent<SendEventOnClickBehaviour>()));
 		}
