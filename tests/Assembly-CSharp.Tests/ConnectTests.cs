@@ -1,9 +1,9 @@
-using System.Reflection;
 using Behaviours;
 using Connection.AppLifecycleMonitor;
 using SpheroUnityPlugin;
 using UnityEngine;
 using Xunit;
+using static Player.Scene;
 
 /// <summary>
 /// The connection flow over the connection singleton and the simulated robot: connect, fail, Bluetooth off, reconnect,
@@ -19,8 +19,7 @@ public class ConnectTests : GameTest
 
 	void Start()
 	{
-		EngineHost.RegisterScene("Connect", Build);
-		EngineHost.LoadFirstScene("Connect");
+		Load(Build);
 		_flow.ConnectionSequenceCompleted += (sender, e) => _completed++;
 	}
 
@@ -62,21 +61,6 @@ public class ConnectTests : GameTest
 	static AfterEffectAnimation Animation(GameObject go)
 	{
 		return Add<AfterEffectAnimation>(go, "totalFrames", 30);
-	}
-
-	static T Add<T>(GameObject go, params object[] fields) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			FieldInfo field = null;
-			for (System.Type t = typeof(T); field == null; t = t.BaseType)
-			{
-				field = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			}
-			field.SetValue(component, fields[i + 1]);
-		}
-		return component;
 	}
 
 	static bool Shown(string name)
@@ -225,13 +209,10 @@ public class ConnectTests : GameTest
 	{
 		Collector collector = null;
 		UILabel score = null;
-		AudioClip flagSound = AudioClip.Create("flag", 4410, 1, 44100, false);
-		EngineHost.RegisterScene("Minigame", () =>
+		AudioClip flagSound = Clip("flag", 0.1f);
+		Load(() =>
 		{
-			GameObject camera = new GameObject("Camera");
-			camera.transform.position = new Vector3(0f, 0f, -10f);
-			camera.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
-			camera.AddComponent<UICamera>();
+			UI("UI");
 			GameObject stick = new GameObject("Joystick");
 			stick.transform.position = new Vector3(500f, -250f, 0f);
 			stick.AddComponent<BoxCollider>().size = new Vector3(200f, 200f, 1f);
@@ -262,7 +243,6 @@ public class ConnectTests : GameTest
 			Add<ScoreLabel>(score.gameObject, "m_collector", collector);
 			Add<PlaySoundOnFlagGrab>(score.gameObject, "m_collector", collector, "m_flagSound", flagSound);
 		});
-		EngineHost.LoadFirstScene("Minigame");
 		int flagSounds = 0;
 		System.Action<AudioSource, AudioClip> played = (source, clip) => flagSounds += clip == flagSound ? 1 : 0;
 		AudioSource.Played += played;

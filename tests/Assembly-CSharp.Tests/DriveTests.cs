@@ -1,68 +1,37 @@
 using System;
-using System.IO;
-using System.Reflection;
 using Behaviours;
-using Connection.AppLifecycleMonitor;
 using Drive;
 using SpheroUnityPlugin;
 using SpheroUnityPlugin.AsyncMessages;
 using UnityEngine;
 using Xunit;
+using static Player.Scene;
 
 /// <summary>
 /// Driving with the joystick, the driving settings, aiming and the aim-needed pulse, on a connected simulated robot.
 /// </summary>
 public class DriveTests : GameTest
 {
-	readonly StringWriter _robot = new StringWriter();
 	ConnectionControlBehaviour _connection;
-	ConnectionStateMonitorBehaviour _state;
 
 	/// <summary>
 	/// Builds the connection as the boot scene does, a UI camera, and the given objects, and lets the robot connect.
 	/// </summary>
 	void Play(Action build)
 	{
-		EngineHost.RegisterScene("Drive", () =>
+		CaptureRobot();
+		PlayConnected(connection =>
 		{
-			GameObject root = new GameObject("Connection");
-			var lifecycle = root.AddComponent<AppLifecycleStateMonitorBehaviour>();
-			var state = _state = root.AddComponent<ConnectionStateMonitorBehaviour>();
-			var firmware = Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", "1.0");
-			Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", root.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
-			Add<BluetoothDiscoveryBehaviour>(root, "_lifecycle", lifecycle, "_stateMonitor", state, "_bluetoothStateMonitor", Add<BluetoothStateMonitorBehaviour>(root, "_lifecycleStateMonitor", lifecycle));
-			_connection = root.AddComponent<ConnectionControlBehaviour>();
-			GameObject ui = new GameObject("UI");
-			ui.transform.position = new Vector3(0f, 0f, -10f);
-			ui.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
-			ui.AddComponent<UICamera>();
+			_connection = connection;
+			UI("UI");
 			build();
 		});
-		Console.SetOut(_robot);
-		EngineHost.LoadFirstScene("Drive");
-		Frames(5f);
 		Assert.True(ConnectionControlSingleton.Instance.IsInitialized);
-	}
-
-	static T Add<T>(GameObject go, params object[] fields) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			FieldInfo field = null;
-			for (Type type = typeof(T); field == null; type = type.BaseType)
-			{
-				field = type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			}
-			field.SetValue(component, fields[i + 1]);
-		}
-		return component;
 	}
 
 	static GameObject Box(string name, float x, float y, float size)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.position = new Vector3(x, y, 0f);
+		GameObject go = Root(name, x, y);
 		go.AddComponent<BoxCollider>().size = new Vector3(size, size, 1f);
 		return go;
 	}
@@ -72,10 +41,11 @@ public class DriveTests : GameTest
 	/// </summary>
 	string Sent(Action action)
 	{
-		int start = _robot.GetStringBuilder().Length;
-		action();
-		Frames(2f);
-		return _robot.ToString().Substring(start);
+		return Received(() =>
+		{
+			action();
+			Frames(2f);
+		});
 	}
 
 	static Vector2 At(float x, float y)
@@ -86,8 +56,7 @@ public class DriveTests : GameTest
 	JoystickTouch Joystick()
 	{
 		GameObject go = Box("Joystick", 0f, 0f, 300f);
-		GameObject puck = new GameObject("Puck");
-		puck.transform.parent = go.transform;
+		GameObject puck = Child(go, "Puck");
 		var drag = go.AddComponent<DragTouchBehaviour>();
 		var joystick = Add<JoystickTouch>(go, "_dragBehaviour", drag, "_puckObject", puck.transform, "_wheelRadius", 150f, "_puckRadius", 40f);
 		Add<DriveRobotWithJoystickBehaviour>(go, "_connectionControl", _connection, "_joystickTouch", joystick);
@@ -174,7 +143,7 @@ public class DriveTests : GameTest
 		var calibrate = Add<DragCalibrateBehaviour>(go, "_dragTouch", drag);
 		Add<OneTouchCalibrateButton>(go, "_calibrateTarget", calibrate);
 		var aim = Add<AimOllieOneTouchBehaviour>(go, "_connectionControl", _connection, "_calibration", calibrate);
-		Add<AimSounds>(go, "m_aimOllieBehavior", aim, "m_aimStartSound", AudioClip.Create("aim start", 4410, 1, 44100, false), "m_aimEndSound", AudioClip.Create("aim end", 4410, 1, 44100, false));
+		Add<AimSounds>(go, "m_aimOllieBehavior", aim, "m_aimStartSound", Clip("aim start", 0.1f), "m_aimEndSound", Clip("aim end", 0.1f));
 		Add<PauseJoystickWhileAimingBehaviour>(go, "_joystick", joystick, "_calibrate", calibrate);
 		return calibrate;
 	}
@@ -226,7 +195,7 @@ public class DriveTests : GameTest
 		Play(() =>
 		{
 			calibrate = Aim(joystick = Joystick());
-			Add<StopAimingOnDisconnectBehaviour>(calibrate.gameObject, "_connectionMonitor", _state, "_connectionControl", _connection, "_dragCalibrate", calibrate);
+			Add<StopAimingOnDisconnectBehaviour>(calibrate.gameObject, "_connectionMonitor", _connection.GetComponent<ConnectionStateMonitorBehaviour>(), "_connectionControl", _connection, "_dragCalibrate", calibrate);
 		});
 		UICamera.Press(At(350f, 0f));
 		UICamera.Release();
@@ -263,7 +232,7 @@ public class DriveTests : GameTest
 
 		// Half way through the one-second fade from 1 to 0.2.
 		Assert.Equal(0.6f, widget.alpha, 2);
-		Assert.Contains("robot <- aimNeededNotification();", _robot.ToString());
+		Assert.Contains("robot <- aimNeededNotification();", RobotLog);
 	}
 
 	string Drive(float x, float y)

@@ -1,15 +1,13 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using Behaviours;
-using Connection.AppLifecycleMonitor;
 using MainMenu.Behaviours;
 using SpheroUnityPlugin;
 using StagePresentation.Behaviours;
 using StagePresentation.Monitors;
 using UnityEngine;
 using Xunit;
+using static Player.Scene;
 
 /// <summary>
 /// The main menu, the in-drive menu, the settings toggles and the colour themes, each in a scene built as a scene
@@ -26,7 +24,8 @@ public class MenusTests : GameTest
 		Build(() =>
 		{
 			GameObject root = UI();
-			GameObject slots = Child(root, "Slots", 0f, 0f, 10f);
+			GameObject slots = Child(root, "Slots");
+			slots.transform.localPosition = new Vector3(0f, 0f, 10f);
 			drive = Button(slots, "DriveItem", 0f, 0f, 280f, 280f);
 			var context = new MenuContext { HighlightMessage = "Drive", BackgroundTween = Child(drive, "Background").AddComponent<TweenAlpha>(),
 				LoadLevelRunnable = Add<LoadLevelRunnableBehaviour>(drive, "_levelToLoad", "DriveScene", "_loadAsync", true) };
@@ -36,10 +35,9 @@ public class MenusTests : GameTest
 				"_screenFlasher", Add<FlashScreenBehaviour>(slots, "_flashTweens", new UITweener[0]), "_dragTouchBehaviour", touch.AddComponent<DragTouchBehaviour>());
 			var selected = Add<MenuOptionSelectedMonitorBehaviour>(slots, "_scrollingSlot", slot, "_satisfyingSlotItems", new[] { item });
 			var run = Add<RunRunnableOnMonitorReportedBehaviour>(slots, "_monitor", selected);
-			GameObject title = Child(root, "Title");
-			title.AddComponent<UILabel>();
-			Add<UpdateMenuContextBehaviour>(slots, "_scrollingSlot", slot, "_informationLabel", Child(root, "Info").AddComponent<UILabel>(),
-				"_localizer", title.AddComponent<LabelLocalizerBehavior>(), "_loadLevelRunnable", run);
+			UILabel title = Label(root, "Title");
+			Add<UpdateMenuContextBehaviour>(slots, "_scrollingSlot", slot, "_informationLabel", Label(root, "Info"),
+				"_localizer", title.gameObject.AddComponent<LabelLocalizerBehavior>(), "_loadLevelRunnable", run);
 		});
 		// The menu's intro tween sweeps the row over to the first item, which becomes active.
 		((ScrollingSlotBehaviour)UnityEngine.Object.FindObjectOfType(typeof(ScrollingSlotBehaviour))).AnimateOverAllItems();
@@ -69,7 +67,7 @@ public class MenusTests : GameTest
 				"_customizePrefab", Add<ShowRootWithClickDismissBehaviour>(customize, "_doneClickBehaviour", Click(customize, "CustomizeBack", -300f)));
 			var menuBar = Add<ShowRootWithMenuBarDismissBehaviour>(bar, "_settingsStage", Child(bar, "Stage").AddComponent<StageBehaviour>(),
 				"_advancedSettingsStage", Child(bar, "AdvancedStage").AddComponent<StageBehaviour>(), "_menuFlow", flow);
-			Add<ShowSettingsFlowControllerBehaviour>(root, "_clickBehaviour", Click(root, "MenuButton", 500f), "_menuBarPrefab", menuBar, "_connection", Connection(root));
+			Add<ShowSettingsFlowControllerBehaviour>(root, "_clickBehaviour", Click(root, "MenuButton", 500f), "_menuBarPrefab", menuBar, "_connection", ConnectionRoot(root));
 		});
 
 		Tap("MenuButton");
@@ -100,7 +98,7 @@ public class MenusTests : GameTest
 		AudioSource.Played += count;
 		try
 		{
-			AudioClip clip = AudioClip.Create("beep", 4410, 1, 44100, false);
+			AudioClip clip = Clip("beep", 0.1f);
 			LazySingletonBehaviour<SoundPlayer>.Instance.PlaySound(clip);
 			Tap(toggle);
 			LazySingletonBehaviour<SoundPlayer>.Instance.PlaySound(clip);
@@ -145,7 +143,7 @@ public class MenusTests : GameTest
 		Build(() =>
 		{
 			GameObject root = UI();
-			ConnectionControlBehaviour control = Connection(root);
+			ConnectionControlBehaviour control = ConnectionRoot(root);
 			var list = Add<ColorThemeListBehaviour>(root, "_colorThemes", new[] { Theme("default"), Theme("fire") }, "_customTheme", Theme("custom"));
 			Add<LoadColorThemeWhenInitializedBehavior>(root, "_connectionControl", control, "_colorThemeList", list);
 
@@ -171,38 +169,29 @@ public class MenusTests : GameTest
 			var view = Add<MenuBarStageViewBehaviour>(root, "_connectionControl", control, "_colorThemeList", list, "_viewPrefab", themeMenu.GetComponent<MenuBarShowRootBehaviour>());
 			Add<StageBehaviour>(root, "_view", view, "_startConditions", new[] { Add<MonitorReportedCondition>(root, "_monitor", Click(root, "MenuButton", 500f)) });
 		});
-		TextWriter console = Console.Out;
-		var robot = new StringWriter();
-		Console.SetOut(robot);
-		try
-		{
-			Frames(3f);
-			Assert.Contains("robot <- useTheme(default);\nrobot <- launch();", robot.ToString());
+		CaptureRobot();
+		Frames(3f);
+		Assert.Contains("robot <- useTheme(default);\nrobot <- launch();", RobotLog);
 
-			Tap("MenuButton");
-			Tap("ThemesButton");
-			Tap("fire");
-			Frames(1f);
-			Assert.Contains("robot <- useTheme(fire);\nrobot <- launch();", robot.ToString());
-			Reconnect();
-			Assert.EndsWith("robot <- useTheme(fire);\nrobot <- launch();\nrobot <- startAim();\n", Lines(robot, "useTheme", "launch", "startAim"));
+		Tap("MenuButton");
+		Tap("ThemesButton");
+		Tap("fire");
+		Frames(1f);
+		Assert.Contains("robot <- useTheme(fire);\nrobot <- launch();", RobotLog);
+		Reconnect();
+		Assert.EndsWith("robot <- useTheme(fire);\nrobot <- launch();\nrobot <- startAim();\n", Lines("useTheme", "launch", "startAim"));
 
-			Tap("ThemesButton");
-			Tap("custom");
-			Tap("CustomColorButton");
-			Tap("BrightnessSlider");
-			Tap("FlashingToggle");
-			Frames(1f);
-			Assert.EndsWith("robot <- useTheme(custom);\nrobot <- launch();\nrobot <- setCustomThemeColor(127, 127, 127);\nrobot <- setCustomThemeMode(1, 0);\n",
-				Lines(robot, "useTheme", "launch", "setCustomTheme"));
-			Reconnect();
-			Assert.EndsWith("robot <- useTheme(custom);\nrobot <- launch();\nrobot <- startAim();\nrobot <- setCustomThemeColor(127, 127, 127);\nrobot <- setCustomThemeMode(1, 0);\n",
-				Lines(robot, "useTheme", "launch", "startAim", "setCustomTheme"));
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		Tap("ThemesButton");
+		Tap("custom");
+		Tap("CustomColorButton");
+		Tap("BrightnessSlider");
+		Tap("FlashingToggle");
+		Frames(1f);
+		Assert.EndsWith("robot <- useTheme(custom);\nrobot <- launch();\nrobot <- setCustomThemeColor(127, 127, 127);\nrobot <- setCustomThemeMode(1, 0);\n",
+			Lines("useTheme", "launch", "setCustomTheme"));
+		Reconnect();
+		Assert.EndsWith("robot <- useTheme(custom);\nrobot <- launch();\nrobot <- startAim();\nrobot <- setCustomThemeColor(127, 127, 127);\nrobot <- setCustomThemeMode(1, 0);\n",
+			Lines("useTheme", "launch", "startAim", "setCustomTheme"));
 	}
 
 	/// <summary>
@@ -218,9 +207,9 @@ public class MenusTests : GameTest
 	/// <summary>
 	/// The lines the robot received that hold one of the words, each ending in a newline.
 	/// </summary>
-	static string Lines(StringWriter robot, params string[] words)
+	string Lines(params string[] words)
 	{
-		return string.Concat(robot.ToString().Split('\n').Where(line => words.Any(line.Contains)).Select(line => line + "\n"));
+		return string.Concat(RobotLog.Split('\n').Where(line => words.Any(line.Contains)).Select(line => line + "\n"));
 	}
 
 	static ColorTheme Theme(string id)
@@ -241,21 +230,6 @@ public class MenusTests : GameTest
 	}
 
 	/// <summary>
-	/// The persistent connection root and the scene's relay, with Bluetooth discovery: the robot connects, and is
-	/// found again after it sleeps.
-	/// </summary>
-	static ConnectionControlBehaviour Connection(GameObject root)
-	{
-		var lifecycle = root.AddComponent<AppLifecycleStateMonitorBehaviour>();
-		var state = root.AddComponent<ConnectionStateMonitorBehaviour>();
-		Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", root.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle,
-			"_firmwareBehaviour", Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", SimulatedRobot.FirmwareVersion));
-		Add<BluetoothDiscoveryBehaviour>(root, "_lifecycle", lifecycle, "_stateMonitor", state,
-			"_bluetoothStateMonitor", Add<BluetoothStateMonitorBehaviour>(root, "_lifecycleStateMonitor", lifecycle));
-		return root.AddComponent<ConnectionControlBehaviour>();
-	}
-
-	/// <summary>
 	/// The overlays shown, by name.
 	/// </summary>
 	static string Shown()
@@ -265,8 +239,7 @@ public class MenusTests : GameTest
 
 	static void Build(Action build)
 	{
-		EngineHost.RegisterScene("Test", build);
-		EngineHost.LoadFirstScene("Test");
+		Load(build);
 		Frames(0.1f);
 	}
 
@@ -287,64 +260,15 @@ public class MenusTests : GameTest
 	}
 
 	/// <summary>
-	/// The UI root with its camera: orthographic over the screen, one unit a pixel.
+	/// The UI root with its camera.
 	/// </summary>
 	static GameObject UI()
 	{
-		GameObject root = new GameObject("UI");
-		root.AddComponent<UIRoot>();
-		GameObject go = Child(root, "Camera", 0f, 0f, -10f);
-		go.tag = "MainCamera";
-		go.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
-		go.AddComponent<UICamera>();
-		return root;
-	}
-
-	static GameObject Child(GameObject parent, string name, float x = 0f, float y = 0f, float z = 0f)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
-	}
-
-	static GameObject Button(GameObject parent, string name, float x, float y, float width = 100f, float height = 100f)
-	{
-		GameObject go = Child(parent, name, x, y);
-		go.AddComponent<BoxCollider>().size = new Vector3(width, height, 1f);
-		UIWidget widget = go.AddComponent<UIWidget>();
-		widget.width = (int)width;
-		widget.height = (int)height;
-		return go;
+		return Player.Scene.UI("UI").transform.parent.gameObject;
 	}
 
 	static SendEventOnClickBehaviour Click(GameObject parent, string name, float x, float y = -300f)
 	{
 		return Button(parent, name, x, y).AddComponent<SendEventOnClickBehaviour>();
-	}
-
-	/// <summary>
-	/// Adds the component and sets its serialized fields (name, value, ...), as a scene file would.
-	/// </summary>
-	static T Add<T>(GameObject go, params object[] fields) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			FieldInfo field = null;
-			for (Type t = typeof(T); field == null; t = t.BaseType)
-			{
-				field = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			}
-			object value = fields[i + 1];
-			if (value is Array array && !field.FieldType.IsInstanceOfType(value))
-			{
-				Array typed = Array.CreateInstance(field.FieldType.GetElementType(), array.Length);
-				Array.Copy(array, typed, array.Length);
-				value = typed;
-			}
-			field.SetValue(component, value);
-		}
-		return component;
 	}
 }

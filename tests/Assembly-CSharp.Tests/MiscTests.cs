@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Connection.AppLifecycleMonitor;
 using IdleAnimations;
 using IdleAnimations.Behaviours;
@@ -10,6 +9,7 @@ using SpheroUnityPlugin.Internal.Power;
 using Tricks.ScoreStrategies.Behaviours;
 using UnityEngine;
 using Xunit;
+using static Player.Scene;
 
 /// <summary>
 /// Idle animations, battery and deep-sleep notices, device orientation, localized and version labels, and the
@@ -17,13 +17,11 @@ using Xunit;
 /// </summary>
 public class MiscTests : GameTest, IDisposable
 {
-	readonly StringWriter _robot = new StringWriter();
-	readonly TextWriter _console = Console.Out;
 	readonly List<string> _sounds = new List<string>();
 
 	public MiscTests()
 	{
-		Console.SetOut(_robot);
+		CaptureRobot();
 		AudioSource.Played += Heard;
 	}
 
@@ -32,7 +30,6 @@ public class MiscTests : GameTest, IDisposable
 	void IDisposable.Dispose()
 	{
 		AudioSource.Played -= Heard;
-		Console.SetOut(_console);
 		Dispose();
 	}
 
@@ -89,7 +86,7 @@ public class MiscTests : GameTest, IDisposable
 	{
 		AutoResponsePowerStateMonitorBehaviour mock = null;
 		MockConnectionInjectorBehaviour injector = null;
-		GameObject notice = Load(delegate(ConnectionControlBehaviour control)
+		GameObject notice = LoadScene(delegate(ConnectionControlBehaviour control)
 		{
 			mock = Add<AutoResponsePowerStateMonitorBehaviour>(control.gameObject, "_batteryState", BatteryState.Low);
 			injector = Add<MockConnectionInjectorBehaviour>(control.gameObject, "_powerMonitor", mock);
@@ -105,7 +102,7 @@ public class MiscTests : GameTest, IDisposable
 	[Fact]
 	public void TheDeepSleepNoticeShowsUntilTheRobotIsHeard()
 	{
-		GameObject notice = Load(delegate(ConnectionControlBehaviour control)
+		GameObject notice = LoadScene(delegate(ConnectionControlBehaviour control)
 		{
 			GameObject go = control.gameObject;
 			GameObject label = new GameObject("DeepSleepLabel");
@@ -126,14 +123,13 @@ public class MiscTests : GameTest, IDisposable
 	{
 		GameObject pad = null;
 		LockOrientationRunnableBehaviour orientationLock = null;
-		EngineHost.RegisterScene("Test", delegate
+		Load(delegate
 		{
 			pad = new GameObject("TrickPad");
 			Add<EnableGameObjectByOrientationBehaviour>(new GameObject("Layout"), "_gameObject", pad,
 				"_supportedOrientations", new[] { DeviceOrientation.LandscapeLeft, DeviceOrientation.LandscapeRight });
 			orientationLock = Add<LockOrientationRunnableBehaviour>(new GameObject("Lock"), "_supportedOrientations", new List<DeviceOrientation> { DeviceOrientation.LandscapeLeft });
 		});
-		EngineHost.LoadFirstScene("Test");
 		Frames(1f);
 		Assert.False(pad.activeSelf);
 
@@ -171,7 +167,7 @@ public class MiscTests : GameTest, IDisposable
 		AndroidJavaObject.Values["versionName"] = "2.1";
 		AndroidJavaObject.Values["versionCode"] = 7;
 		UILabel hold = null, title = null, version = null;
-		EngineHost.RegisterScene("Test", delegate
+		Load(delegate
 		{
 			hold = new GameObject("Hold").AddComponent<UILabel>();
 			Add<ChangeLabelBasedOnDeviceBehaviour>(hold.gameObject, "_labelLocalizer", hold.gameObject.AddComponent<LabelLocalizerBehavior>());
@@ -181,7 +177,6 @@ public class MiscTests : GameTest, IDisposable
 			version = new GameObject("Version").AddComponent<UILabel>();
 			Add<AppVersionBehaviour>(version.gameObject, "_label", version);
 		});
-		EngineHost.LoadFirstScene("Test");
 		Frames(0.1f);
 		Assert.Equal("Hold your Android phone near the robot.", hold.text);
 		Assert.Equal("name your robot", title.text);
@@ -192,7 +187,7 @@ public class MiscTests : GameTest, IDisposable
 	public void WithTheSoundSettingOffNothingIsHeard()
 	{
 		GameObject toggle = null, button = null;
-		EngineHost.RegisterScene("Test", delegate
+		Load(delegate
 		{
 			new GameObject("Camera").AddComponent<Camera>();
 			toggle = new GameObject("SoundToggle");
@@ -200,7 +195,6 @@ public class MiscTests : GameTest, IDisposable
 			button = new GameObject("Button");
 			Add<PlaySoundOnClick>(button, "m_clip", Clip("click"));
 		});
-		EngineHost.LoadFirstScene("Test");
 		Frames(0.1f);
 		UICamera.Tap(toggle);
 		UICamera.Tap(button);
@@ -214,7 +208,7 @@ public class MiscTests : GameTest, IDisposable
 	[Fact]
 	public void GoingToTheBackgroundEndsTheAnalyticsSessionOnce()
 	{
-		Load(delegate(ConnectionControlBehaviour control) { return Add<MainAnalytics>(control.gameObject, "m_connectionControl", control).gameObject; });
+		LoadScene(delegate(ConnectionControlBehaviour control) { return Add<MainAnalytics>(control.gameObject, "m_connectionControl", control).gameObject; });
 		Frames(0.1f);
 		FlurryAndroid.Log.Clear();
 		EngineHost.Pause(true);
@@ -261,30 +255,25 @@ public class MiscTests : GameTest, IDisposable
 
 	List<string> Robot()
 	{
-		return new List<string>(_robot.ToString().Replace("robot <- ", "").Split('\n', StringSplitOptions.TrimEntries));
+		return new List<string>(RobotLog.Replace("robot <- ", "").Split('\n', StringSplitOptions.TrimEntries));
 	}
 
 	/// <summary>
 	/// The boot scene's connection root, a camera, and a scene connection object (lifecycle, state monitor,
 	/// relay) with what the test builds on it.
 	/// </summary>
-	static GameObject Load(Func<ConnectionControlBehaviour, GameObject> build)
+	static GameObject LoadScene(Func<ConnectionControlBehaviour, GameObject> build)
 	{
 		GameObject built = null;
-		EngineHost.RegisterScene("Test", delegate
+		Load(delegate
 		{
-			GameObject root = new GameObject("ConnectionControl");
-			AppLifecycleStateMonitorBehaviour lifecycle = root.AddComponent<AppLifecycleStateMonitorBehaviour>();
-			ConnectionStateMonitorBehaviour state = root.AddComponent<ConnectionStateMonitorBehaviour>();
-			FirmwareUpdaterBehaviour firmware = Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", SimulatedRobot.FirmwareVersion);
-			Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", root.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
+			BootConnection(new GameObject("ConnectionControl"));
 			new GameObject("Camera").AddComponent<Camera>();
 			GameObject connection = new GameObject("Connection");
 			connection.AddComponent<AppLifecycleStateMonitorBehaviour>();
 			connection.AddComponent<ConnectionStateMonitorBehaviour>();
 			built = build(connection.AddComponent<ConnectionControlBehaviour>());
 		});
-		EngineHost.LoadFirstScene("Test");
 		return built;
 	}
 
@@ -293,7 +282,7 @@ public class MiscTests : GameTest, IDisposable
 	/// </summary>
 	static GameObject Connect(Func<ConnectionControlBehaviour, GameObject> build)
 	{
-		GameObject built = Load(build);
+		GameObject built = LoadScene(build);
 		RobotProvider.Instance.StartDiscovery(DiscoveryProtocol.BLE);
 		for (int i = 0; i < 100 && !ConnectionControlSingleton.Instance.IsInitialized; i++)
 		{
@@ -301,31 +290,5 @@ public class MiscTests : GameTest, IDisposable
 		}
 		Assert.True(ConnectionControlSingleton.Instance.IsInitialized);
 		return built;
-	}
-
-	static AudioClip Clip(string name)
-	{
-		return AudioClip.Create(name, 44100, 1, 44100, false);
-	}
-
-	/// <summary>
-	/// Adds the component and sets its serialized fields (name, value...), as a scene file does.
-	/// </summary>
-	static T Add<T>(GameObject go, params object[] fields) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			for (Type t = typeof(T); t != null; t = t.BaseType)
-			{
-				FieldInfo field = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-				{
-					field.SetValue(component, fields[i + 1]);
-					break;
-				}
-			}
-		}
-		return component;
 	}
 }

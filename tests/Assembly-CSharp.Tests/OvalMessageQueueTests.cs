@@ -1,34 +1,9 @@
-using System;
-using System.IO;
 using Oval;
 using SpheroUnityPlugin;
 using Xunit;
 
 public class OvalMessageQueueTests : GameTest
 {
-	private Ollie ConnectRobot()
-	{
-		RobotProvider.Instance.StartDiscovery(DiscoveryProtocol.BLE);
-		Frames(3f);
-		return SimulatedRobot.Robot;
-	}
-
-	private static string Received(Action action)
-	{
-		var output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return output.ToString();
-	}
-
 	[Fact]
 	public void TheNextQueuedMessageGoesOnlyAfterTheAckAndTheLatestUnqueuedOneWins()
 	{

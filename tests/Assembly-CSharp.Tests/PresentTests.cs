@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Behaviours;
 using Connection.AppLifecycleMonitor;
 using SpheroUnityPlugin;
@@ -9,6 +8,7 @@ using StagePresentation.Behaviours.Conditions;
 using StagePresentation.Monitors;
 using UnityEngine;
 using Xunit;
+using static Player.Scene;
 
 /// <summary>
 /// Naming the robot, the Darkside naming, stages, presentations and the aim/drive tutorial.
@@ -121,7 +121,7 @@ public class PresentTests : GameTest
 	{
 		EngineHost.SetPlatform(RuntimePlatform.IPhonePlayer, false);
 		StageBehaviour stage = null;
-		Build(() =>
+		Load(() =>
 		{
 			GameObject go = new GameObject("Paused");
 			stage = Stage(go, EngineHost.NewPrefab("PausedView"), Add<OnAppPausedConditionBehaviour>(go, "_stateMonitor", go.AddComponent<AppLifecycleStateMonitorBehaviour>()), null, null, null);
@@ -137,7 +137,7 @@ public class PresentTests : GameTest
 	public void APresentationPlaysItsStepsInOrderOnceItsConditionsAreMet()
 	{
 		PresentationBehaviour lesson = null, unwanted = null;
-		Build(() =>
+		Load(() =>
 		{
 			lesson = Presentation("Lesson", true);
 			unwanted = Presentation("Unwanted", false);
@@ -160,7 +160,7 @@ public class PresentTests : GameTest
 	public void ACancelledStepEndsThePresentationAsCancelled()
 	{
 		PresentationBehaviour lesson = null;
-		Build(() => lesson = Presentation("Lesson", true));
+		Load(() => lesson = Presentation("Lesson", true));
 		PresentationBehaviour.PresentationEndedEventArgs ended = null;
 		lesson.Ended += (sender, e) => ended = e;
 		Frames(0.1f);
@@ -176,17 +176,12 @@ public class PresentTests : GameTest
 	public void AfterTheFirstConnectionTheAimThenDriveTutorialPlaysToItsEnd()
 	{
 		AimDriveTutorialControlBehaviour tutorial = null;
-		Build(() =>
+		Load(() =>
 		{
 			GameObject go = new GameObject("Connection");
-			AppLifecycleStateMonitorBehaviour lifecycle = go.AddComponent<AppLifecycleStateMonitorBehaviour>();
-			ConnectionStateMonitorBehaviour state = go.AddComponent<ConnectionStateMonitorBehaviour>();
-			FirmwareUpdaterBehaviour firmware = Add<FirmwareUpdaterBehaviour>(go, "_stateMonitor", state, "_firmwareVersion", SimulatedRobot.FirmwareVersion);
-			Add<ConnectionControlSingleton>(go, "_ovalInitializationBehaviour", go.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
-			BluetoothStateMonitorBehaviour bluetooth = Add<BluetoothStateMonitorBehaviour>(go, "_lifecycleStateMonitor", lifecycle);
-			Add<BluetoothDiscoveryBehaviour>(go, "_lifecycle", lifecycle, "_stateMonitor", state, "_bluetoothStateMonitor", bluetooth);
-			ConnectionFlowBehaviour flow = Add<ConnectionFlowBehaviour>(go, "_connectionState", state, "_firmwareUpdater", firmware, "_connectionControl", go.AddComponent<ConnectionControlBehaviour>(),
-				"_bluetoothState", bluetooth, "_darkBackgroundPrefab", EngineHost.NewPrefab("Background").AddComponent<ShowRootBehaviour>(),
+			ConnectionControlBehaviour control = ConnectionRoot(go);
+			ConnectionFlowBehaviour flow = Add<ConnectionFlowBehaviour>(go, "_connectionState", go.GetComponent<ConnectionStateMonitorBehaviour>(), "_firmwareUpdater", go.GetComponent<FirmwareUpdaterBehaviour>(),
+				"_connectionControl", control, "_bluetoothState", go.GetComponent<BluetoothStateMonitorBehaviour>(), "_darkBackgroundPrefab", EngineHost.NewPrefab("Background").AddComponent<ShowRootBehaviour>(),
 				"_linkedPrefab", EngineHost.NewPrefab("Linked").AddComponent<InstantiateLinkedPrefabBehaviour>(), "_proximityPrefab", Proximity());
 			tutorial = Add<AimDriveTutorialControlBehaviour>(go, "_connectionFlow", flow, "_aimTutorialPrefab", Lesson("AimTutorial"), "_driveTutorialPrefab", Lesson("DriveTutorial"));
 		});
@@ -209,7 +204,7 @@ public class PresentTests : GameTest
 	public void TheTrickModeLessonMovesOnWhenThePhoneIsTurnedSideways()
 	{
 		TrickModeTutorialFlowControllerBehaviour trickMode = null;
-		Build(() =>
+		Load(() =>
 		{
 			GameObject go = new GameObject("TrickMode");
 			trickMode = Add<TrickModeTutorialFlowControllerBehaviour>(go, "_delay", 1f, "_goToTrickModePrefab", EngineHost.NewPrefab("TurnSideways").AddComponent<ShowRootWithEventOnOrientationBehaviour>(),
@@ -266,7 +261,7 @@ public class PresentTests : GameTest
 	static Stages BuildStages()
 	{
 		Stages s = new Stages();
-		Build(() =>
+		Load(() =>
 		{
 			GameObject go = new GameObject("Stages");
 			GameObject view = EngineHost.NewPrefab("LessonView");
@@ -324,15 +319,21 @@ public class PresentTests : GameTest
 	/// </summary>
 	static UIInput NameInput<T>(params object[] fields) where T : MonoBehaviour
 	{
-		RobotProvider.Instance.StartDiscovery(DiscoveryProtocol.BLE);
-		Frames(3f);
+		ConnectRobot();
 		UIInput input = null;
-		Build(() =>
+		Load(() =>
 		{
 			GameObject go = new GameObject("NameInput");
 			input = go.AddComponent<UIInput>();
-			UILabel label = Child(go, "NameLabel").AddComponent<UILabel>();
-			Set(Add<T>(go, fields), "_label", label, "_labelLocalizer", label.gameObject.AddComponent<LabelLocalizerBehavior>(), "_notInMyHouseTween", go.AddComponent<TweenAlpha>());
+			UILabel label = Label(go, "NameLabel");
+			T naming = Add<T>(go, fields);
+			Set(naming, "_label", label, "_labelLocalizer", label.gameObject.AddComponent<LabelLocalizerBehavior>());
+			// Only the Darkside naming has a tween for a refused name.
+			TweenAlpha tween = go.AddComponent<TweenAlpha>();
+			if (naming is DarksideOllieNameBehaviour)
+			{
+				Set(naming, "_notInMyHouseTween", tween);
+			}
 		});
 		Frames(0.1f);
 		return input;
@@ -342,47 +343,5 @@ public class PresentTests : GameTest
 	{
 		GameObject.Find(name).SendMessage("OnClick");
 		Frames(0.1f);
-	}
-
-	/// <summary>
-	/// The objects are made as a scene file would make them: their Awake runs once all are made.
-	/// </summary>
-	static void Build(Action build)
-	{
-		EngineHost.RegisterScene("Test", build);
-		EngineHost.LoadFirstScene("Test");
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Add<T>(GameObject go, params object[] fields) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		Set(component, fields);
-		return component;
-	}
-
-	/// <summary>
-	/// Sets serialized fields by name (those of base classes too); names the type lacks are skipped.
-	/// </summary>
-	static void Set(object target, params object[] fields)
-	{
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo field = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-				{
-					field.SetValue(target, fields[i + 1]);
-					break;
-				}
-			}
-		}
 	}
 }

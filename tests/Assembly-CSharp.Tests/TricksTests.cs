@@ -1,9 +1,6 @@
 using System;
 using System.Globalization;
-using System.IO;
-using System.Reflection;
 using Behaviours;
-using Connection.AppLifecycleMonitor;
 using EndlessMode.Behaviours;
 using GameMode.Behaviours;
 using SpheroUnityPlugin;
@@ -13,67 +10,29 @@ using Tricks;
 using Tricks.ScoreStrategies.Behaviours;
 using UnityEngine;
 using Xunit;
+using static Player.Scene;
 
 /// <summary>
 /// Trick gestures, trick naming and scoring, the timed game and the endless task stream, on a connected robot.
 /// </summary>
-public class TricksTests : GameTest, IDisposable
+public class TricksTests : GameTest
 {
 	ConnectionControlBehaviour _connection;
 	TrickControlBehaviour _tricks;
 	GameBehaviour _game;
-	readonly StringWriter _robot = new StringWriter();
 
 	/// <summary>
 	/// Builds the connection as the boot scene does, plus the given objects, and lets the robot connect (phone upright).
 	/// </summary>
 	void Play(Action build)
 	{
-		EngineHost.RegisterScene("Tricks", () =>
+		CaptureRobot();
+		Input.SetAcceleration(new Vector3(0f, -1f, 0f));
+		PlayConnected(connection =>
 		{
-			GameObject root = new GameObject("Connection");
-			var lifecycle = root.AddComponent<AppLifecycleStateMonitorBehaviour>();
-			var state = root.AddComponent<ConnectionStateMonitorBehaviour>();
-			var firmware = Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", "1.0");
-			Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", root.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
-			Add<BluetoothDiscoveryBehaviour>(root, "_lifecycle", lifecycle, "_stateMonitor", state, "_bluetoothStateMonitor", Add<BluetoothStateMonitorBehaviour>(root, "_lifecycleStateMonitor", lifecycle));
-			_connection = root.AddComponent<ConnectionControlBehaviour>();
+			_connection = connection;
 			build();
 		});
-		Console.SetOut(_robot);
-		Input.SetAcceleration(new Vector3(0f, -1f, 0f));
-		EngineHost.LoadFirstScene("Tricks");
-		Frames(5f);
-	}
-
-	void IDisposable.Dispose()
-	{
-		Dispose();
-		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-	}
-
-	static T Add<T>(GameObject go, params object[] fields) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		Set(component, fields);
-		return component;
-	}
-
-	/// <summary>
-	/// Sets serialized fields by name, as a scene file would: name, value, name, value...
-	/// </summary>
-	static void Set(object target, params object[] fields)
-	{
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			Type type = target.GetType();
-			FieldInfo field;
-			while ((field = type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) == null)
-			{
-				type = type.BaseType;
-			}
-			field.SetValue(target, fields[i + 1]);
-		}
 	}
 
 	/// <summary>
@@ -81,11 +40,7 @@ public class TricksTests : GameTest, IDisposable
 	/// </summary>
 	void TrickPad()
 	{
-		GameObject ui = new GameObject("UI");
-		ui.AddComponent<UIRoot>();
-		ui.AddComponent<Camera>().orthographicSize = Screen.height / 2f;
-		ui.AddComponent<UICamera>();
-		ui.transform.position = new Vector3(0f, 0f, -10f);
+		UI("UI");
 		GameObject pad = new GameObject("TrickPad");
 		pad.AddComponent<BoxCollider>().size = new Vector3(400f, 400f, 1f);
 		var drag = pad.AddComponent<DragTouchBehaviour>();
@@ -138,17 +93,14 @@ public class TricksTests : GameTest, IDisposable
 	{
 		GameObject go = new GameObject("TimedGame");
 		var game = _game = Add<GameBehaviour>(go, "_timer", go.AddComponent<TimerBehaviour>(), "_gameDuration", seconds, "_trickController", Tricks());
-		GameObject countdown = EngineHost.NewPrefab("Countdown"), clock = new GameObject("Clock"), summary = EngineHost.NewPrefab("Summary");
-		clock.transform.parent = countdown.transform;
+		GameObject countdown = EngineHost.NewPrefab("Countdown"), clock = Child(countdown, "Clock"), summary = EngineHost.NewPrefab("Summary");
 		var root = Add<GameCountdownShowRootBehaviour>(countdown, "_countdown", Add<CountdownClockBehaviour>(clock, "_label", clock.AddComponent<UILabel>()));
 		var stage = Add<StageBehaviour>(go, "_view", Add<GameStageViewBehaviour>(go, "_viewPrefab", root, "_game", game),
 			"_endConditions", new AbstractConditionBehaviour[] { Add<OnGameEndedConditionBehaviour>(go, "_game", game) }, "_startRunnables", new AbstractRunnableBehaviour[] { Add<StartGameRunnableBehaviour>(go, "_game", game) });
 		var summaryRoot = Add<GameSummaryShowRootBehaviour>(summary, "_scroller", summary.AddComponent<AutoAnimateScrollViewBehaviour>());
 		foreach (string label in SummaryLabels)
 		{
-			GameObject line = new GameObject(label);
-			line.transform.parent = summary.transform;
-			Set(summaryRoot, label, line.AddComponent<UILabel>());
+			Set(summaryRoot, label, Player.Scene.Label(summary, label));
 		}
 		GameObject after = new GameObject("SummaryStage");
 		Add<StageBehaviour>(after, "_view", Add<GameStageViewBehaviour>(after, "_viewPrefab", summaryRoot, "_game", game),
@@ -165,19 +117,20 @@ public class TricksTests : GameTest, IDisposable
 	public void ASwipeLeftOnTheTrickPadSpinsTheRobotLeft()
 	{
 		Play(TrickPad);
-		int before = _robot.ToString().Length;
 		Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
-		UICamera.Press(centre);
-		UICamera.Drag(centre - new Vector2(150f, 0f));
-		Frames(0.05f);
-		UICamera.Release();
-		Frames(0.3f);
-		string sent = _robot.ToString().Substring(before);
+		string sent = Received(() =>
+		{
+			UICamera.Press(centre);
+			UICamera.Drag(centre - new Vector2(150f, 0f));
+			Frames(0.05f);
+			UICamera.Release();
+			Frames(0.3f);
+		});
 		Assert.StartsWith("robot <- startSpin();\n", sent);
 		Assert.Contains("robot <- spinTrick(-3071.25, 3071.25);\n", sent);
 		Assert.DoesNotContain("endSpin", sent);
 		Frames(2f);
-		Assert.EndsWith("robot <- endSpin();\n", _robot.ToString());
+		Assert.EndsWith("robot <- endSpin();\n", RobotLog);
 	}
 
 	[Fact]
@@ -186,12 +139,12 @@ public class TricksTests : GameTest, IDisposable
 		Play(TrickPad);
 		UICamera.Press(new Vector2(Screen.width / 2f, Screen.height / 2f));
 		Frames(0.2f);
-		Assert.EndsWith("robot <- startGrabTrick();\n", _robot.ToString());
+		Assert.EndsWith("robot <- startGrabTrick();\n", RobotLog);
 		UICamera.Release();
 		Frames(0.2f);
-		Assert.EndsWith("robot <- startGrabTrick();\n", _robot.ToString());
+		Assert.EndsWith("robot <- startGrabTrick();\n", RobotLog);
 		Frames(0.3f);
-		Assert.EndsWith("robot <- endGrabTrick();\n", _robot.ToString());
+		Assert.EndsWith("robot <- endGrabTrick();\n", RobotLog);
 	}
 
 	[Fact]
