@@ -7,36 +7,6 @@ public static class JSON
 	public static object ParseJSON(string json)
 	{
 		using (JsonDocument document = JsonDocument.Parse(json))
-			return ToObject(document.RootElement);
-	}
-
-	private static object ToObject(JsonElement element)
-	{
-		switch (element.ValueKind)
-		{
-			case JsonValueKind.Object:
-				var table = new Hashtable();
-				foreach (JsonProperty property in element.EnumerateObject())
-					table[property.Name] = ToObject(property.Value);
-				return table;
-			case JsonValueKind.Array:
-				var list = new ArrayList();
-				foreach (JsonElement item in element.EnumerateArray())
-					list.Add(ToObject(item));
-				return list;
-			case JsonValueKind.String:
-				return element.GetString();
-			case JsonValueKind.Number:
-				long whole;
-				if (element.TryGetInt64(out whole))
-					return whole;
-				return element.GetDouble();
-			case JsonValueKind.True:
-				return true;
-			case JsonValueKind.False:
-				return false;
-			default:
-				return null;
-		}
+			return MiniJSON.Json.ToObject(document.RootElement, () => new Hashtable(), () => new ArrayList());
 	}
 }

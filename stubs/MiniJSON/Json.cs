@@ -1,4 +1,6 @@
 // Stand-in for MiniJSON: reads JSON text into Dictionary<string,object>, List<object>, string, long, double, bool or null (parsing by System.Text.Json).
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -11,22 +13,23 @@ namespace MiniJSON
 			if (json == null)
 				return null;
 			using (JsonDocument document = JsonDocument.Parse(json))
-				return ToObject(document.RootElement);
+				return ToObject(document.RootElement, () => new Dictionary<string, object>(), () => new List<object>());
 		}
 
-		private static object ToObject(JsonElement element)
+		/// Objects and arrays go into the containers the two factories make; the JSON stand-in shares this.
+		internal static object ToObject(JsonElement element, Func<IDictionary> newObject, Func<IList> newArray)
 		{
 			switch (element.ValueKind)
 			{
 				case JsonValueKind.Object:
-					var dictionary = new Dictionary<string, object>();
+					IDictionary dictionary = newObject();
 					foreach (JsonProperty property in element.EnumerateObject())
-						dictionary[property.Name] = ToObject(property.Value);
+						dictionary[property.Name] = ToObject(property.Value, newObject, newArray);
 					return dictionary;
 				case JsonValueKind.Array:
-					var list = new List<object>();
+					IList list = newArray();
 					foreach (JsonElement item in element.EnumerateArray())
-						list.Add(ToObject(item));
+						list.Add(ToObject(item, newObject, newArray));
 					return list;
 				case JsonValueKind.String:
 					return element.GetString();
