@@ -1,3 +1,4 @@
+// Stand-in for the engine's player (the start): BootScene.
 using Behaviours;
 using Connection.AppLifecycleMonitor;
 using UnityEngine;

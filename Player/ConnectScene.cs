@@ -1,3 +1,4 @@
+// Stand-in for the engine's player (the start): ConnectScene.
 using Behaviours;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+// Stand-in for the engine's player (the start): DriveScene.
 using Behaviours;
 using Connection.AppLifecycleMonitor;
 using EndlessMode.Behaviours;

@@ -1,3 +1,4 @@
+// Stand-in for the engine's player (the start): MainMenuScene.
 using MainMenu.Behaviours;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+// Stand-in for the engine's player (the start): MenusScene.
 using System;
 using System.IO;
 using Behaviours;

@@ -1,3 +1,4 @@
+// Stand-in for the engine's player (the start): PresentScene.
 using AssemblyCSharp;
 using StagePresentation.Behaviours;
 using StagePresentation.Conditions;

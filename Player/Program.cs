@@ -1,3 +1,4 @@
+// Stand-in for the engine's player (the start): Program.
 using System;
 using System.Globalization;
 using System.IO;

@@ -1,3 +1,4 @@
+// Stand-in for the engine's player (the start): StuntCamScene.
 using System;
 using System.Collections;
 using System.IO;
