@@ -45,13 +45,16 @@ namespace UnityEngine
 
 		public AndroidJavaObject(string className, params object[] args) { }
 
-		public void Call(string methodName, params object[] args) { }
+		/// Calls that return nothing act on the device (finish, exit, start an activity): printed as "[Android] name(args)".
+		public void Call(string methodName, params object[] args) { Print(methodName, args); }
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Value<ReturnType>(methodName); }
-		public void CallStatic(string methodName, params object[] args) { }
+		public void CallStatic(string methodName, params object[] args) { Print(methodName, args); }
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Value<ReturnType>(methodName); }
 		public FieldType Get<FieldType>(string fieldName) { return Value<FieldType>(fieldName); }
 		public FieldType GetStatic<FieldType>(string fieldName) { return Value<FieldType>(fieldName); }
 		public void Dispose() { }
+
+		static void Print(string methodName, object[] args) { Console.WriteLine("[Android] " + methodName + "(" + string.Join(", ", args) + ")"); }
 
 		static T Value<T>(string name)
 		{

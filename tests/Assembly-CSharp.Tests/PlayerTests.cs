@@ -39,4 +39,23 @@ public class PlayerTests : GameTest
 		Assert.True(SimulatedRobot.Robot.IsOnline);
 		Assert.Equal(1, initializations);
 	}
+
+	[Fact]
+	public void TheBackKeyPutsTheConnectedRobotToSleepThenExitsTheApp()
+	{
+		StartGame();
+
+		string received = Received(delegate
+		{
+			Input.PressKey(KeyCode.Escape);
+			Frames(0.1f);
+			Input.ReleaseKey(KeyCode.Escape);
+			Frames(1f);
+		});
+
+		int sleep = received.IndexOf("robot <- sleep");
+		Assert.True(sleep >= 0, received);
+		Assert.True(received.IndexOf("[Android] finish()") > sleep, received);
+		Assert.Contains("[Android] exit(0)", received);
+	}
 }
