@@ -346,7 +346,7 @@ namespace Player
 			}
 			string line = _line.ToString().TrimEnd('\r');
 			_line.Clear();
-			(line.StartsWith("robot <- ") || line.StartsWith("OpenURL: ") || line.StartsWith("[Android ") ? _out : _log).WriteLine(line);
+			(line.StartsWith("robot <- ") || line.StartsWith("OpenURL: ") || line.StartsWith("[Android") ? _out : _log).WriteLine(line);
 		}
 	}
 }
