@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Text;
 using Behaviours;
 using Connection.AppLifecycleMonitor;
@@ -14,6 +13,7 @@ using StuntCam.Behaviours;
 using Tricks.ScoreStrategies.Behaviours;
 using UnityEngine;
 using Xunit;
+using static Player.Scene;
 
 /// <summary>
 /// A driver's phone (its robot connected) and a camera's phone in one process, linked by the plugin's Central and Peripheral.
@@ -36,12 +36,8 @@ public class DataShareTests : GameTest
 		EngineHost.RegisterScene("Share", () =>
 		{
 			GameObject root = new GameObject("Connection");
-			var lifecycle = root.AddComponent<AppLifecycleStateMonitorBehaviour>();
-			var state = root.AddComponent<ConnectionStateMonitorBehaviour>();
-			var firmware = Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", "1.0");
-			Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", root.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
-			Add<BluetoothDiscoveryBehaviour>(root, "_lifecycle", lifecycle, "_stateMonitor", state, "_bluetoothStateMonitor", Add<BluetoothStateMonitorBehaviour>(root, "_lifecycleStateMonitor", lifecycle));
-			var connection = root.AddComponent<ConnectionControlBehaviour>();
+			var connection = ConnectionRoot(root);
+			var lifecycle = root.GetComponent<AppLifecycleStateMonitorBehaviour>();
 			_driver = Add<PeripheralDataShareControlBehaviour>(root, "_lifecycleMonitor", lifecycle, "_connectionControl", connection);
 			var names = Add<TrickNamesBehaviour>(root, "_baseTrickNames", new TrickNameTuple[0], "_countAdjectives", new string[0], "_heightAdjectives", new string[0]);
 			var tricks = Add<TrickControlBehaviour>(root, "_trickNameBehaviour", names, "_scoreSaver", root.AddComponent<ScoreSaverBehaviour>(),
@@ -71,28 +67,6 @@ public class DataShareTests : GameTest
 		camera.PeripheralConnectionRejected += (sender, e) => _camera += "rejected ";
 		LazySingleton<Central>.Instance.CentralReceivedNotification += (sender, e) => _camera += e.Key == 0 ? Encoding.Default.GetString(e.Value) + " " : "";
 		Frames(5f);
-	}
-
-	static T Add<T>(GameObject go, params object[] fields) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			FieldInfo field = null;
-			for (Type type = typeof(T); field == null; type = type.BaseType)
-			{
-				field = type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			}
-			field.SetValue(component, fields[i + 1]);
-		}
-		return component;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	/// <summary>

@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using Behaviours;
 using Connection.AppLifecycleMonitor;
@@ -12,6 +11,7 @@ using StuntCam.Behaviours;
 using UnityEngine;
 using WebServices;
 using Xunit;
+using static Player.Scene;
 
 /// <summary>
 /// The app-update check, the weekly challenge and the robot-name push, against the web services' stand-in on a free port.
@@ -22,8 +22,6 @@ public class WebServicesTests : GameTest, IDisposable
 	readonly string _address;
 	readonly string _version = Path.GetTempFileName();
 	readonly string _challenge = Path.GetTempFileName();
-	readonly TextWriter _console = Console.Out;
-	readonly StringWriter _screen = new StringWriter();
 
 	public WebServicesTests()
 	{
@@ -37,36 +35,16 @@ public class WebServicesTests : GameTest, IDisposable
 		File.WriteAllText(_challenge, "{\"result\":[{\"name\":\"Big Air\",\"description\":\"Film your highest jump\",\"end\":\"2030-01-31T12:00:00.000Z\","
 			+ "\"prize_name\":\"Stickers\",\"challengetype\":{\"name\":\"Jump\"}}]}");
 		_server.Start(port, _version, _challenge);
-		Console.SetOut(_screen);
+		CaptureRobot();
 	}
 
 	void IDisposable.Dispose()
 	{
 		Dispose();
-		Console.SetOut(_console);
 		_server.Stop();
 		WWW.HostMap.Clear();
 		File.Delete(_version);
 		File.Delete(_challenge);
-	}
-
-	/// <summary>
-	/// Builds the objects as a scene does (they wake once built) and starts it.
-	/// </summary>
-	static void Play(Action build)
-	{
-		EngineHost.RegisterScene("Web", build);
-		EngineHost.LoadFirstScene("Web");
-	}
-
-	static T Add<T>(GameObject go, params object[] fields) where T : Component
-	{
-		T component = go.AddComponent<T>();
-		for (int i = 0; i < fields.Length; i += 2)
-		{
-			typeof(T).GetField((string)fields[i], BindingFlags.Instance | BindingFlags.NonPublic).SetValue(component, fields[i + 1]);
-		}
-		return component;
 	}
 
 	/// <summary>
@@ -87,11 +65,11 @@ public class WebServicesTests : GameTest, IDisposable
 	public void AnOlderAppIsOfferedTheUpdateWhichOpensTheStoreAndACurrentOneIsNot(int build, bool offered)
 	{
 		AndroidJavaObject.Values["versionCode"] = build;
-		Play(() => Add<AndroidVersionListener>(new GameObject("Version"), "m_versionChecker", new GameObject("Checker").AddComponent<VersionChecker>()));
-		Wait(() => _screen.ToString().Contains("Update Available"));
+		Load(() => Add<AndroidVersionListener>(new GameObject("Version"), "m_versionChecker", new GameObject("Checker").AddComponent<VersionChecker>()));
+		Wait(() => RobotLog.Contains("Update Available"));
 		Prime31.EtceteraAndroidManager.ClickAlertButton("OK");
-		Assert.Equal(offered, _screen.ToString().Contains("[Android alert] Update Available"));
-		Assert.Equal(offered, _screen.ToString().Contains("OpenURL: https://store.example/app"));
+		Assert.Equal(offered, RobotLog.Contains("[Android alert] Update Available"));
+		Assert.Equal(offered, RobotLog.Contains("OpenURL: https://store.example/app"));
 	}
 
 	/// <summary>
@@ -99,7 +77,7 @@ public class WebServicesTests : GameTest, IDisposable
 	/// </summary>
 	static void Challenge()
 	{
-		Play(() => Add<UpdateLabelWithChallengeBehaviour>(new GameObject("Labels"), "_nameLabel", new GameObject("Name").AddComponent<UILabel>(), "_endDateLabel", new GameObject("End").AddComponent<UILabel>(),
+		Load(() => Add<UpdateLabelWithChallengeBehaviour>(new GameObject("Labels"), "_nameLabel", new GameObject("Name").AddComponent<UILabel>(), "_endDateLabel", new GameObject("End").AddComponent<UILabel>(),
 			"_challengeBehaviour", Add<GetWeeklyChallengeBehaviour>(new GameObject("Challenge"), "_GetWeeklyChallengeUrl", "https://api.example" + WebServer.ChallengePath)));
 	}
 
@@ -122,23 +100,18 @@ public class WebServicesTests : GameTest, IDisposable
 	{
 		_server.Stop();
 		Challenge();
-		Wait(() => _screen.ToString().Contains("Error ="));
-		Assert.Contains("GetWeeklyChallengeBehaviour+GetWeeklyChallenge: Error =", _screen.ToString());
+		Wait(() => RobotLog.Contains("Error ="));
+		Assert.Contains("GetWeeklyChallengeBehaviour+GetWeeklyChallenge: Error =", RobotLog);
 		Assert.Equal("", Text("Name"));
 	}
 
 	[Fact]
 	public void ANameGivenToTheConnectedRobotReachesTheServerUnderItsId()
 	{
-		Play(() =>
+		Load(() =>
 		{
 			GameObject root = new GameObject("Connection");
-			var lifecycle = root.AddComponent<AppLifecycleStateMonitorBehaviour>();
-			var state = root.AddComponent<ConnectionStateMonitorBehaviour>();
-			var firmware = Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", "1.0");
-			Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", root.AddComponent<OvalInitializerBehaviour>(), "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
-			Add<BluetoothDiscoveryBehaviour>(root, "_lifecycle", lifecycle, "_stateMonitor", state, "_bluetoothStateMonitor", Add<BluetoothStateMonitorBehaviour>(root, "_lifecycleStateMonitor", lifecycle));
-			Add<OllieNameInSpheroVerseBehaviour>(root, "_connectionControl", root.AddComponent<ConnectionControlBehaviour>());
+			Add<OllieNameInSpheroVerseBehaviour>(root, "_connectionControl", ConnectionRoot(root));
 		});
 		Frames(5f);
 		SettingsController.Instance.OllieName = "Rolly";
