@@ -44,6 +44,7 @@ namespace Player
 			_out = Console.Out;
 			Console.SetOut(new LogSplitter(_out, Console.Error));
 			EngineHost.SetPlatform(iphone ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android, false);
+			EngineHost.SetStreamingAssetsPath(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"));
 			AudioSource.Played += (source, clip) => _out.WriteLine("sound: " + clip.name);
 			Scenes.RegisterAll();
 			EngineHost.LoadFirstScene(BootScene.Name);

@@ -268,6 +268,7 @@ public class UIInput : MonoBehaviour
 
 	public OnValidate onValidate;
 	public UILabel label;
+	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
 	public event EventHandler InputStarted;
 
@@ -327,6 +328,7 @@ public class UIInput : MonoBehaviour
 	public void Submit()
 	{
 		gameObject.SendMessage("OnSubmit", null, SendMessageOptions.DontRequireReceiver);
+		EventDelegate.Execute(onSubmit);
 		isSelected = false;
 	}
 }
