@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static void RegisterResource(string path, Object asset) { Resources._assets[path] = asset; }
 
 		/// One frame: Start, FixedUpdate, Update, coroutines, 2-D physics, LateUpdate, end-of-frame coroutines,
-		/// then the destroys and level loads asked for.
+		/// then the destroys and level loads asked for; while the app is paused, only the time passes.
 		public static void RunFrame(float deltaSeconds) { Loop.RunFrame(deltaSeconds); }
 
 		/// Frames of the given step until the seconds have passed.
@@ -29,8 +29,12 @@ namespace UnityEngine
 				Loop.RunFrame(step);
 		}
 
-		/// OnApplicationPause(paused) to every active behaviour.
-		public static void Pause(bool paused) { Loop.Broadcast("OnApplicationPause", paused); }
+		/// OnApplicationPause(paused) to every active behaviour; while paused, RunFrame only lets the time pass.
+		public static void Pause(bool paused)
+		{
+			Loop.Paused = paused;
+			Loop.Broadcast("OnApplicationPause", paused);
+		}
 
 		/// OnApplicationFocus(focused) to every active behaviour.
 		public static void Focus(bool focused) { Loop.Broadcast("OnApplicationFocus", focused); }

@@ -17,6 +17,8 @@ namespace UnityEngine
 		// While a scene is being built, Awake and OnEnable wait until the builder is done.
 		static int _building;
 		internal static bool InEndOfFrame;
+		// Between OnApplicationPause(true) and OnApplicationPause(false) no frame runs; time still passes.
+		internal static bool Paused;
 
 		/// Brings the behaviours of go and its children in line with their active and enabled state:
 		/// Awake once and OnEnable when they come alive, OnDisable when they stop (inactive objects lose their coroutines).
@@ -89,10 +91,12 @@ namespace UnityEngine
 
 		internal static void RunFrame(float deltaSeconds)
 		{
-			Time.frameCount++;
-			Time.deltaTime = deltaSeconds;
 			Time.time += deltaSeconds;
 			Time.fixedTime = Time.time;
+			if (Paused)
+				return;
+			Time.frameCount++;
+			Time.deltaTime = deltaSeconds;
 			Tick("Start");
 			Tick("FixedUpdate");
 			Tick("Update");
@@ -247,6 +251,7 @@ namespace UnityEngine
 			_toDestroy.Clear();
 			_loads.Clear();
 			_building = 0;
+			Paused = false;
 		}
 	}
 

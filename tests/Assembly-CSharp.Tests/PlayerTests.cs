@@ -23,21 +23,31 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void AfterThePhoneResumesTheRobotIsConnectedAndInitializedAgain()
+	public void AfterAPauseOfSecondsThePhoneResumesWithTheRobotConnectedAndInitializedAgainAndTheJoystickDrives()
 	{
 		ConnectionControlSingleton connection = StartGame();
 		int initializations = 0;
 		connection.Initialized += (sender, e) => initializations++;
 
 		EngineHost.Pause(true);
-		Frames(1f);
-		Assert.False(SimulatedRobot.Robot.IsOnline);
+		Assert.Equal(string.Empty, Received(() => Frames(3f)));
 		EngineHost.Pause(false);
+		Frames(0.1f);
+		Assert.False(SimulatedRobot.Robot.IsOnline);
 		Frames(5f);
 
 		Assert.True(connection != null);
 		Assert.True(SimulatedRobot.Robot.IsOnline);
 		Assert.Equal(1, initializations);
+		GameObject joystick = GameObject.Find("Joystick");
+		Vector2 at = NGUITools.FindCameraForLayer(joystick.layer).WorldToScreenPoint(joystick.transform.position);
+		Assert.Contains("robot <- drive(0, 65);", Received(delegate
+		{
+			UICamera.Press(at);
+			Frames(0.1f);
+			UICamera.Drag(at + new Vector2(0f, 100f));
+			Frames(1f);
+		}));
 	}
 
 	[Fact]
