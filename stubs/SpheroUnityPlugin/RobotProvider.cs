@@ -43,7 +43,8 @@ namespace SpheroUnityPlugin
 	/// <summary>
 	/// Discovery runs on the bridge's frame loop: one step each StepDelay seconds reports the robot's
 	/// signal, then Connecting, then Connected (the robot is in ConnectedRobots first) or Failed.
-	/// Discovery stops once the robot is connected; after a failure it goes on and tries again.
+	/// Discovery stops once the robot is connected; after a failure it goes on and tries again, and
+	/// after a lost connection it starts again (a Disconnect or a sleep leaves it stopped).
 	/// </summary>
 	public class RobotProvider
 	{
@@ -136,6 +137,10 @@ namespace SpheroUnityPlugin
 			else
 			{
 				_connectedRobots.Remove(robot);
+			}
+			if (newState == RobotState.ConnectionLost)
+			{
+				StartDiscovery(DiscoveryProtocol.BLE);
 			}
 			if (RobotChangedState != null)
 			{

@@ -51,6 +51,22 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void ARobotWhoseConnectionIsLostIsFoundAgainAndTheConnectionInitializedAgain()
+	{
+		ConnectionControlSingleton connection = StartGame();
+		int initializations = 0;
+		connection.Initialized += (sender, e) => initializations++;
+
+		SimulatedRobot.Lose();
+		Frames(0.1f);
+		Assert.False(SimulatedRobot.Robot.IsOnline);
+		Frames(3f);
+
+		Assert.True(SimulatedRobot.Robot.IsOnline);
+		Assert.Equal(1, initializations);
+	}
+
+	[Fact]
 	public void TheBackKeyPutsTheConnectedRobotToSleepThenExitsTheApp()
 	{
 		StartGame();
