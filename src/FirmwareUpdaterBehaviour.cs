@@ -138,6 +138,7 @@ public class FirmwareUpdaterBehaviour : MonoBehaviour, IFirmwareUpdater, IFirmwa
 			yield return null;
 			elapsed += Time.deltaTime;
 		}
+		_ollie.ConfigurationControl.UpdateFirmware(_firmwareVersion);
 		SendFirmwareIsGood();
 	}
 

@@ -161,6 +161,17 @@ namespace SpheroUnityPlugin.Internal.Control
 
 		public event PowerStateUpdatedDelegate PowerStateUpdated;
 
+		/// <summary>
+		/// The end of a firmware update: the robot takes the version, unless it runs it already.
+		/// </summary>
+		public void UpdateFirmware(string version)
+		{
+			if (version != SimulatedRobot.FirmwareVersion && _robot.Receive("firmware " + version))
+			{
+				SimulatedRobot.FirmwareVersion = version;
+			}
+		}
+
 		public void SavePersistentOptionFlags()
 		{
 			_robot.Receive("save option flags 0x" + CurrentPersistentOptionFlags.Flags.ToString("X8"));

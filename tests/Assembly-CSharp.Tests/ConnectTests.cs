@@ -163,6 +163,21 @@ public class ConnectTests : GameTest
 	}
 
 	[Fact]
+	public void TheUpdateHandsTheRobotTheNewFirmwareSoItsNextConnectionNeedsNoUpdate()
+	{
+		SimulatedRobot.FirmwareVersion = "0.9";
+		Start();
+		int updates = 0;
+		_sceneFirmware.FirmwareUpdateStarted += (sender, e) => updates++;
+		Assert.Contains("robot <- firmware 1.0", Received(() => Frames(6f)));
+
+		SimulatedRobot.Sleep();
+		Frames(3f);
+		Assert.Single(RobotProvider.Instance.ConnectedRobots);
+		Assert.Equal(1, updates);
+	}
+
+	[Fact]
 	public void TheMockInjectorInitializesAConnectionWithoutTheRobot()
 	{
 		Start();
