@@ -212,16 +212,22 @@ namespace SpheroUnityPlugin.Internal.Control
 		}
 
 		/// <summary>
-		/// The robot runs the macro until the host ends it with SimulatedRobot.EndMacro.
+		/// Whether the robot runs a macro; a disconnect ends it.
+		/// </summary>
+		internal bool Running { get; set; }
+
+		/// <summary>
+		/// The robot runs the macro until the host ends it with SimulatedRobot.EndMacro, or it is aborted.
 		/// </summary>
 		public void ExecuteMacro(byte macroId)
 		{
-			_robot.Receive("execute macro " + macroId);
+			Running = _robot.Receive("execute macro " + macroId);
 		}
 
 		public void AbortMacro()
 		{
 			_robot.Receive("abort macro");
+			Running = false;
 		}
 	}
 

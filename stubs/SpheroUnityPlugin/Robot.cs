@@ -218,6 +218,7 @@ namespace SpheroUnityPlugin
 		{
 			if (IsOnline)
 			{
+				MacroControl.Running = false;
 				RobotProvider.Instance.ChangeState(this, state);
 			}
 		}

@@ -97,9 +97,16 @@ namespace SpheroUnityPlugin
 			Robot.GoToSleep();
 		}
 
+		/// <summary>
+		/// The macro the robot runs ends: it sends the macro-end message. With no macro running, nothing.
+		/// </summary>
 		public static void EndMacro()
 		{
-			Robot.SendAsyncMessage(new MacroEmitMessage());
+			if (Robot.MacroControl.Running)
+			{
+				Robot.MacroControl.Running = false;
+				Robot.SendAsyncMessage(new MacroEmitMessage());
+			}
 		}
 
 		public static void PrintOrbBasic()
