@@ -6,8 +6,8 @@ using UnityEngine;
 namespace Player
 {
 	/// <summary>
-	/// The first scene: the persistent connection root, then the loader that opens the platform's
-	/// first scene.
+	/// The first scene: the persistent connection root (it also keeps the screen awake and counts the
+	/// plays), then the loader that opens the platform's first scene.
 	/// </summary>
 	public static class BootScene
 	{
@@ -26,6 +26,8 @@ namespace Player
 			FirmwareUpdaterBehaviour firmware = Scene.Add<FirmwareUpdaterBehaviour>(root, "_stateMonitor", state, "_firmwareVersion", FirmwareVersion);
 			OvalInitializerBehaviour oval = Scene.Add<OvalInitializerBehaviour>(root);
 			Scene.Add<ConnectionControlSingleton>(root, "_ovalInitializationBehaviour", oval, "_stateMonitor", state, "_appLifecycle", lifecycle, "_firmwareBehaviour", firmware);
+			root.AddComponent<SetSleepTimeoutBehaviour>();
+			root.AddComponent<IncrementPlayCountBehaviour>();
 			Scene.Add<LoadInitialSceneForPlatform>(Scene.Root("LoadInitialScene"));
 		}
 	}
