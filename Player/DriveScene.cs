@@ -156,7 +156,9 @@ namespace Player
 			GameObject background = Overlay("DarkBackground", "");
 			Scene.Add<ShowIfSeekingBehaviour>(Scene.Label(background, "Seeking", "Looking for your robot").gameObject, "_stateMonitor", state);
 
-			GameObject proximity = Overlay("ProximityOverlay", "Hold your phone near the robot");
+			GameObject proximity = Overlay("ProximityOverlay", "");
+			UILabel hold = Scene.Label(proximity, "ProximityOverlayText");
+			Scene.Add<ChangeLabelBasedOnDeviceBehaviour>(hold.gameObject, "_labelLocalizer", hold.gameObject.AddComponent<LabelLocalizerBehavior>());
 			AfterEffectAnimation seekingFrames = Scene.Add<AfterEffectAnimation>(Scene.Child(proximity, "SignalAnimation"), "totalFrames", 100, "PlayOnStart", false);
 			PlayAnimationWhileSeekingBehaviour seeking = Scene.Add<PlayAnimationWhileSeekingBehaviour>(proximity, "_animation", seekingFrames, "_maxSignalStrength", 100);
 

@@ -48,7 +48,9 @@ namespace Player
 			AudioSource.Played += (source, clip) => _out.WriteLine("sound: " + clip.name);
 			Scenes.RegisterAll();
 			EngineHost.LoadFirstScene(BootScene.Name);
-			// The boot scene opens the first scene at the end of its frame; that scene starts on the next.
+			// The boot scene opens the first scene at the end of its frame; that scene starts on the next,
+			// and what it shows then starts on the one after.
+			Step();
 			Step();
 			Step();
 			_out.WriteLine("(" + Help + ")");
