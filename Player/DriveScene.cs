@@ -64,7 +64,7 @@ namespace Player
 
 		/// <summary>
 		/// A press on the aim button starts aiming; dragging around its centre turns the robot; a
-		/// release pauses; a later tap ends the aim and calibrates.
+		/// release pauses; a later tap, or a touch on the joystick's centre, ends the aim and calibrates.
 		/// </summary>
 		static DragCalibrateBehaviour BuildAim(GameObject controls, ConnectionControlBehaviour control, ConnectionStateMonitorBehaviour state, JoystickTouch joystick)
 		{
@@ -81,6 +81,7 @@ namespace Player
 			Scene.Add<PulseAimButtonAlphaBehaviour>(go, "_aimNeeded", aimNeeded, "_connectionControl", control, "_initialAim", initialAim, "_fastAlphaTween", fast, "_slowAlphaTween", slow);
 			Scene.Add<StopAimingOnDisconnectBehaviour>(go, "_connectionMonitor", state, "_connectionControl", control, "_dragCalibrate", calibrate);
 			Scene.Add<PauseJoystickWhileAimingBehaviour>(go, "_joystick", joystick, "_calibrate", calibrate);
+			Scene.Add<StopAimingOnCenterTouchBehaviour>(joystick.gameObject, "_centerTouch", Scene.Add<CenterTouchBehaviour>(joystick.gameObject, "_dragTouch", joystick.GetComponent<DragTouchBehaviour>()), "_calibrate", calibrate);
 			Scene.Add<AimSounds>(go, "m_aimOllieBehavior", aim, "m_aimStartSound", Scene.Clip("aim start"), "m_aimLoopSound", Scene.Clip("aim loop", 2f), "m_aimEndSound", Scene.Clip("aim end"));
 			return calibrate;
 		}
