@@ -11,8 +11,8 @@ namespace Player
 {
 	/// <summary>
 	/// The driving scene's idle animations, analytics, orientation hints and lock (LockOrientationToggle:
-	/// landscape, tapped again: free), the deep-sleep notice of the connection's background and the
-	/// version labels of the advanced settings panel.
+	/// landscape, tapped again: free), the deep-sleep notice of the connection's background, the
+	/// version labels of the advanced settings panel and the settings panels' sounds.
 	/// </summary>
 	public static class MiscScene
 	{
@@ -54,6 +54,24 @@ namespace Player
 			Scene.Add<FirmwareVersionBehaviour>(advanced, "_label", Scene.Label(advanced, "FirmwareVersionLabel", "", 0f, 180f));
 			Scene.Add<MacAddressBehaviour>(advanced, "_label", Scene.Label(advanced, "MacAddressLabel", "", 0f, 140f));
 			Scene.Add<OllieIdBehaviour>(advanced, "_label", Scene.Label(advanced, "RobotIdLabel", "", 0f, 100f));
+
+			Sounds("SettingsPanel", new[] { "ReplayTutorialsButton", "AdvancedSettingsButton" }, "SettingsBackButton", "SpeedSlider", "HandlingSlider", "AccelerationSlider");
+			Sounds("AdvancedSettingsPanel", new[] { "DisconnectButton", "ForceFirmwareButton" }, "AdvancedBackButton");
+		}
+
+		/// <summary>
+		/// A settings panel's button and slider sounds.
+		/// </summary>
+		static void Sounds(string panel, string[] forward, string back, params string[] sliders)
+		{
+			Scene.Add<MiscSounds>(Prefab(panel), "m_forwardButtons", Array.ConvertAll(forward, Click), "m_backButtons", new[] { Click(back) },
+				"m_sliders", Array.ConvertAll(sliders, name => Prefab(name).GetComponent<UISlider>()),
+				"m_forwardSound", Scene.Clip("forward"), "m_backSound", Scene.Clip("back"), "m_sliderSound", Scene.Clip("slider"));
+		}
+
+		static SendEventOnClickBehaviour Click(string name)
+		{
+			return Prefab(name).GetComponent<SendEventOnClickBehaviour>();
 		}
 
 		/// <summary>
