@@ -12,7 +12,8 @@ namespace Player
 	/// <summary>
 	/// The driving scene's idle animations, analytics, orientation hints and lock (LockOrientationToggle:
 	/// landscape, tapped again: free), the deep-sleep notice of the connection's background, the
-	/// version labels of the advanced settings panel and the settings panels' sounds.
+	/// version labels of the advanced settings panel and its demo mode (DemoModeToggle: the robot runs the
+	/// demo program until the program prints), and the settings panels' sounds.
 	/// </summary>
 	public static class MiscScene
 	{
@@ -54,6 +55,12 @@ namespace Player
 			Scene.Add<FirmwareVersionBehaviour>(advanced, "_label", Scene.Label(advanced, "FirmwareVersionLabel", "", 0f, 180f));
 			Scene.Add<MacAddressBehaviour>(advanced, "_label", Scene.Label(advanced, "MacAddressLabel", "", 0f, 140f));
 			Scene.Add<OllieIdBehaviour>(advanced, "_label", Scene.Label(advanced, "RobotIdLabel", "", 0f, 100f));
+			GameObject demo = Scene.Button(advanced, "DemoModeToggle", -300f, -150f, 160f, 80f);
+			GameObject on = Scene.Label(demo, "DemoModeOn", "Demo mode: on").gameObject, off = Scene.Label(demo, "DemoModeOff", "Demo mode: off").gameObject;
+			on.SetActive(false);
+			TextAsset program = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "ColorThemes", "demo.txt")));
+			Scene.Add<DemoModeToggleBehaviour>(demo, "_onStateObject", on, "_offStateObject", off, "_orbBasicReporter", Scene.Add<ExecuteOrbBasicProgramOnEnableBehaviour>(on, "_program", program));
+			off.AddComponent<AbortOrbBasicProgramOnStartBehaviour>();
 
 			Sounds("SettingsPanel", new[] { "ReplayTutorialsButton", "AdvancedSettingsButton" }, "SettingsBackButton", "SpeedSlider", "HandlingSlider", "AccelerationSlider");
 			Sounds("AdvancedSettingsPanel", new[] { "DisconnectButton", "ForceFirmwareButton" }, "AdvancedBackButton");

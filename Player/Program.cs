@@ -33,7 +33,7 @@ namespace Player
 	{
 		const float Frame = 1f / 30f;
 		const string Help = "commands: tap|touch NAME, press NAME, drag NAME DX DY [STEPS], release, type NAME TEXT, alert BUTTON, back, pause, resume, "
-			+ "tilt portrait|landscape, bluetooth on|off, robot connect|trick V...|battery STATE|sleep|gyrolimit|lose|fail|firmware VERSION, wait SECONDS, screen, objects, quit";
+			+ "tilt portrait|landscape, bluetooth on|off, robot connect|trick V...|battery STATE|print TEXT|sleep|gyrolimit|lose|fail|firmware VERSION, wait SECONDS, screen, objects, quit";
 
 		static bool _pressed;
 		static TextWriter _out;
@@ -176,6 +176,9 @@ namespace Player
 					break;
 				case "battery":
 					SimulatedRobot.SetPowerState((BatteryState)Enum.Parse(typeof(BatteryState), c[2], true));
+					break;
+				case "print":
+					SimulatedRobot.PrintOrbBasic();
 					break;
 				case "sleep":
 					SimulatedRobot.Sleep();

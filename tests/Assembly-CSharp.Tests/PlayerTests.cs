@@ -58,4 +58,39 @@ public class PlayerTests : GameTest
 		Assert.True(received.IndexOf("[Android] finish()") > sleep, received);
 		Assert.Contains("[Android] exit(0)", received);
 	}
+
+	[Fact]
+	public void TheDemoModeToggleRunsTheDemoProgramOnTheRobotUntilTheProgramPrints()
+	{
+		StartGame();
+		OpenAdvancedSettings();
+
+		string started = Received(delegate
+		{
+			UICamera.Tap(GameObject.Find("DemoModeToggle"));
+			Frames(1f);
+		});
+		Assert.Contains("robot <- execute orbBasic program 10 ", started);
+		Assert.NotNull(GameObject.Find("DemoModeOn"));
+
+		string ended = Received(delegate
+		{
+			SimulatedRobot.PrintOrbBasic();
+			Frames(1f);
+		});
+		Assert.Contains("robot <- abort orbBasic program\nrobot <- stabilization on\nrobot <- stop\n", ended);
+		Assert.NotNull(GameObject.Find("DemoModeOff"));
+	}
+
+	/// <summary>
+	/// The menu, its settings, then the advanced settings, each opened by a tap on its button.
+	/// </summary>
+	private static void OpenAdvancedSettings()
+	{
+		foreach (string button in new[] { "MenuButton", "SettingsTab", "AdvancedSettingsButton" })
+		{
+			UICamera.Tap(GameObject.Find(button));
+			Frames(0.1f);
+		}
+	}
 }
