@@ -13,7 +13,8 @@ namespace Player
 	/// The driving scene's idle animations, analytics, orientation hints and lock (LockOrientationToggle:
 	/// landscape, tapped again: free), the deep-sleep notice of the connection's background, the
 	/// version labels of the advanced settings panel and its demo mode (DemoModeToggle: the robot runs the
-	/// demo program until the program prints), and the settings panels' sounds.
+	/// demo program until the program prints) and diagnostics button (SendDiagnosticsButton: the robot's
+	/// diagnostics go to an e-mail), and the settings panels' sounds.
 	/// </summary>
 	public static class MiscScene
 	{
@@ -61,6 +62,9 @@ namespace Player
 			TextAsset program = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "ColorThemes", "demo.txt")));
 			Scene.Add<DemoModeToggleBehaviour>(demo, "_onStateObject", on, "_offStateObject", off, "_orbBasicReporter", Scene.Add<ExecuteOrbBasicProgramOnEnableBehaviour>(on, "_program", program));
 			off.AddComponent<AbortOrbBasicProgramOnStartBehaviour>();
+			GameObject diagnostics = Scene.Button(advanced, "SendDiagnosticsButton", 300f, -150f, 160f, 80f);
+			Scene.Label(diagnostics, "SendDiagnosticsLabel", "Send diagnostics");
+			diagnostics.AddComponent<SendDiagOnClick>();
 
 			Sounds("SettingsPanel", new[] { "ReplayTutorialsButton", "AdvancedSettingsButton" }, "SettingsBackButton", "SpeedSlider", "HandlingSlider", "AccelerationSlider");
 			Sounds("AdvancedSettingsPanel", new[] { "DisconnectButton", "ForceFirmwareButton" }, "AdvancedBackButton");

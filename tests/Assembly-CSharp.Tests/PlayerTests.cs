@@ -62,14 +62,7 @@ public class PlayerTests : GameTest
 	[Fact]
 	public void TheDemoModeToggleRunsTheDemoProgramOnTheRobotUntilTheProgramPrints()
 	{
-		StartGame();
-		OpenAdvancedSettings();
-
-		string started = Received(delegate
-		{
-			UICamera.Tap(GameObject.Find("DemoModeToggle"));
-			Frames(1f);
-		});
+		string started = TapInAdvancedSettings("DemoModeToggle");
 		Assert.Contains("robot <- execute orbBasic program 10 ", started);
 		Assert.NotNull(GameObject.Find("DemoModeOn"));
 
@@ -82,15 +75,31 @@ public class PlayerTests : GameTest
 		Assert.NotNull(GameObject.Find("DemoModeOff"));
 	}
 
-	/// <summary>
-	/// The menu, its settings, then the advanced settings, each opened by a tap on its button.
-	/// </summary>
-	private static void OpenAdvancedSettings()
+	[Fact]
+	public void TheDiagnosticsButtonPutsTheRobotsDiagnosticsInAnEmail()
 	{
-		foreach (string button in new[] { "MenuButton", "SettingsTab", "AdvancedSettingsButton" })
+		string sent = TapInAdvancedSettings("SendDiagnosticsButton");
+
+		Assert.Contains("robot <- get L1 diagnostics", sent);
+		Assert.Contains("[Android email] to support@robot-helpdesk.example, subject: Diagnostic Information From 0A:00:00:00:0A:01\nName: Robot-0A01\n", sent);
+	}
+
+	/// <summary>
+	/// Starts the game, opens the menu, its settings, then the advanced settings, each by a tap on its button, and taps
+	/// the button there; gives what the robot received in the second after that tap.
+	/// </summary>
+	private string TapInAdvancedSettings(string button)
+	{
+		StartGame();
+		foreach (string name in new[] { "MenuButton", "SettingsTab", "AdvancedSettingsButton" })
 		{
-			UICamera.Tap(GameObject.Find(button));
+			UICamera.Tap(GameObject.Find(name));
 			Frames(0.1f);
 		}
+		return Received(delegate
+		{
+			UICamera.Tap(GameObject.Find(button));
+			Frames(1f);
+		});
 	}
 }
