@@ -11,9 +11,9 @@ namespace Player
 	/// <summary>
 	/// The drive scene's menu wiring (the menu bar closes with its panels; DisconnectButton disconnects),
 	/// the sound toggle's default and colour, and the colour themes: the saved theme goes to the robot
-	/// on each connection, and MenuButton also brings up ThemesButton (a button a theme: DefaultTheme,
-	/// DarksideTheme, FireTheme, CustomTheme) and CustomColorButton (ColorWheel, BrightnessSlider,
-	/// FlashingToggle, SpeedToggle, CustomColorDoneButton).
+	/// on each connection, and MenuButton also brings up, until the menu closes, ThemesButton (a button a
+	/// theme: DefaultTheme, DarksideTheme, FireTheme, CustomTheme) and CustomColorButton (ColorWheel,
+	/// BrightnessSlider, SolidToggle, FlashingToggle, SpeedToggle: one on at a time, CustomColorDoneButton).
 	/// </summary>
 	public static class MenusScene
 	{
@@ -48,9 +48,8 @@ namespace Player
 			UISlider slider = Scene.Button(custom, "BrightnessSlider", 0f, -150f, 400f, 40f).AddComponent<UISlider>();
 			GetColorFromTouchHSBBehaviour picker = Scene.Add<GetColorFromTouchHSBBehaviour>(wheel, "_bSlider", slider,
 				"_sprite", Scene.Child(custom, "ColorSwatch", 300f, 60f).AddComponent<UISprite>(), "_puck", Scene.Child(wheel, "Puck").AddComponent<UISprite>());
-			CustomThemeModeToggleBehaviour mode = Scene.Add<CustomThemeModeToggleBehaviour>(custom, "_toggles", new[] {
-				new ColorThemeModeToggle { Toggle = Scene.Button(custom, "FlashingToggle", -150f, -230f, 200f, 60f).AddComponent<UIToggle>(), Mode = new ColorThemeMode { IsFlashing = true } },
-				new ColorThemeModeToggle { Toggle = Scene.Button(custom, "SpeedToggle", 150f, -230f, 200f, 60f).AddComponent<UIToggle>(), Mode = new ColorThemeMode { IsSpeedBased = true } } });
+			CustomThemeModeToggleBehaviour mode = Scene.Add<CustomThemeModeToggleBehaviour>(custom, "_toggles", new[] { ModeToggle(custom, "SolidToggle", -450f, new ColorThemeMode(), true),
+				ModeToggle(custom, "FlashingToggle", -150f, new ColorThemeMode { IsFlashing = true }, false), ModeToggle(custom, "SpeedToggle", 150f, new ColorThemeMode { IsSpeedBased = true }, false) });
 			SendEventOnClickBehaviour done = Click(custom, "CustomColorDoneButton", 400f, -300f);
 			Scene.Add<CustomThemeSelectShowRootBehaviour>(custom, "_customThemeMode", mode, "_customThemeColor", Scene.Add<SetCustomThemeColorBehaviour>(custom, "_colorPicker", picker),
 				"_endConditions", new[] { Reported(done.gameObject, done) });
@@ -62,7 +61,11 @@ namespace Player
 			MenuBarShowRootBehaviour themeRoot = Scene.Add<MenuBarShowRootBehaviour>(themeMenu, "_colorThemeView", presetView, "_customThemeView", customView);
 			GameObject go = Scene.Child(menu, "ThemeMenuStage");
 			MenuBarStageViewBehaviour view = Scene.Add<MenuBarStageViewBehaviour>(go, "_connectionControl", control, "_colorThemeList", list, "_viewPrefab", themeRoot);
-			Scene.Add<StageBehaviour>(go, "_view", view, "_startConditions", new[] { Reported(go, GameObject.Find("MenuButton").GetComponent<SendEventOnClickBehaviour>()) });
+			SendReportBehaviour closed = go.AddComponent<SendReportBehaviour>();
+			// The menu's closing reaches the stage as a report, as a hook on the settings flow's Ended would send it.
+			menu.GetComponent<ShowSettingsFlowControllerBehaviour>().Ended += (sender, e) => closed.SendReport();
+			Scene.Add<StageBehaviour>(go, "_view", view, "_startConditions", new[] { Reported(go, GameObject.Find("MenuButton").GetComponent<SendEventOnClickBehaviour>()) },
+				"_endConditions", new[] { Reported(go, closed) });
 		}
 
 		/// <summary>
@@ -83,6 +86,14 @@ namespace Player
 			ColorThemeStageViewBehaviour view = Scene.Add<ColorThemeStageViewBehaviour>(go, "_viewPrefab", panel.GetComponent<AbstractColorThemeDependencyShowRootBehaviour>());
 			Scene.Add<StageBehaviour>(go, "_view", view, "_startConditions", new[] { Reported(go, button) });
 			return view;
+		}
+
+		/// <summary>
+		/// A mode toggle of the custom panel; the three are one radio group.
+		/// </summary>
+		static ColorThemeModeToggle ModeToggle(GameObject custom, string name, float x, ColorThemeMode mode, bool on)
+		{
+			return new ColorThemeModeToggle { Toggle = Scene.Add<UIToggle>(Scene.Button(custom, name, x, -230f, 200f, 60f), "group", 1, "_value", on), Mode = mode };
 		}
 
 		static MonitorReportedCondition Reported(GameObject go, AbstractMonitorBehaviour monitor)

@@ -184,11 +184,13 @@ public class UIPlayTween : MonoBehaviour
 }
 
 /// <summary>
-/// A click flips the value; each change runs onChange.
+/// A click flips the value; each change runs onChange. The toggles of a group (other than 0) are radio buttons: turning
+/// one on first turns the others of its group off, and one that is on stays on.
 /// </summary>
 public class UIToggle : MonoBehaviour
 {
 	public List<EventDelegate> onChange = new List<EventDelegate>();
+	public int group;
 
 	[SerializeField] bool _value;
 
@@ -197,8 +199,19 @@ public class UIToggle : MonoBehaviour
 		get { return _value; }
 		set
 		{
-			if (_value == value)
+			if (_value == value || (group != 0 && !value))
 				return;
+			if (group != 0)
+			{
+				foreach (UIToggle other in FindObjectsOfType<UIToggle>())
+				{
+					if (other != this && other.group == group && other._value)
+					{
+						other._value = false;
+						EventDelegate.Execute(other.onChange);
+					}
+				}
+			}
 			_value = value;
 			EventDelegate.Execute(onChange);
 		}
