@@ -11,8 +11,10 @@ namespace Player
 {
 	/// <summary>
 	/// The driving scene's idle animations, analytics, orientation hints and lock (LockOrientationToggle:
-	/// landscape, tapped again: free), the deep-sleep notice of the connection's background and the
-	/// version labels of the advanced settings panel.
+	/// landscape, tapped again: free), the deep-sleep notice of the connection's background, the
+	/// version labels of the advanced settings panel and its demo mode (DemoModeToggle: the robot runs the
+	/// demo program until the program prints) and diagnostics button (SendDiagnosticsButton: the robot's
+	/// diagnostics go to an e-mail), and the settings panels' sounds.
 	/// </summary>
 	public static class MiscScene
 	{
@@ -54,6 +56,33 @@ namespace Player
 			Scene.Add<FirmwareVersionBehaviour>(advanced, "_label", Scene.Label(advanced, "FirmwareVersionLabel", "", 0f, 180f));
 			Scene.Add<MacAddressBehaviour>(advanced, "_label", Scene.Label(advanced, "MacAddressLabel", "", 0f, 140f));
 			Scene.Add<OllieIdBehaviour>(advanced, "_label", Scene.Label(advanced, "RobotIdLabel", "", 0f, 100f));
+			GameObject demo = Scene.Button(advanced, "DemoModeToggle", -300f, -150f, 160f, 80f);
+			GameObject on = Scene.Label(demo, "DemoModeOn", "Demo mode: on").gameObject, off = Scene.Label(demo, "DemoModeOff", "Demo mode: off").gameObject;
+			on.SetActive(false);
+			TextAsset program = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "ColorThemes", "demo.txt")));
+			Scene.Add<DemoModeToggleBehaviour>(demo, "_onStateObject", on, "_offStateObject", off, "_orbBasicReporter", Scene.Add<ExecuteOrbBasicProgramOnEnableBehaviour>(on, "_program", program));
+			off.AddComponent<AbortOrbBasicProgramOnStartBehaviour>();
+			GameObject diagnostics = Scene.Button(advanced, "SendDiagnosticsButton", 300f, -150f, 160f, 80f);
+			Scene.Label(diagnostics, "SendDiagnosticsLabel", "Send diagnostics");
+			diagnostics.AddComponent<SendDiagOnClick>();
+
+			Sounds("SettingsPanel", new[] { "ReplayTutorialsButton", "AdvancedSettingsButton" }, "SettingsBackButton", "SpeedSlider", "HandlingSlider", "AccelerationSlider");
+			Sounds("AdvancedSettingsPanel", new[] { "DisconnectButton", "ForceFirmwareButton" }, "AdvancedBackButton");
+		}
+
+		/// <summary>
+		/// A settings panel's button and slider sounds.
+		/// </summary>
+		static void Sounds(string panel, string[] forward, string back, params string[] sliders)
+		{
+			Scene.Add<MiscSounds>(Prefab(panel), "m_forwardButtons", Array.ConvertAll(forward, Click), "m_backButtons", new[] { Click(back) },
+				"m_sliders", Array.ConvertAll(sliders, name => Prefab(name).GetComponent<UISlider>()),
+				"m_forwardSound", Scene.Clip("forward"), "m_backSound", Scene.Clip("back"), "m_sliderSound", Scene.Clip("slider"));
+		}
+
+		static SendEventOnClickBehaviour Click(string name)
+		{
+			return Prefab(name).GetComponent<SendEventOnClickBehaviour>();
 		}
 
 		/// <summary>

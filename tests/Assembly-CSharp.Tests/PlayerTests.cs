@@ -84,4 +84,48 @@ public class PlayerTests : GameTest
 		Assert.True(received.IndexOf("[Android] finish()") > sleep, received);
 		Assert.Contains("[Android] exit(0)", received);
 	}
+
+	[Fact]
+	public void TheDemoModeToggleRunsTheDemoProgramOnTheRobotUntilTheProgramPrints()
+	{
+		string started = TapInAdvancedSettings("DemoModeToggle");
+		Assert.Contains("robot <- execute orbBasic program 10 ", started);
+		Assert.NotNull(GameObject.Find("DemoModeOn"));
+
+		string ended = Received(delegate
+		{
+			SimulatedRobot.PrintOrbBasic();
+			Frames(1f);
+		});
+		Assert.Contains("robot <- abort orbBasic program\nrobot <- stabilization on\nrobot <- stop\n", ended);
+		Assert.NotNull(GameObject.Find("DemoModeOff"));
+	}
+
+	[Fact]
+	public void TheDiagnosticsButtonPutsTheRobotsDiagnosticsInAnEmail()
+	{
+		string sent = TapInAdvancedSettings("SendDiagnosticsButton");
+
+		Assert.Contains("robot <- get L1 diagnostics", sent);
+		Assert.Contains("[Android email] to support@robot-helpdesk.example, subject: Diagnostic Information From 0A:00:00:00:0A:01\nName: Robot-0A01\n", sent);
+	}
+
+	/// <summary>
+	/// Starts the game, opens the menu, its settings, then the advanced settings, each by a tap on its button, and taps
+	/// the button there; gives what the robot received in the second after that tap.
+	/// </summary>
+	private string TapInAdvancedSettings(string button)
+	{
+		StartGame();
+		foreach (string name in new[] { "MenuButton", "SettingsTab", "AdvancedSettingsButton" })
+		{
+			UICamera.Tap(GameObject.Find(name));
+			Frames(0.1f);
+		}
+		return Received(delegate
+		{
+			UICamera.Tap(GameObject.Find(button));
+			Frames(1f);
+		});
+	}
 }
