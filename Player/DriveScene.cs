@@ -50,6 +50,7 @@ namespace Player
 			PresentScene.Build(connection);
 			MiscScene.Build(control, state, bluetooth, power, lifecycle, tricks, joystick, gestures, calibrate);
 			StuntCamScene.Build(control, lifecycle, tricks, joystick);
+			DarksideScene.Build(control);
 		}
 
 		static JoystickTouch BuildJoystick(GameObject controls, ConnectionControlBehaviour control)
@@ -185,7 +186,7 @@ namespace Player
 		/// <summary>
 		/// A prefab overlay, with a label saying what it is.
 		/// </summary>
-		static GameObject Overlay(string name, string text)
+		internal static GameObject Overlay(string name, string text)
 		{
 			GameObject go = Scene.Prefab(name);
 			// In front of the controls, so its buttons take the touches.

@@ -33,7 +33,7 @@ namespace Player
 	{
 		const float Frame = 1f / 30f;
 		const string Help = "commands: tap|touch NAME, press NAME, drag NAME DX DY [STEPS], release, type NAME TEXT, alert BUTTON, back, pause, resume, "
-			+ "tilt portrait|landscape, bluetooth on|off, robot connect|trick V...|battery STATE|sleep|gyrolimit|lose|fail|firmware VERSION, wait SECONDS, screen, objects, quit";
+			+ "tilt portrait|landscape, bluetooth on|off, robot connect|trick V...|battery STATE|sleep|gyrolimit|lose|fail|firmware VERSION|darkside, wait SECONDS, screen, objects, quit";
 
 		static bool _pressed;
 		static TextWriter _out;
@@ -189,6 +189,9 @@ namespace Player
 					break;
 				case "firmware":
 					SimulatedRobot.FirmwareVersion = c[2];
+					break;
+				case "darkside":
+					SimulatedRobot.IsDarkside = true;
 					break;
 				default:
 					throw new ArgumentException("unknown robot message: " + c[1]);

@@ -151,19 +151,33 @@ public class SpringPosition : MonoBehaviour
 	}
 }
 
+/// <summary>
+/// Kept as NGUI keeps it, a behaviour and its method's name, so a clone calls the method of its own copy.
+/// </summary>
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
-	readonly Callback _callback;
+	[SerializeField] MonoBehaviour _target;
+	[SerializeField] string _methodName;
+	Callback _callback;
+
+	EventDelegate()
+	{
+	}
 
 	public EventDelegate(Callback callback)
 	{
 		_callback = callback;
+		_target = callback.Target as MonoBehaviour;
+		_methodName = callback.Method.Name;
 	}
 
 	public void Execute()
 	{
+		if (_callback == null && _target != null)
+			_callback = (Callback)Delegate.CreateDelegate(typeof(Callback), _target, _methodName);
 		if (_callback != null)
 			_callback();
 	}

@@ -4,7 +4,7 @@ using Xunit;
 
 public class PlayerTests : GameTest
 {
-	private static ConnectionControlSingleton StartGame()
+	internal static ConnectionControlSingleton StartGame()
 	{
 		Player.Scenes.RegisterAll();
 		EngineHost.LoadFirstScene(Player.BootScene.Name);

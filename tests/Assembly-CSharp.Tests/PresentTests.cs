@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Behaviours;
 using Connection.AppLifecycleMonitor;
@@ -221,6 +222,47 @@ public class PresentTests : GameTest
 
 		Assert.Null(GameObject.Find("TurnSideways(Clone)"));
 		Assert.NotNull(GameObject.Find("Celebration(Clone)"));
+	}
+
+	[Fact]
+	public void ADarksideRobotTakesOverThenAnswersTwoTypedNamesFromTheSheetAndIsNamed()
+	{
+		SimulatedRobot.IsDarkside = true;
+		EngineHost.SetStreamingAssetsPath(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"));
+		List<string> sounds = new List<string>();
+		Action<AudioSource, AudioClip> heard = (source, clip) => sounds.Add(clip.name);
+		AudioSource.Played += heard;
+		PlayerTests.StartGame();
+		Frames(1.5f);
+		AudioSource.Played -= heard;
+		Assert.Equal("DARKSIDE", GameObject.Find("TakeoverLabel").GetComponent<UILabel>().text);
+		Assert.Equal(new[] { "word stamp", "word stamp", "word stamp", "word stamp", "word stamp", "darkside horn" }, sounds.FindAll(s => s == "word stamp" || s == "darkside horn"));
+		Frames(2f);
+
+		UIInput input = GameObject.Find("DarksideNameInput").GetComponent<UIInput>();
+		UILabel answer = GameObject.Find("DarksideResponseLabel").GetComponent<UILabel>();
+		input.Type("Rolly");
+		input.Submit();
+		Assert.Contains(SimulatedRobot.Name, File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "EvilNames.txt")));
+		Assert.Contains(answer.text, Answers("DARKSIDE_NAME_YES_", SimulatedRobot.Name));
+		UICamera.Tap(GameObject.Find("DarksideTryAgainButton"));
+		input.Type("Rolly");
+		input.Submit();
+		Assert.Contains(answer.text, Answers("DARKSIDE_NAME_NO_", "Rolly"));
+		UICamera.Tap(GameObject.Find("DarksideAcceptButton"));
+		Frames(0.1f);
+
+		Assert.Null(GameObject.Find("DarksideNamingPanel(Clone)"));
+		Assert.Equal("Rolly", SimulatedRobot.Name);
+		Assert.True(SettingsController.Instance.OllieHasBeenNamed);
+	}
+
+	/// <summary>
+	/// The sheet's answers of the key's two lines, for the name.
+	/// </summary>
+	static string[] Answers(string key, string name)
+	{
+		return new[] { string.Format(Language.GetAllSheets(key + 1), name), string.Format(Language.GetAllSheets(key + 2), name) };
 	}
 
 	/// <summary>
