@@ -51,6 +51,7 @@ namespace Player
 			MiscScene.Build(control, state, bluetooth, power, lifecycle, tricks, joystick, gestures, calibrate);
 			StuntCamScene.Build(control, lifecycle, tricks, joystick);
 			DarksideScene.Build(control);
+			TutorialScene.Build(control);
 		}
 
 		static JoystickTouch BuildJoystick(GameObject controls, ConnectionControlBehaviour control)

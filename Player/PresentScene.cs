@@ -36,7 +36,7 @@ namespace Player
 				"_driveTutorialPrefab", Lesson("DriveLesson", "Drive: drag the joystick to roll"));
 		}
 
-		static ShowRootWithEventAfterAnimationBehaviour Lesson(string name, string text)
+		internal static ShowRootWithEventAfterAnimationBehaviour Lesson(string name, string text)
 		{
 			GameObject go = Scene.Prefab(name);
 			Scene.Label(go, name + "Text", text, 0f, -300f);

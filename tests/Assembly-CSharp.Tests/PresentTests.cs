@@ -257,12 +257,52 @@ public class PresentTests : GameTest
 		Assert.True(SettingsController.Instance.OllieHasBeenNamed);
 	}
 
+	[Fact]
+	public void AMinuteAfterTheAimAndDriveLessonsTheTrickModeTutorialRunsFromThePromptToItsSummary()
+	{
+		PlayerTests.StartGame();
+		Frames(60f);
+		Assert.Null(GameObject.Find("TrickModePrompt(Clone)"));
+		Frames(10f);
+		Assert.NotNull(GameObject.Find("TrickModePrompt(Clone)"));
+
+		Input.SetAcceleration(new Vector3(-1f, 0f, 0f));
+		Frames(1f);
+		Assert.Null(GameObject.Find("TrickModePrompt(Clone)"));
+		Assert.NotNull(GameObject.Find("TrickModeCelebration(Clone)"));
+		Frames(8.5f);
+		foreach (string demo in new[] { "SwipeLift", "SwipePress", "SwipeMove" })
+		{
+			Assert.NotNull(GameObject.Find(demo + "TryIt(Clone)"));
+			Swipe("TrickPad");
+			Assert.Null(GameObject.Find(demo + "TryIt(Clone)"));
+			Frames(6f);
+		}
+
+		Assert.Equal("SUPER SPIN TRICK!", GameObject.Find("TrickName").GetComponent<UILabel>().text);
+	}
+
 	/// <summary>
 	/// The sheet's answers of the key's two lines, for the name.
 	/// </summary>
 	static string[] Answers(string key, string name)
 	{
 		return new[] { string.Format(Language.GetAllSheets(key + 1), name), string.Format(Language.GetAllSheets(key + 2), name) };
+	}
+
+	/// <summary>
+	/// A swipe up the object, a frame a step (on the trick pad in landscape, a spin).
+	/// </summary>
+	static void Swipe(string name)
+	{
+		UICamera.Press(GameObject.Find(name));
+		for (int i = 0; i < 3; i++)
+		{
+			Frames(1f / 30f);
+			UICamera.Drag((Vector2)Input.mousePosition + new Vector2(0f, 70f));
+		}
+		UICamera.Release();
+		Frames(1f);
 	}
 
 	/// <summary>
