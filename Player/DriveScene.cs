@@ -199,7 +199,7 @@ namespace Player
 			return go;
 		}
 
-		static ShowRootWithClickDismissBehaviour ClickDismiss(GameObject overlay, string buttonName)
+		internal static ShowRootWithClickDismissBehaviour ClickDismiss(GameObject overlay, string buttonName)
 		{
 			GameObject button = Scene.Button(overlay, buttonName, 0f, -150f, 200f, 80f);
 			return Scene.Add<ShowRootWithClickDismissBehaviour>(overlay, "_doneClickBehaviour", button.AddComponent<SendEventOnClickBehaviour>());

@@ -68,7 +68,7 @@ namespace Player
 		/// <summary>
 		/// A prefab the drive scene's builder made.
 		/// </summary>
-		static GameObject Prefab(string name)
+		internal static GameObject Prefab(string name)
 		{
 			return Array.Find((GameObject[])Resources.FindObjectsOfTypeAll(typeof(GameObject)), go => go.name == name);
 		}

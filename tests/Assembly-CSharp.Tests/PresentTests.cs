@@ -282,6 +282,23 @@ public class PresentTests : GameTest
 		Assert.Equal("SUPER SPIN TRICK!", GameObject.Find("TrickName").GetComponent<UILabel>().text);
 	}
 
+	[Fact]
+	public void SkipTutorialsStopsTheMenuLessonAndReplayTutorialsInTheSettingsPlaysItAgain()
+	{
+		PlayerTests.StartGame();
+		Swipe("Joystick");
+		Assert.NotNull(GameObject.Find("MenuLesson(Clone)"));
+
+		Tap("SkipTutorialsButton");
+		Assert.Null(GameObject.Find("MenuLesson(Clone)"));
+		Assert.False(SettingsController.Instance.ShouldPlayTutorials);
+
+		Tap("MenuButton");
+		Tap("SettingsTab");
+		Tap("ReplayTutorialsButton");
+		Assert.NotNull(GameObject.Find("MenuLesson(Clone)"));
+	}
+
 	/// <summary>
 	/// The sheet's answers of the key's two lines, for the name.
 	/// </summary>
@@ -303,6 +320,12 @@ public class PresentTests : GameTest
 		}
 		UICamera.Release();
 		Frames(1f);
+	}
+
+	static void Tap(string name)
+	{
+		UICamera.Tap(GameObject.Find(name));
+		Frames(0.1f);
 	}
 
 	/// <summary>
