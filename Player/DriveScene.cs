@@ -50,6 +50,8 @@ namespace Player
 			PresentScene.Build(connection);
 			MiscScene.Build(control, state, bluetooth, power, lifecycle, tricks, joystick, gestures, calibrate);
 			StuntCamScene.Build(control, lifecycle, tricks, joystick);
+			DarksideScene.Build(control);
+			TutorialScene.Build(control);
 		}
 
 		static JoystickTouch BuildJoystick(GameObject controls, ConnectionControlBehaviour control)
@@ -188,7 +190,7 @@ namespace Player
 		/// <summary>
 		/// A prefab overlay, with a label saying what it is.
 		/// </summary>
-		static GameObject Overlay(string name, string text)
+		internal static GameObject Overlay(string name, string text)
 		{
 			GameObject go = Scene.Prefab(name);
 			// In front of the controls, so its buttons take the touches.
@@ -200,7 +202,7 @@ namespace Player
 			return go;
 		}
 
-		static ShowRootWithClickDismissBehaviour ClickDismiss(GameObject overlay, string buttonName)
+		internal static ShowRootWithClickDismissBehaviour ClickDismiss(GameObject overlay, string buttonName)
 		{
 			GameObject button = Scene.Button(overlay, buttonName, 0f, -150f, 200f, 80f);
 			return Scene.Add<ShowRootWithClickDismissBehaviour>(overlay, "_doneClickBehaviour", button.AddComponent<SendEventOnClickBehaviour>());

@@ -33,7 +33,7 @@ namespace Player
 	{
 		const float Frame = 1f / 30f;
 		const string Help = "commands: tap|touch NAME, press NAME, drag NAME DX DY [STEPS], release, type NAME TEXT, alert BUTTON, back, pause, resume, "
-			+ "tilt portrait|landscape, bluetooth on|off, robot connect|trick V...|battery STATE|print TEXT|sleep|gyrolimit|lose|fail|firmware VERSION|macroend, wait SECONDS, screen, objects, quit";
+			+ "tilt portrait|landscape, bluetooth on|off, robot connect|trick V...|battery STATE|print TEXT|sleep|gyrolimit|lose|fail|firmware VERSION|macroend|darkside, wait SECONDS, screen, objects, quit";
 
 		static bool _pressed;
 		static TextWriter _out;
@@ -197,6 +197,9 @@ namespace Player
 					break;
 				case "macroend":
 					SimulatedRobot.EndMacro();
+					break;
+				case "darkside":
+					SimulatedRobot.IsDarkside = true;
 					break;
 				default:
 					throw new ArgumentException("unknown robot message: " + c[1]);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Behaviours;
 using Connection.AppLifecycleMonitor;
@@ -221,6 +222,110 @@ public class PresentTests : GameTest
 
 		Assert.Null(GameObject.Find("TurnSideways(Clone)"));
 		Assert.NotNull(GameObject.Find("Celebration(Clone)"));
+	}
+
+	[Fact]
+	public void ADarksideRobotTakesOverThenAnswersTwoTypedNamesFromTheSheetAndIsNamed()
+	{
+		SimulatedRobot.IsDarkside = true;
+		EngineHost.SetStreamingAssetsPath(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"));
+		List<string> sounds = new List<string>();
+		Action<AudioSource, AudioClip> heard = (source, clip) => sounds.Add(clip.name);
+		AudioSource.Played += heard;
+		PlayerTests.StartGame();
+		Frames(1.5f);
+		AudioSource.Played -= heard;
+		Assert.Equal("DARKSIDE", GameObject.Find("TakeoverLabel").GetComponent<UILabel>().text);
+		Assert.Equal(new[] { "word stamp", "word stamp", "word stamp", "word stamp", "word stamp", "darkside horn" }, sounds.FindAll(s => s == "word stamp" || s == "darkside horn"));
+		Frames(2f);
+
+		UIInput input = GameObject.Find("DarksideNameInput").GetComponent<UIInput>();
+		UILabel answer = GameObject.Find("DarksideResponseLabel").GetComponent<UILabel>();
+		input.Type("Rolly");
+		input.Submit();
+		Assert.Contains(SimulatedRobot.Name, File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "EvilNames.txt")));
+		Assert.Contains(answer.text, Answers("DARKSIDE_NAME_YES_", SimulatedRobot.Name));
+		UICamera.Tap(GameObject.Find("DarksideTryAgainButton"));
+		input.Type("Rolly");
+		input.Submit();
+		Assert.Contains(answer.text, Answers("DARKSIDE_NAME_NO_", "Rolly"));
+		UICamera.Tap(GameObject.Find("DarksideAcceptButton"));
+		Frames(0.1f);
+
+		Assert.Null(GameObject.Find("DarksideNamingPanel(Clone)"));
+		Assert.Equal("Rolly", SimulatedRobot.Name);
+		Assert.True(SettingsController.Instance.OllieHasBeenNamed);
+	}
+
+	[Fact]
+	public void AMinuteAfterTheAimAndDriveLessonsTheTrickModeTutorialRunsFromThePromptToItsSummary()
+	{
+		PlayerTests.StartGame();
+		Frames(60f);
+		Assert.Null(GameObject.Find("TrickModePrompt(Clone)"));
+		Frames(10f);
+		Assert.NotNull(GameObject.Find("TrickModePrompt(Clone)"));
+
+		Input.SetAcceleration(new Vector3(-1f, 0f, 0f));
+		Frames(1f);
+		Assert.Null(GameObject.Find("TrickModePrompt(Clone)"));
+		Assert.NotNull(GameObject.Find("TrickModeCelebration(Clone)"));
+		Frames(8.5f);
+		foreach (string demo in new[] { "SwipeLift", "SwipePress", "SwipeMove" })
+		{
+			Assert.NotNull(GameObject.Find(demo + "TryIt(Clone)"));
+			Swipe("TrickPad");
+			Assert.Null(GameObject.Find(demo + "TryIt(Clone)"));
+			Frames(6f);
+		}
+
+		Assert.Equal("SUPER SPIN TRICK!", GameObject.Find("TrickName").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void SkipTutorialsStopsTheMenuLessonAndReplayTutorialsInTheSettingsPlaysItAgain()
+	{
+		PlayerTests.StartGame();
+		Swipe("Joystick");
+		Assert.NotNull(GameObject.Find("MenuLesson(Clone)"));
+
+		Tap("SkipTutorialsButton");
+		Assert.Null(GameObject.Find("MenuLesson(Clone)"));
+		Assert.False(SettingsController.Instance.ShouldPlayTutorials);
+
+		Tap("MenuButton");
+		Tap("SettingsTab");
+		Tap("ReplayTutorialsButton");
+		Assert.NotNull(GameObject.Find("MenuLesson(Clone)"));
+	}
+
+	/// <summary>
+	/// The sheet's answers of the key's two lines, for the name.
+	/// </summary>
+	static string[] Answers(string key, string name)
+	{
+		return new[] { string.Format(Language.GetAllSheets(key + 1), name), string.Format(Language.GetAllSheets(key + 2), name) };
+	}
+
+	/// <summary>
+	/// A swipe up the object, a frame a step (on the trick pad in landscape, a spin).
+	/// </summary>
+	static void Swipe(string name)
+	{
+		UICamera.Press(GameObject.Find(name));
+		for (int i = 0; i < 3; i++)
+		{
+			Frames(1f / 30f);
+			UICamera.Drag((Vector2)Input.mousePosition + new Vector2(0f, 70f));
+		}
+		UICamera.Release();
+		Frames(1f);
+	}
+
+	static void Tap(string name)
+	{
+		UICamera.Tap(GameObject.Find(name));
+		Frames(0.1f);
 	}
 
 	/// <summary>
