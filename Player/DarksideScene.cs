@@ -13,7 +13,8 @@ using UnityEngine;
 namespace Player
 {
 	/// <summary>
-	/// A Darkside robot, not yet named, takes over once connected: the takeover text a word at a time, a stamp
+	/// A Darkside robot runs the Darkside program at each connection (PlayOrbBasicProgramOnDarksideConnectionBehaviour)
+	/// and, not yet named, takes over once connected: the takeover text a word at a time, a stamp
 	/// for each word and a horn for the last; then its naming panel. A name typed into DarksideNameInput is swapped
 	/// for one of the evil names at the first try and kept at the next; the robot answers each name, pleased only by
 	/// an evil one, and DarksideAcceptButton keeps the name (DarksideTryAgainButton clears it).
@@ -23,6 +24,8 @@ namespace Player
 		public static void Build(ConnectionControlBehaviour control)
 		{
 			GameObject go = Scene.Root("Darkside");
+			Scene.Add<PlayOrbBasicProgramOnDarksideConnectionBehaviour>(go, "_initializationMonitor", control,
+				"_program", new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "ColorThemes", "darkside-connect.txt"))));
 			GameObject takeover = DriveScene.Overlay("DarksideTakeover", "");
 			UpdateLabelWithStringPartAfterDelayBehaviour words = Scene.Add<UpdateLabelWithStringPartAfterDelayBehaviour>(takeover, "_stringToParse", "YOUR-ROBOT-NOW-SERVES-THE-DARKSIDE",
 				"_labelToUpdate", Scene.Label(takeover, "TakeoverLabel"), "_initialDelay", 1f, "_delayBetweenUpdates", 0.5f);
