@@ -7,13 +7,14 @@ namespace Oval
 {
     /// <summary>
     /// Sends Oval messages one at a time: the next goes out only after the robot acks the previous
-    /// one. Queued messages go in order; of the unqueued ones only the latest is kept, and it goes
-    /// ahead of the queue. While disabled or without a control, messages are dropped.
+    /// one. Messages go in the order they arrive; of the unqueued ones only the latest is kept, in
+    /// its place. While disabled or without a control, messages are dropped.
     /// </summary>
     public class OvalMessageQueue : IOvalSender
     {
         private readonly Queue<string> _queue = new Queue<string>();
         private string _unqueued;
+        private int _queuedBeforeUnqueued;
         private bool _awaitingAck;
         private IOvalControl _ovalControl;
         private IRadioAckNotifier _radioAckReporter;
@@ -65,6 +66,7 @@ namespace Oval
             if (CanSend())
             {
                 _unqueued = message;
+                _queuedBeforeUnqueued = _queue.Count;
                 SendNext();
             }
         }
@@ -104,7 +106,7 @@ namespace Oval
                 return;
             }
             string message;
-            if (_unqueued != null)
+            if (_unqueued != null && _queuedBeforeUnqueued == 0)
             {
                 message = _unqueued;
                 _unqueued = null;
@@ -112,6 +114,7 @@ namespace Oval
             else if (_queue.Count > 0)
             {
                 message = _queue.Dequeue();
+                _queuedBeforeUnqueued--;
             }
             else
             {

@@ -81,6 +81,22 @@ public class DriveTests : GameTest
 		Assert.Contains("robot <- stop();", stop);
 	}
 
+	[Fact]
+	public void ASlowDragFromTheCentreKeepsDrivingUntilTheRelease()
+	{
+		Play(() => Joystick());
+		UICamera.Press(At(0f, 0f));
+		string drive = Sent(() =>
+		{
+			for (int y = 5; y <= 100; y += 5)
+			{
+				UICamera.Drag(At(0f, y));
+				Frames(1f / 30f);
+			}
+		});
+		Assert.EndsWith("robot <- drive(0, 65);\n", drive);
+	}
+
 	static ToggleClickBehaviour Toggle(string name, float x)
 	{
 		return Add<ToggleClickBehaviour>(Box(name, x, 200f, 80f), "_untoggleOnClick", false);

@@ -5,7 +5,7 @@ using Xunit;
 public class OvalMessageQueueTests : GameTest
 {
 	[Fact]
-	public void TheNextQueuedMessageGoesOnlyAfterTheAckAndTheLatestUnqueuedOneWins()
+	public void MessagesGoOneAckAtATimeInArrivalOrderAndTheLatestUnqueuedOneWins()
 	{
 		Ollie robot = ConnectRobot();
 		var queue = new OvalMessageQueue { OvalControl = robot.OvalControl, RadioAckReporter = robot, Enabled = true };
@@ -24,7 +24,7 @@ public class OvalMessageQueueTests : GameTest
 
 		string rest = Received(delegate { Frames(1f); });
 		Assert.DoesNotContain("drive(10, 0)", rest);
-		Assert.True(rest.IndexOf("drive(20, 0)") >= 0 && rest.IndexOf("drive(20, 0)") < rest.IndexOf("endAim"), rest);
+		Assert.True(rest.IndexOf("endAim") >= 0 && rest.IndexOf("endAim") < rest.IndexOf("drive(20, 0)"), rest);
 	}
 
 	[Fact]
