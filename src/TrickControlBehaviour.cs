@@ -103,9 +103,6 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 	public event EventHandler<TrickEventArgs> TrickOccured;
 	public event EventHandler<ScoreEventArgs> ScoreUpdated;
 	public event EventHandler<TrickControllerEventArgs> TrickControllerInitialized;
-	/// <summary>
-	/// Declared for listeners but never raised here.
-	/// </summary>
 	public event EventHandler<ScoreEventArgs> ChainInProgressWithNewHighScore;
 
 	void Awake ()
@@ -222,6 +219,7 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 		{
 			_trickControl.TrickStarted += HandleTrickStarted;
 			_trickControl.TrickOccured += HandleTrickOccured;
+			_trickControl.ChainInProgressWithNewHighScore += HandleChainInProgressWithNewHighScore;
 		}
 	}
 	
@@ -234,6 +232,7 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 		{
 			_trickControl.TrickStarted -= HandleTrickStarted;
 			_trickControl.TrickOccured -= HandleTrickOccured;
+			_trickControl.ChainInProgressWithNewHighScore -= HandleChainInProgressWithNewHighScore;
 		}
 
 		if (_connectionControl != null) 

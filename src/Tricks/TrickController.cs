@@ -56,6 +56,7 @@ namespace Tricks
 		public event EventHandler<TrickEventArgs> TrickStarted;
 		public event EventHandler<TrickEventArgs> TrickOccured;
 		public event EventHandler<ArialTrickEventArgs> ArialLanded;
+		public event EventHandler<ScoreEventArgs> ChainInProgressWithNewHighScore;
 
 		public bool Switched
 		{
@@ -130,7 +131,7 @@ namespace Tricks
 		
 		private void EndTrick() 
 		{
-			// Events and the high score check use a fixed score of 1, not the trick's own score.
+			// Events use a fixed score of 1; the high score check uses the trick's own score.
 			int score = 1;
 			_trickInProgress = false;
 			// The trick joins the history before listeners see it, so TrickList includes it.
@@ -138,7 +139,7 @@ namespace Tricks
 			// The trick's own score goes to the total and, when higher, becomes the high score.
 			_scoreController.AddScore(_currentTrick.Score);
 			SendTrickOccured(score);
-			CheckHighScore(score);
+			CheckHighScore(_currentTrick.Score);
 		}
 
 		private void SendTrickOccured (int score)
@@ -171,6 +172,10 @@ namespace Tricks
 		void ReportHighScoreReached ()
 		{
 			_highScoreReached = true;
+			if(ChainInProgressWithNewHighScore != null)
+			{
+				ChainInProgressWithNewHighScore(this, new ScoreEventArgs{TotalScore = _scoreController.TotalScore, HighScore = _scoreController.HighScore});
+			}
 		}
 
 		private void EvaluateTrickMessage (float[] trickValues)

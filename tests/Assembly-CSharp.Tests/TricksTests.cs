@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Behaviours;
 using EndlessMode.Behaviours;
@@ -157,6 +158,29 @@ public class TricksTests : GameTest
 		Assert.Equal("360 Flip", Text("TrickName"));
 		Assert.Equal("+720", Text("TrickPoints"));
 		Assert.Equal(720, PlayerPrefs.GetInt("HighScore"));
+	}
+
+	[Fact]
+	public void TheFirstTrickAboveTheHighScoreShowsTheBannerWithItsSound()
+	{
+		var sounds = new List<string>();
+		Action<AudioSource, AudioClip> heard = (source, clip) => sounds.Add(clip.name);
+		AudioSource.Played += heard;
+		Play(() =>
+		{
+			UI("UI");
+			TrickControlBehaviour tricks = Tricks();
+			Add<UpdateHighScoreLabelBehaviour>(tricks.gameObject, "_label", Label("HighScore"), "_trickControl", tricks);
+			Add<DriveSounds>(tricks.gameObject, "m_trickControl", tricks, "m_newHighScoreSound", new[] { Clip("new high score") });
+		});
+		SimulatedRobot.SendOvalNotification(6, 1);
+		SimulatedRobot.SendOvalNotification(6, 0);
+		Assert.Equal("", Text("HighScore"));
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 360, 0, 0.5f);
+		SimulatedRobot.SendOvalNotification(4);
+		AudioSource.Played -= heard;
+		Assert.Equal("\nHigh\nScore!", Text("HighScore"));
+		Assert.Equal(new[] { "new high score" }, sounds);
 	}
 
 	[Fact]
