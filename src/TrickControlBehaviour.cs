@@ -168,6 +168,8 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 	
 	void InitializeTrickController (IOvalControl ovalControl)
 	{
+		// The controller of an earlier initialization is let go, so each trick counts once.
+		ReleaseTrickController();
 		GridNameStrategy _nameStrategy = GetNameStrategy();
 		// Goes through the TrickControl setter so the stored mode applies at once.
 		TrickControl = new TrickController(ovalControl, _scoreController, _nameStrategy, _scoreStrategy.GetScoreStrategy())
@@ -223,17 +225,23 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 		}
 	}
 	
-	/// <summary>
-	/// Unhooks from both sources so they hold no handlers to this object once it is gone.
-	/// </summary>
-	void OnDestroy ()
+	void ReleaseTrickController ()
 	{
 		if(_trickControl != null)
 		{
 			_trickControl.TrickStarted -= HandleTrickStarted;
 			_trickControl.TrickOccured -= HandleTrickOccured;
 			_trickControl.ChainInProgressWithNewHighScore -= HandleChainInProgressWithNewHighScore;
+			_trickControl.Destroy();
 		}
+	}
+	
+	/// <summary>
+	/// Unhooks from both sources so they hold no handlers to this object once it is gone.
+	/// </summary>
+	void OnDestroy ()
+	{
+		ReleaseTrickController();
 
 		if (_connectionControl != null) 
 		{

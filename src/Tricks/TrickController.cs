@@ -45,6 +45,16 @@ namespace Tricks
 			_scoreController = scoreController;
 		}
 
+		/// <summary>
+		/// Unhooks from the robot and the movement controller, so a controller let go sees no more
+		/// messages.
+		/// </summary>
+		public void Destroy ()
+		{
+			_ovalControl.OvalNotificationReceived -= HandleOvalEvent;
+			MovementControl = null;
+		}
+
 		public ITrickScoreStrategy ScoreStrategy
 		{
 			set

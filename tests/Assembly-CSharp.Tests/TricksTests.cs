@@ -184,6 +184,20 @@ public class TricksTests : GameTest
 	}
 
 	[Fact]
+	public void AfterTheRobotSleepsAndReconnectsATrickCountsOnce()
+	{
+		TrickLabels();
+		SimulatedRobot.Sleep();
+		Frames(3f);
+		Assert.True(ConnectionControlSingleton.Instance.IsInitialized);
+		int tricks = 0;
+		_tricks.TrickOccured += (sender, e) => tricks++;
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 0, 0, 0.5f);
+		SimulatedRobot.SendOvalNotification(4);
+		Assert.Equal(1, tricks);
+	}
+
+	[Fact]
 	public void ATimedGameCountsDownThenShowsItsSummary()
 	{
 		StageBehaviour stage = null;
