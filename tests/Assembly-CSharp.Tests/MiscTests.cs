@@ -50,6 +50,23 @@ public class MiscTests : GameTest, IDisposable
 	}
 
 	[Fact]
+	public void AnIdleMacroEndingTurnsTricksBackOnAndStartsTheFifteenSecondLoop()
+	{
+		SettingsController.Instance.ShouldPlayTutorials = false;
+		Input.SetAcceleration(new Vector3(-1f, 0f, 0f));
+		Connect(IdleScene);
+		TrickControlBehaviour tricks = GameObject.Find("Tricks").GetComponent<TrickControlBehaviour>();
+		Frames(31f);
+		SimulatedRobot.EndMacro();
+		Frames(1.1f);
+		Assert.True(tricks.AreTricksEnabled);
+		Frames(13.5f);
+		Assert.Single(Robot(), line => line == "execute macro 255");
+		Frames(0.5f);
+		Assert.Equal(2, Robot().FindAll(line => line == "execute macro 255").Count);
+	}
+
+	[Fact]
 	public void NoIdleAnimationPlaysWhileTutorialsArePendingOrSettingsAreOpen()
 	{
 		SettingsController settings = SettingsController.Instance;
@@ -225,7 +242,8 @@ public class MiscTests : GameTest, IDisposable
 		TextAsset macro = new TextAsset(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Data", "IdleAnimations", "LookAround.txt")));
 		GameObject tricks = new GameObject("Tricks");
 		Add<IdleAnimationControlBehaviour>(go, "_connectionControl", control, "_timer", go.AddComponent<TimerBehaviour>(),
-			"_trickControl", Add<TrickControlBehaviour>(tricks, "_connectionControl", control, "_trickNameBehaviour", tricks.AddComponent<TrickNamesBehaviour>(),
+			"_trickControl", Add<TrickControlBehaviour>(tricks, "_connectionControl", control,
+				"_trickNameBehaviour", Add<TrickNamesBehaviour>(tricks, "_baseTrickNames", new TrickNameTuple[0], "_countAdjectives", new string[0], "_heightAdjectives", new string[0]),
 				"_scoreSaver", tricks.AddComponent<ScoreSaverBehaviour>(), "_scoreStrategy", tricks.AddComponent<PointPerRotationScoreStrategyBehaviour>()),
 			"_dragTouches", new List<DragTouchBehaviour> { go.AddComponent<DragTouchBehaviour>() },
 			"_idleAnimations", new List<IdleAnimation> { new IdleAnimation { MacroTextAsset = macro, Clip = Clip("idle") } });

@@ -58,8 +58,8 @@ namespace IdleAnimations.Behaviours
             _settingsControl = LazySingletonBehaviour<global::SettingsController>.Instance;
 			_soundPlayer = LazySingletonBehaviour<SoundPlayer>.Instance;
 
-			// Only the first connected robot is subscribed. If no robot is connected at Awake,
-			// async messages never reach this instance.
+			// A robot connected at Awake is subscribed here; otherwise the first initialized one is,
+			// in HandleInitialized.
 			if (RobotProvider.Instance.ConnectedRobots.Count > 0)
 			{
 				_ollie = RobotProvider.Instance.ConnectedRobots[0];
@@ -160,6 +160,11 @@ namespace IdleAnimations.Behaviours
                 _controller = new IdleAnimationController(_timer, _macroPlayer, _soundPlayer, _idleAnimations, _idleReporter, _settingsControl, _initialIdleTimeDuration);
                 _controller.ShouldEnableStabilization = true;
                 _initialized = true;
+            }
+            if (_ollie == null && e.Ollie != null)
+            {
+                _ollie = e.Ollie;
+                _ollie.ReceivedAsyncMessage += Ollie_ReceivedAsyncMessage;
             }
 		}
 
