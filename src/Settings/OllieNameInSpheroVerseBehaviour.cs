@@ -18,12 +18,12 @@ namespace Settings
         {
             _connectionControl.Initialized += ConnectionControl_Initialized;
             _settingsControl = LazySingletonBehaviour<SettingsController>.Instance;
+            _settingsControl.OllieNamed += SettingsControl_OllieNamed;
         }
 
         private void ConnectionControl_Initialized(object sender, ConnectionInitializedEventArgs e)
         {
             _ollie = e.Ollie;
-            _settingsControl.OllieNamed += SettingsControl_OllieNamed;
         }
 
         private void SettingsControl_OllieNamed(object sender, OllieNameEventArgs e)

@@ -7,6 +7,7 @@ using System.Threading;
 using Behaviours;
 using Connection.AppLifecycleMonitor;
 using Settings;
+using SpheroUnityPlugin;
 using StuntCam.Behaviours;
 using UnityEngine;
 using WebServices;
@@ -105,8 +106,10 @@ public class WebServicesTests : GameTest, IDisposable
 		Assert.Equal("", Text("Name"));
 	}
 
-	[Fact]
-	public void ANameGivenToTheConnectedRobotReachesTheServerUnderItsId()
+	/// <summary>
+	/// The name push on the connection root, and the robot connected.
+	/// </summary>
+	static void NamePush()
 	{
 		Load(() =>
 		{
@@ -114,8 +117,25 @@ public class WebServicesTests : GameTest, IDisposable
 			Add<OllieNameInSpheroVerseBehaviour>(root, "_connectionControl", ConnectionRoot(root));
 		});
 		Frames(5f);
+	}
+
+	[Fact]
+	public void ANameGivenToTheConnectedRobotReachesTheServerUnderItsId()
+	{
+		NamePush();
 		SettingsController.Instance.OllieName = "Rolly";
 		Wait(() => false);
 		Assert.Equal("Rolly", new HttpClient().GetStringAsync(_address + "/api/v1/robots/0A0000000A01/name").Result);
+	}
+
+	[Fact]
+	public void AfterTheRobotSleepsAndReconnectsANameIsPostedOnce()
+	{
+		NamePush();
+		SimulatedRobot.Sleep();
+		Frames(3f);
+		SettingsController.Instance.OllieName = "Rolly";
+		Wait(() => false);
+		Assert.Single(RobotLog.Split('\n'), line => line.Contains("Sent name To SpheroVerse"));
 	}
 }
