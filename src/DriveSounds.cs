@@ -94,7 +94,7 @@ public class DriveSounds : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if(m_buildUpAudioSource != null && m_bgmAudioSource == null)
+        if(m_buildUpAudioSource != null && m_buildUpAudioSource.clip != null && m_bgmAudioSource == null)
         {
             // The ratio uses float division. Integer division would give 0 until the clip ends.
             float progressPercent = (float)m_buildUpAudioSource.timeSamples / (float)m_buildUpAudioSource.clip.samples;

@@ -184,6 +184,20 @@ public class TricksTests : GameTest
 	}
 
 	[Fact]
+	public void WithTheSoundOffATrickLogsNoError()
+	{
+		SettingsController.Instance.HasSound = false;
+		Play(() =>
+		{
+			UI("UI");
+			Add<DriveSounds>(new GameObject("Sounds"), "m_trickControl", Tricks(), "m_chainBuildUpSound", Clip("chain build-up", 3f));
+		});
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 0, 0, 0.5f);
+		Frames(0.1f);
+		Assert.DoesNotContain("Exception", RobotLog);
+	}
+
+	[Fact]
 	public void AfterTheRobotSleepsAndReconnectsATrickCountsOnce()
 	{
 		TrickLabels();
