@@ -110,6 +110,15 @@ namespace Player
 			Scene.Add<PointsStrobeBehaviour>(hud, "_trickController", tricks, "_alphaTween", strobe, "_flashColor", new Color(1f, 1f, 1f, 1f));
 			GameObject reset = Scene.Button(hud, "ResetHighScoreButton", 500f, 0f);
 			Scene.Add<ResetScoresOnTapBehaviour>(reset, "_scoreSaverBehaviour", saver);
+
+			// The endless task: the current task's label, and a short stage when a trick completes it.
+			GameObject task = Scene.Root("EndlessTask", 0f, 330f);
+			Scene.Label(task, "CurrentTaskLabel").gameObject.AddComponent<CurrentTaskLabelBehaviour>();
+			Scene.Add<CompleteTaskOnTrickBehaviour>(task, "_trickControl", tricks);
+			GameObject done = Overlay("TaskCompleteOverlay", "Task complete!");
+			Scene.Add<ShowRootBehaviour>(done, "_endConditions", new[] { Scene.Add<MonitorReportedCondition>(done, "_monitor", Scene.Add<AnimationMonitorBehaviour>(done, "_animation", Animation(done))) });
+			GameObject stage = Scene.Child(task, "TaskCompleteStage");
+			Scene.Add<StageBehaviour>(stage, "_view", Scene.Add<StageViewBehaviour>(stage, "_viewPrefab", done.GetComponent<ShowRootBehaviour>()), "_startConditions", new[] { stage.AddComponent<OnTaskCompletedConditionBehaviour>() });
 			return tricks;
 		}
 

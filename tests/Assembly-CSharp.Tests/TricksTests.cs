@@ -314,4 +314,31 @@ public class TricksTests : GameTest
 		Assert.Equal(10, stream.Tasks.Count);
 		Assert.True(completed.IsMet);
 	}
+
+	static void Trick(string notifications)
+	{
+		foreach (string notification in notifications.Split('|'))
+		{
+			SimulatedRobot.SendOvalNotification(Array.ConvertAll(notification.Split(' '), v => float.Parse(v, CultureInfo.InvariantCulture)));
+		}
+	}
+
+	[Fact]
+	public void ATrickCompletesTheCurrentTaskOnlyWhenItHasThatPart()
+	{
+		Play(() => Add<CompleteTaskOnTrickBehaviour>(new GameObject("Task"), "_trickControl", Tricks()));
+		var stream = LazySingletonBehaviour<TaskStreamBehaviour>.Instance;
+		int completed = 0;
+		stream.Completed += (sender, e) => completed++;
+		// By task: Air an aerial trick, Spin a yaw of 180, Flip a pitch of 360, Roll a roll of 180 (left), Speed a drift.
+		string[] parts = { "1 1 0 0 0 0|4", "1 2 180 0 0 0|4", "1 2 0 360 0 0|4", "1 2 0 0 -180 0|4", "6 1|6 0" };
+		for (int i = 1; i <= 10; i++)
+		{
+			int task = (int)stream.CurrentTask - 1;
+			Trick(parts[(task + 1) % 5]);
+			Assert.Equal(i - 1, completed);
+			Trick(parts[task]);
+			Assert.Equal(i, completed);
+		}
+	}
 }
