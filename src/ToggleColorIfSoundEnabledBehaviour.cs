@@ -1,6 +1,5 @@
 using UnityEngine;
 
-
 /// <summary>
 /// Colours the widget by the sound setting and re-checks it every frame, so changes made elsewhere
 /// show at once.

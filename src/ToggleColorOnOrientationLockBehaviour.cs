@@ -1,6 +1,5 @@
 using UnityEngine;
 
-
 /// <summary>
 /// Highlights the widget while the stored locked orientation equals this widget's target, polling
 /// every frame.

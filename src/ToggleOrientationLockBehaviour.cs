@@ -1,6 +1,5 @@
 using UnityEngine;
 
-
 /// <summary>
 /// Stores this button's target orientation lock in settings on press-down, not on release.
 /// </summary>

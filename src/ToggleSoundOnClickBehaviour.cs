@@ -1,6 +1,5 @@
 using UnityEngine;
 
-
 /// <summary>
 /// Flips the sound setting on press-down. The local copy is re-read after writing so consecutive
 /// presses alternate.

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-
 /// <summary>
 /// Releases any forced orientation lock when run.
 /// </summary>

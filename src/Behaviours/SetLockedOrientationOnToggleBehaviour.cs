@@ -45,7 +45,7 @@ namespace Behaviours
 		/// </summary>
 		private void ForceOrientationToLockedOrientation()
 		{
-			// Maps the lock value onto the device orientation; any other value, including None,
+			// Maps the lock value onto the device orientation; any other value, including Free,
 			// does nothing.
 			switch(_orientation)
 			{

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-
 namespace Behaviours {
   /// <summary>
   /// Opens the settings menu bar on click and dismisses it again. It raises Ended on every

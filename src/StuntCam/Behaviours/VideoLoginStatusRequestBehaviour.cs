@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using AOT;
+using MiniJSON;
 
 namespace StuntCam.Behaviours
 {
