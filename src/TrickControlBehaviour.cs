@@ -103,9 +103,6 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 	public event EventHandler<TrickEventArgs> TrickOccured;
 	public event EventHandler<ScoreEventArgs> ScoreUpdated;
 	public event EventHandler<TrickControllerEventArgs> TrickControllerInitialized;
-	/// <summary>
-	/// Declared for listeners but never raised here.
-	/// </summary>
 	public event EventHandler<ScoreEventArgs> ChainInProgressWithNewHighScore;
 
 	void Awake ()
@@ -171,6 +168,8 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 	
 	void InitializeTrickController (IOvalControl ovalControl)
 	{
+		// The controller of an earlier initialization is let go, so each trick counts once.
+		ReleaseTrickController();
 		GridNameStrategy _nameStrategy = GetNameStrategy();
 		// Goes through the TrickControl setter so the stored mode applies at once.
 		TrickControl = new TrickController(ovalControl, _scoreController, _nameStrategy, _scoreStrategy.GetScoreStrategy())
@@ -222,6 +221,18 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 		{
 			_trickControl.TrickStarted += HandleTrickStarted;
 			_trickControl.TrickOccured += HandleTrickOccured;
+			_trickControl.ChainInProgressWithNewHighScore += HandleChainInProgressWithNewHighScore;
+		}
+	}
+	
+	void ReleaseTrickController ()
+	{
+		if(_trickControl != null)
+		{
+			_trickControl.TrickStarted -= HandleTrickStarted;
+			_trickControl.TrickOccured -= HandleTrickOccured;
+			_trickControl.ChainInProgressWithNewHighScore -= HandleChainInProgressWithNewHighScore;
+			_trickControl.Destroy();
 		}
 	}
 	
@@ -230,11 +241,7 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 	/// </summary>
 	void OnDestroy ()
 	{
-		if(_trickControl != null)
-		{
-			_trickControl.TrickStarted -= HandleTrickStarted;
-			_trickControl.TrickOccured -= HandleTrickOccured;
-		}
+		ReleaseTrickController();
 
 		if (_connectionControl != null) 
 		{

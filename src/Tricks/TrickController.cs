@@ -45,6 +45,16 @@ namespace Tricks
 			_scoreController = scoreController;
 		}
 
+		/// <summary>
+		/// Unhooks from the robot and the movement controller, so a controller let go sees no more
+		/// messages.
+		/// </summary>
+		public void Destroy ()
+		{
+			_ovalControl.OvalNotificationReceived -= HandleOvalEvent;
+			MovementControl = null;
+		}
+
 		public ITrickScoreStrategy ScoreStrategy
 		{
 			set
@@ -56,6 +66,7 @@ namespace Tricks
 		public event EventHandler<TrickEventArgs> TrickStarted;
 		public event EventHandler<TrickEventArgs> TrickOccured;
 		public event EventHandler<ArialTrickEventArgs> ArialLanded;
+		public event EventHandler<ScoreEventArgs> ChainInProgressWithNewHighScore;
 
 		public bool Switched
 		{
@@ -130,7 +141,7 @@ namespace Tricks
 		
 		private void EndTrick() 
 		{
-			// Events and the high score check use a fixed score of 1, not the trick's own score.
+			// Events use a fixed score of 1; the high score check uses the trick's own score.
 			int score = 1;
 			_trickInProgress = false;
 			// The trick joins the history before listeners see it, so TrickList includes it.
@@ -138,7 +149,7 @@ namespace Tricks
 			// The trick's own score goes to the total and, when higher, becomes the high score.
 			_scoreController.AddScore(_currentTrick.Score);
 			SendTrickOccured(score);
-			CheckHighScore(score);
+			CheckHighScore(_currentTrick.Score);
 		}
 
 		private void SendTrickOccured (int score)
@@ -171,6 +182,10 @@ namespace Tricks
 		void ReportHighScoreReached ()
 		{
 			_highScoreReached = true;
+			if(ChainInProgressWithNewHighScore != null)
+			{
+				ChainInProgressWithNewHighScore(this, new ScoreEventArgs{TotalScore = _scoreController.TotalScore, HighScore = _scoreController.HighScore});
+			}
 		}
 
 		private void EvaluateTrickMessage (float[] trickValues)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Behaviours;
 using EndlessMode.Behaviours;
@@ -160,6 +161,57 @@ public class TricksTests : GameTest
 	}
 
 	[Fact]
+	public void TheFirstTrickAboveTheHighScoreShowsTheBannerWithItsSound()
+	{
+		var sounds = new List<string>();
+		Action<AudioSource, AudioClip> heard = (source, clip) => sounds.Add(clip.name);
+		AudioSource.Played += heard;
+		Play(() =>
+		{
+			UI("UI");
+			TrickControlBehaviour tricks = Tricks();
+			Add<UpdateHighScoreLabelBehaviour>(tricks.gameObject, "_label", Label("HighScore"), "_trickControl", tricks);
+			Add<DriveSounds>(tricks.gameObject, "m_trickControl", tricks, "m_newHighScoreSound", new[] { Clip("new high score") });
+		});
+		SimulatedRobot.SendOvalNotification(6, 1);
+		SimulatedRobot.SendOvalNotification(6, 0);
+		Assert.Equal("", Text("HighScore"));
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 360, 0, 0.5f);
+		SimulatedRobot.SendOvalNotification(4);
+		AudioSource.Played -= heard;
+		Assert.Equal("\nHigh\nScore!", Text("HighScore"));
+		Assert.Equal(new[] { "new high score" }, sounds);
+	}
+
+	[Fact]
+	public void WithTheSoundOffATrickLogsNoError()
+	{
+		SettingsController.Instance.HasSound = false;
+		Play(() =>
+		{
+			UI("UI");
+			Add<DriveSounds>(new GameObject("Sounds"), "m_trickControl", Tricks(), "m_chainBuildUpSound", Clip("chain build-up", 3f));
+		});
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 0, 0, 0.5f);
+		Frames(0.1f);
+		Assert.DoesNotContain("Exception", RobotLog);
+	}
+
+	[Fact]
+	public void AfterTheRobotSleepsAndReconnectsATrickCountsOnce()
+	{
+		TrickLabels();
+		SimulatedRobot.Sleep();
+		Frames(3f);
+		Assert.True(ConnectionControlSingleton.Instance.IsInitialized);
+		int tricks = 0;
+		_tricks.TrickOccured += (sender, e) => tricks++;
+		SimulatedRobot.SendOvalNotification(1, 2, 360, 0, 0, 0.5f);
+		SimulatedRobot.SendOvalNotification(4);
+		Assert.Equal(1, tricks);
+	}
+
+	[Fact]
 	public void ATimedGameCountsDownThenShowsItsSummary()
 	{
 		StageBehaviour stage = null;
@@ -261,5 +313,32 @@ public class TricksTests : GameTest
 		Assert.Equal(next.ToString(), label.text);
 		Assert.Equal(10, stream.Tasks.Count);
 		Assert.True(completed.IsMet);
+	}
+
+	static void Trick(string notifications)
+	{
+		foreach (string notification in notifications.Split('|'))
+		{
+			SimulatedRobot.SendOvalNotification(Array.ConvertAll(notification.Split(' '), v => float.Parse(v, CultureInfo.InvariantCulture)));
+		}
+	}
+
+	[Fact]
+	public void ATrickCompletesTheCurrentTaskOnlyWhenItHasThatPart()
+	{
+		Play(() => Add<CompleteTaskOnTrickBehaviour>(new GameObject("Task"), "_trickControl", Tricks()));
+		var stream = LazySingletonBehaviour<TaskStreamBehaviour>.Instance;
+		int completed = 0;
+		stream.Completed += (sender, e) => completed++;
+		// By task: Air an aerial trick, Spin a yaw of 180, Flip a pitch of 360, Roll a roll of 180 (left), Speed a drift.
+		string[] parts = { "1 1 0 0 0 0|4", "1 2 180 0 0 0|4", "1 2 0 360 0 0|4", "1 2 0 0 -180 0|4", "6 1|6 0" };
+		for (int i = 1; i <= 10; i++)
+		{
+			int task = (int)stream.CurrentTask - 1;
+			Trick(parts[(task + 1) % 5]);
+			Assert.Equal(i - 1, completed);
+			Trick(parts[task]);
+			Assert.Equal(i, completed);
+		}
 	}
 }
