@@ -19,11 +19,11 @@ namespace Player
 	{
 		public static void Build(ConnectionControlBehaviour control)
 		{
-			GameObject menu = GameObject.Find("Menu"), bar = Prefab("MenuBar");
+			GameObject menu = GameObject.Find("Menu"), bar = Scene.FindPrefab("MenuBar");
 			Scene.Set(bar.GetComponent<ShowRootWithMenuBarDismissBehaviour>(), "_menuFlow", bar.GetComponent<MenuFlowControlBehaviour>());
-			GameObject disconnect = Prefab("DisconnectButton");
+			GameObject disconnect = Scene.FindPrefab("DisconnectButton");
 			Scene.Add<DisconnectOllieOnClickBehaviour>(disconnect, "_clickBehaviour", disconnect.GetComponent<SendEventOnClickBehaviour>());
-			GameObject sound = Prefab("SoundToggle");
+			GameObject sound = Scene.FindPrefab("SoundToggle");
 			Scene.Set(sound.GetComponent<ToggleClickBehaviour>(), "_defaultStateRunnable", sound.AddComponent<SoundToggleDefaultRunnableBehaviour>());
 			Scene.Add<ToggleColorIfSoundEnabledBehaviour>(sound, "_widget", sound.GetComponent<UIWidget>(), "_enabledColor", new Color(0f, 1f, 0f, 1f), "_disabledColor", new Color(0.5f, 0.5f, 0.5f, 1f));
 
@@ -117,14 +117,6 @@ namespace Player
 			GameObject go = Scene.Button(parent, name, x, y, 160f, 80f);
 			Scene.Label(go, name + "Label", name);
 			return go.AddComponent<SendEventOnClickBehaviour>();
-		}
-
-		/// <summary>
-		/// A prefab (or an object in one) the drive scene's builder made.
-		/// </summary>
-		static GameObject Prefab(string name)
-		{
-			return Array.Find((GameObject[])Resources.FindObjectsOfTypeAll(typeof(GameObject)), go => go.name == name);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace Player
 				"m_powerState", power, "m_connectionControl", control, "m_joystickTouch", joystick, "m_driveRobotWithJoystick", joystick.GetComponent<DriveRobotWithJoystickBehaviour>(), "_idleController", idle);
 			Scene.Add<StopSoundPlayerOnAppBackgroundBehaviour>(go, "_appLifecycle", lifecycle);
 
-			GameObject sleep = Scene.Child(Prefab("DarkBackground"), "DeepSleepNotice", 0f, -250f);
+			GameObject sleep = Scene.Child(Scene.FindPrefab("DarkBackground"), "DeepSleepNotice", 0f, -250f);
 			ShowByShowCountBehaviour count = Scene.Add<ShowByShowCountBehaviour>(sleep, "_objectToShow", Localized(sleep, "DeepSleepLabel", "DEEP_SLEEP_HINT").gameObject);
 			Scene.Add<AddShowCountIfDeepSleepBehaviour>(sleep, "_connectionMonitor", state, "_bluetoothMonitor", bluetooth, "_showCount", count);
 
@@ -51,7 +51,7 @@ namespace Player
 			Scene.Label(skip, "SkipTutorialsLabel", "Skip tutorials");
 			Scene.Add<DisableTutorialsOnEventBehaviour>(skip, "_eventMonitor", skip.AddComponent<SendEventOnClickBehaviour>());
 
-			GameObject advanced = Prefab("AdvancedSettingsPanel");
+			GameObject advanced = Scene.FindPrefab("AdvancedSettingsPanel");
 			Scene.Add<AppVersionBehaviour>(advanced, "_label", Scene.Label(advanced, "AppVersionLabel", "", 0f, 220f));
 			Scene.Add<FirmwareVersionBehaviour>(advanced, "_label", Scene.Label(advanced, "FirmwareVersionLabel", "", 0f, 180f));
 			Scene.Add<MacAddressBehaviour>(advanced, "_label", Scene.Label(advanced, "MacAddressLabel", "", 0f, 140f));
@@ -75,14 +75,14 @@ namespace Player
 		/// </summary>
 		static void Sounds(string panel, string[] forward, string back, params string[] sliders)
 		{
-			Scene.Add<MiscSounds>(Prefab(panel), "m_forwardButtons", Array.ConvertAll(forward, Click), "m_backButtons", new[] { Click(back) },
-				"m_sliders", Array.ConvertAll(sliders, name => Prefab(name).GetComponent<UISlider>()),
+			Scene.Add<MiscSounds>(Scene.FindPrefab(panel), "m_forwardButtons", Array.ConvertAll(forward, Click), "m_backButtons", new[] { Click(back) },
+				"m_sliders", Array.ConvertAll(sliders, name => Scene.FindPrefab(name).GetComponent<UISlider>()),
 				"m_forwardSound", Scene.Clip("forward"), "m_backSound", Scene.Clip("back"), "m_sliderSound", Scene.Clip("slider"));
 		}
 
 		static SendEventOnClickBehaviour Click(string name)
 		{
-			return Prefab(name).GetComponent<SendEventOnClickBehaviour>();
+			return Scene.FindPrefab(name).GetComponent<SendEventOnClickBehaviour>();
 		}
 
 		/// <summary>
@@ -92,14 +92,6 @@ namespace Player
 		{
 			byte[] macro = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Data", "IdleAnimations", name + ".txt"));
 			return new IdleAnimation { MacroTextAsset = new TextAsset(macro), Clip = Scene.Clip("idle " + name) };
-		}
-
-		/// <summary>
-		/// A prefab the drive scene's builder made.
-		/// </summary>
-		internal static GameObject Prefab(string name)
-		{
-			return Array.Find((GameObject[])Resources.FindObjectsOfTypeAll(typeof(GameObject)), go => go.name == name);
 		}
 
 		static UILabel Localized(GameObject parent, string name, string key)

@@ -37,7 +37,7 @@ namespace Player
 				Step(go, "ReplayLesson", "Replay tutorials, in the settings, plays the lessons again", skip) });
 			// The settings panel's Replay tutorials button reports to the settings stage, which ends with HelpClicked.
 			SendReportBehaviour replayed = go.AddComponent<SendReportBehaviour>();
-			GameObject replay = MiscScene.Prefab("ReplayTutorialsButton");
+			GameObject replay = Scene.FindPrefab("ReplayTutorialsButton");
 			Scene.Add<RunRunnableOnMonitorReportedBehaviour>(replay, "_monitor", replay.GetComponent<SendEventOnClickBehaviour>(),
 				"_optionalSerializedRunnable", Scene.Add<SendReportedRunnableBehaviour>(replay, "_reporter", replayed));
 			GameObject stage = Scene.Child(go, "SettingsStage");
