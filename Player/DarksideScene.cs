@@ -49,7 +49,7 @@ namespace Player
 			InfiniteDarksideNamingBehaviour naming = Scene.Add<InfiniteDarksideNamingBehaviour>(panel, "_nameInputField", field, "_responseDialogueLabel", response,
 				"_suggestionLabel", Scene.Label(panel, "DarksideSuggestionLabel", "", 0f, -20f), "_responseLocalizer", response.gameObject.AddComponent<LabelLocalizerBehavior>(),
 				"_negativeResponseKeys", new[] { "DARKSIDE_NAME_NO_1", "DARKSIDE_NAME_NO_2" }, "_positiveResponseKeys", new[] { "DARKSIDE_NAME_YES_1", "DARKSIDE_NAME_YES_2" },
-				"_suggestionPhrases", new[] { "{0} would suit me better." }, "_names", File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets", "EvilNames.txt")),
+				"_suggestionPhrases", new[] { "{0} would suit me better." }, "_names", File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "EvilNames.txt")),
 				"_acceptButton", Click(panel, field, "DarksideAcceptButton", "Accept", -120f), "_tryAgainButton", Click(panel, field, "DarksideTryAgainButton", "Try again", 120f), "_promptAudio", new[] { Scene.Clip("darkside voice") });
 			DarksideNameDialogueBehaviour dialogue = Scene.Add<DarksideNameDialogueBehaviour>(panel, "_activeDialogueLabel", Scene.Label(panel, "DarksideDialogueLabel", "", 0f, 150f), "_nameInputField", field,
 				"_dialogues", new[] { Dialog("You call me {0}?", "{0}? Hah."), Dialog("{0}, then. Again.", "Once more: {0}?") });

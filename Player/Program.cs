@@ -12,12 +12,14 @@ using UnityEngine;
 namespace Player
 {
 	/// <summary>
-	/// The scenes the code loads by name, for the Player and the tests.
+	/// The scenes the code loads by name, and the streaming assets where the build copies them, for the
+	/// Player and the tests.
 	/// </summary>
 	public static class Scenes
 	{
 		public static void RegisterAll()
 		{
+			EngineHost.SetStreamingAssetsPath(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"));
 			EngineHost.RegisterScene(BootScene.Name, BootScene.Build);
 			EngineHost.RegisterScene(DriveScene.Name, DriveScene.Build);
 			EngineHost.RegisterScene(MainMenuScene.Name, MainMenuScene.Build);
@@ -44,7 +46,6 @@ namespace Player
 			_out = Console.Out;
 			Console.SetOut(new LogSplitter(_out, Console.Error));
 			EngineHost.SetPlatform(iphone ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android, false);
-			EngineHost.SetStreamingAssetsPath(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"));
 			AudioSource.Played += (source, clip) => _out.WriteLine("sound: " + clip.name);
 			Scenes.RegisterAll();
 			EngineHost.LoadFirstScene(BootScene.Name);

@@ -228,7 +228,6 @@ public class PresentTests : GameTest
 	public void ADarksideRobotTakesOverThenAnswersTwoTypedNamesFromTheSheetAndIsNamed()
 	{
 		SimulatedRobot.IsDarkside = true;
-		EngineHost.SetStreamingAssetsPath(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"));
 		List<string> sounds = new List<string>();
 		Action<AudioSource, AudioClip> heard = (source, clip) => sounds.Add(clip.name);
 		AudioSource.Played += heard;
