@@ -107,7 +107,7 @@ namespace Player
 			Scene.Add<UpdateSummaryLabelsBehaviour>(hud, "_trickControlBehaviour", tricks, "_summaryTextLabels", new[] { Scene.Label(hud, "TrickName") }, "_summaryPointLabels", new[] { Scene.Label(hud, "TrickPoints", "", 0f, -40f) });
 			Scene.Add<UpdateChainTrickLabelBehaviour>(hud, "_label", Scene.Label(hud, "ChainLabel", "", 200f, 0f), "_trickControl", tricks);
 			Scene.Add<UpdateHighScoreLabelBehaviour>(hud, "_label", Scene.Label(hud, "HighScoreLabel", "", -200f, 0f), "_trickControl", tricks);
-			Scene.Add<MovePointsFillBehaviour>(hud, "_panel", Scene.Child(hud, "PointsFill").AddComponent<UIPanel>(), "_trickControl", tricks);
+			Scene.Add<MovePointsFillBehaviour>(hud, "_panel", Scene.Add<UIPanel>(Scene.Child(hud, "PointsFill"), "_baseClipRegion", new Vector4(0f, 0f, 40f, 200f)), "_trickControl", tricks);
 			TweenAlpha strobe = Scene.Add<TweenAlpha>(Scene.Child(hud, "Strobe"), "from", 0f, "to", 0f);
 			strobe.enabled = false;
 			Scene.Add<PointsStrobeBehaviour>(hud, "_trickController", tricks, "_alphaTween", strobe, "_flashColor", new Color(1f, 1f, 1f, 1f));

@@ -232,6 +232,14 @@ namespace Player
 					_out.WriteLine("  " + widget.name + ": alpha " + widget.alpha.ToString("0.00", CultureInfo.InvariantCulture));
 				}
 			}
+			// A clipped panel (the points bar) shows the part of its clip region that its offset leaves in view.
+			foreach (UIPanel panel in UnityEngine.Object.FindObjectsOfType<UIPanel>())
+			{
+				if (panel.baseClipRegion.w > 0f)
+				{
+					_out.WriteLine("  " + panel.name + ": fill " + (1f + panel.clipOffset.y / panel.baseClipRegion.w).ToString("0%", CultureInfo.InvariantCulture));
+				}
+			}
 		}
 
 		/// <summary>

@@ -378,9 +378,7 @@ public class SettingsController : LazySingletonBehaviour<SettingsController>, IS
 				return "Editor";
 			}
 			
-			// Indexes element 0 without checking the count, so outside the editor this needs a
-			// connected robot.
-			if( RobotProvider.Instance.ConnectedRobots[0] != null )
+			if( RobotProvider.Instance.ConnectedRobots.Count > 0 )
 			{
 				return RobotProvider.Instance.ConnectedRobots[0].ConfigurationControl.FirmwareVersion.ToString();
 			}

@@ -141,8 +141,7 @@ namespace Tricks
 		
 		private void EndTrick() 
 		{
-			// Events use a fixed score of 1; the high score check uses the trick's own score.
-			int score = 1;
+			int score = _currentTrick.Score;
 			_trickInProgress = false;
 			// The trick joins the history before listeners see it, so TrickList includes it.
 			_tricks.Add(_currentTrick);

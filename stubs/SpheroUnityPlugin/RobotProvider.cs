@@ -41,8 +41,10 @@ namespace SpheroUnityPlugin
 	public delegate void RobotSignalStrengthUpdatedDelegate(IRobot robot, int signalStrength);
 
 	/// <summary>
-	/// Discovery runs on the bridge's frame loop: one step each StepDelay seconds reports the robot's
-	/// signal, then Connecting, then Connected (the robot is in ConnectedRobots first) or Failed.
+	/// Discovery runs on the bridge's frame loop, one step each StepDelay seconds: Connecting, then
+	/// Connected (the robot is in ConnectedRobots first) or Failed, on every third step. Each step
+	/// reports the signal of the advertising robot (not connected, not connecting), wavering by a
+	/// unit around SimulatedRobot.SignalStrength from one report to the next.
 	/// Discovery stops once the robot is connected; after a failure it goes on and tries again, and
 	/// after a lost connection it starts again (a Disconnect or a sleep leaves it stopped).
 	/// </summary>
@@ -50,11 +52,14 @@ namespace SpheroUnityPlugin
 	{
 		internal const float StepDelay = 0.5f;
 
+		private static readonly int[] Waver = { 0, 1, 0, -1 };
+
 		private static RobotProvider s_instance;
 
 		private readonly List<IRobot> _connectedRobots = new List<IRobot>();
 		private bool _discovering;
 		private int _discoveryRun;
+		private int _signalReports;
 
 		public static RobotProvider Instance
 		{
@@ -165,19 +170,19 @@ namespace SpheroUnityPlugin
 				{
 					continue;
 				}
-				if (step == 0)
+				if (robot.State != RobotState.Connecting)
 				{
-					SendSignalStrength(robot, SimulatedRobot.SignalStrength);
+					SendSignalStrength(robot, SimulatedRobot.SignalStrength + Waver[_signalReports++ % Waver.Length]);
 				}
-				else if (step == 1)
+				if (step == 1)
 				{
 					ChangeState(robot, RobotState.Connecting);
 				}
-				else if (SimulatedRobot.TakeConnectionFailure())
+				else if (step == 2 && SimulatedRobot.TakeConnectionFailure())
 				{
 					ChangeState(robot, RobotState.Failed);
 				}
-				else
+				else if (step == 2)
 				{
 					_discovering = false;
 					ChangeState(robot, RobotState.Connected);

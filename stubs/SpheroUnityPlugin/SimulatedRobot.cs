@@ -32,7 +32,7 @@ namespace SpheroUnityPlugin
 		public static bool IsDarkside { get; set; }
 
 		/// <summary>
-		/// Reported once each time discovery finds the robot.
+		/// The reading discovery reports while the robot advertises, wavering by a unit around it.
 		/// </summary>
 		public static int SignalStrength { get; set; }
 

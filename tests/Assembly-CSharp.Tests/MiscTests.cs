@@ -117,22 +117,16 @@ public class MiscTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void TheDeepSleepNoticeShowsUntilTheRobotIsHeard()
+	public void TheDeepSleepHintShowsAtTheStartAndGoesOnceTheAdvertisingRobotIsHeardAgain()
 	{
-		GameObject notice = LoadScene(delegate(ConnectionControlBehaviour control)
-		{
-			GameObject go = control.gameObject;
-			GameObject label = new GameObject("DeepSleepLabel");
-			BluetoothStateMonitorBehaviour bluetooth = Add<BluetoothStateMonitorBehaviour>(go, "_lifecycleStateMonitor", go.GetComponent<AppLifecycleStateMonitorBehaviour>());
-			Add<AddShowCountIfDeepSleepBehaviour>(go, "_connectionMonitor", go.GetComponent<ConnectionStateMonitorBehaviour>(), "_bluetoothMonitor", bluetooth,
-				"_showCount", Add<ShowByShowCountBehaviour>(go, "_objectToShow", label));
-			return label;
-		});
-		Frames(1f);
-		Assert.True(notice.activeSelf);
+		Player.Scenes.RegisterAll();
+		EngineHost.LoadFirstScene(Player.BootScene.Name);
+		Frames(0.1f);
+		Assert.NotNull(GameObject.Find("DeepSleepLabel"));
 
-		SimulatedRobot.SendSignalStrength(40);
-		Assert.False(notice.activeSelf);
+		Frames(1f);
+		Assert.Null(GameObject.Find("DeepSleepLabel"));
+		Assert.False(SimulatedRobot.Robot.IsOnline);
 	}
 
 	[Fact]

@@ -110,18 +110,39 @@ public class PlayerTests : GameTest
 		Assert.Contains("[Android email] to support@robot-helpdesk.example, subject: Diagnostic Information From 0A:00:00:00:0A:01\nName: Robot-0A01\n", sent);
 	}
 
-	/// <summary>
-	/// Starts the game, opens the menu, its settings, then the advanced settings, each by a tap on its button, and taps
-	/// the button there; gives what the robot received in the second after that tap.
-	/// </summary>
-	private string TapInAdvancedSettings(string button)
+	[Fact]
+	public void TheFirmwareLabelShowsTheRobotsVersionAndNotConnectedOnceItIsDisconnected()
 	{
 		StartGame();
+		OpenAdvancedSettings();
+		Assert.Equal("1.0", GameObject.Find("FirmwareVersionLabel").GetComponent<UILabel>().text);
+
+		UICamera.Tap(GameObject.Find("DisconnectButton"));
+		Frames(1f);
+		OpenAdvancedSettings();
+		Assert.Equal("Not Connected", GameObject.Find("FirmwareVersionLabel").GetComponent<UILabel>().text);
+	}
+
+	/// <summary>
+	/// Opens the menu, its settings, then the advanced settings, each by a tap on its button.
+	/// </summary>
+	private static void OpenAdvancedSettings()
+	{
 		foreach (string name in new[] { "MenuButton", "SettingsTab", "AdvancedSettingsButton" })
 		{
 			UICamera.Tap(GameObject.Find(name));
 			Frames(0.1f);
 		}
+	}
+
+	/// <summary>
+	/// Starts the game, opens the advanced settings and taps the button there; gives what the robot received in the
+	/// second after that tap.
+	/// </summary>
+	private string TapInAdvancedSettings(string button)
+	{
+		StartGame();
+		OpenAdvancedSettings();
 		return Received(delegate
 		{
 			UICamera.Tap(GameObject.Find(button));

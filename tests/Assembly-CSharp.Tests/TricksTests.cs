@@ -315,6 +315,19 @@ public class TricksTests : GameTest
 		Assert.True(completed.IsMet);
 	}
 
+	[Fact]
+	public void ThePointsBarFillsInProportionToEachTricksScoreAgainstTheHighScore()
+	{
+		PlayerTests.StartGame();
+		Input.SetAcceleration(new Vector3(-1f, 0f, 0f));
+		Frames(1f);
+		UIPanel bar = GameObject.Find("PointsFill").GetComponent<UIPanel>();
+		Trick("1 0 360 360 0 0.5|4");
+		Assert.Equal(0f, bar.clipOffset.y);
+		Trick("1 0 360 0 0 0.5|4");
+		Assert.Equal(-100f, bar.clipOffset.y);
+	}
+
 	static void Trick(string notifications)
 	{
 		foreach (string notification in notifications.Split('|'))
