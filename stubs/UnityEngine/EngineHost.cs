@@ -69,6 +69,7 @@ namespace UnityEngine
 			Application.streamingAssetsPath = "StreamingAssets";
 			Application.targetFrameRate = -1;
 			Input.SetAcceleration(new Vector3(0f, -1f, 0f));
+			Input.ForgetKeys();
 			AndroidJavaObject.Values.Clear();
 		}
 	}

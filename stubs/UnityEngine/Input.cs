@@ -43,5 +43,8 @@ namespace UnityEngine
 		public static void SetGyroAttitude(Quaternion value) { gyro.attitude = value; }
 		public static void PressKey(KeyCode key) { _downFrames[key] = Time.frameCount + 1; }
 		public static void ReleaseKey(KeyCode key) { _upFrames[key] = Time.frameCount + 1; }
+
+		/// Frames count from 0 again after a reset, so presses from before it are forgotten.
+		internal static void ForgetKeys() { _downFrames.Clear(); _upFrames.Clear(); }
 	}
 }
