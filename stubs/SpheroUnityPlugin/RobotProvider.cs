@@ -178,14 +178,17 @@ namespace SpheroUnityPlugin
 				{
 					ChangeState(robot, RobotState.Connecting);
 				}
-				else if (step == 2 && SimulatedRobot.TakeConnectionFailure())
-				{
-					ChangeState(robot, RobotState.Failed);
-				}
 				else if (step == 2)
 				{
-					_discovering = false;
-					ChangeState(robot, RobotState.Connected);
+					if (SimulatedRobot.TakeConnectionFailure())
+					{
+						ChangeState(robot, RobotState.Failed);
+					}
+					else
+					{
+						_discovering = false;
+						ChangeState(robot, RobotState.Connected);
+					}
 				}
 				step = (step + 1) % 3;
 			}

@@ -119,9 +119,7 @@ public class MiscTests : GameTest, IDisposable
 	[Fact]
 	public void TheDeepSleepHintShowsAtTheStartAndGoesOnceTheAdvertisingRobotIsHeardAgain()
 	{
-		Player.Scenes.RegisterAll();
-		EngineHost.LoadFirstScene(Player.BootScene.Name);
-		Frames(0.1f);
+		PlayerTests.StartGame(0.1f);
 		Assert.NotNull(GameObject.Find("DeepSleepLabel"));
 
 		Frames(1f);

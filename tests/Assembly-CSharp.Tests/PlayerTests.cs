@@ -4,11 +4,15 @@ using Xunit;
 
 public class PlayerTests : GameTest
 {
-	internal static ConnectionControlSingleton StartGame()
+	/// <summary>
+	/// Starts the game from the boot scene and runs it for the seconds given (by default long enough for the robot to
+	/// connect).
+	/// </summary>
+	internal static ConnectionControlSingleton StartGame(float seconds = 5f)
 	{
 		Player.Scenes.RegisterAll();
 		EngineHost.LoadFirstScene(Player.BootScene.Name);
-		Frames(5f);
+		Frames(seconds);
 		return ConnectionControlSingleton.Instance;
 	}
 
