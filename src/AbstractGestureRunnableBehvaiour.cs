@@ -46,6 +46,7 @@ public abstract class AbstractGestureRunnableBehvaiour : MonoBehaviour
 	/// <param name="runnable"></param>
 	protected void Initialize(IGestureRunnable runnable)
 	{
+		GestureRunnable = runnable;
 		runnable.GestureStarted += new EventHandler<GestureBehaviourEventArgs>(HandleGestureStarted);
 		runnable.GestureEnded += new EventHandler<GestureBehaviourEventArgs>(HandleGestureEnded);
 	}
@@ -131,8 +132,7 @@ public abstract class AbstractGestureRunnableBehvaiour : MonoBehaviour
 	/// </summary>
 	public void EndRunnable()
 	{
-		// Uses the GestureRunnable property, which is a separate value from the runnable returned
-		// by BuildRunnable.
+		// Uses the GestureRunnable property, which is set to the runnable passed to Initialize.
 		GestureRunnable.EndGesture();
 	}
 }
