@@ -55,8 +55,9 @@ public abstract class AbstractShowRootBehaviour : MonoBehaviour
         if (_endConditions != null) {
             foreach (var behaviour in _endConditions) {
                 if (behaviour == null) {
-                    // Only logs the object name; GetNewCondition is then called on a null entry.
+                    // Logs the object name and skips the empty slot.
                     Debug.Log(gameObject.name);
+                    continue;
                 }
                 EndConditions.Add(behaviour.GetNewCondition());
             }
