@@ -34,6 +34,8 @@ namespace Behaviours
 			// The radio descriptor is set before any discovery starts.
 			_provider.SetRadioDescriptor(RadioDescriptorIdentifier.BLE_NO_USER_PROMPT);
 			_lifecycle.Backgrounded += HandleBackgrounded;
+			_lifecycle.UnBackgrounded += HandleUnBackgrounded;
+			_lifecycle.ManuallyUnBackgrounded += HandleManuallyUnBackgrounded;
 			_stateMonitor.RobotDidSleep += HandleRobotDidSleep;
 			_stateMonitor.RobotDisconnected += HandleRobotDisconnected;
 			_stateMonitor.RobotConnecting += HandleRobotConnecting;
@@ -114,6 +116,8 @@ namespace Behaviours
 			if (_lifecycle != null)
 			{
 				_lifecycle.Backgrounded -= HandleBackgrounded;
+				_lifecycle.UnBackgrounded -= HandleUnBackgrounded;
+				_lifecycle.ManuallyUnBackgrounded -= HandleManuallyUnBackgrounded;
 			}
 			if (_stateMonitor != null)
 			{
