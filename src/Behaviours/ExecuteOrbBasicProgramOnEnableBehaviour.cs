@@ -27,6 +27,8 @@ namespace Behaviours
 			if (provider != null && provider.ConnectedRobots.Count > 0)
 			{
 				_ollie = (Ollie) provider.ConnectedRobots [0];
+				_ollie.ReceivedAsyncMessage -= Ollie_ReceivedAsyncMessage;
+				_ollie.ReceivedResponse -= Ollie_ReceivedResponse;
 				_ollie.ReceivedAsyncMessage += Ollie_ReceivedAsyncMessage;
 				_ollie.ReceivedResponse += Ollie_ReceivedResponse;
 				_orbBasicControl = _ollie.OrbBasicControl;
