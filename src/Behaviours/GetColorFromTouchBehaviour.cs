@@ -55,12 +55,13 @@ namespace Behaviours
             // of the frame.
             yield return new WaitForEndOfFrame();
 
-            // A new 1x1 texture is created for every sample and is never destroyed here.
+            // A new 1x1 texture is created for every sample and destroyed once its pixel is read.
             var texture = new Texture2D(1, 1, TextureFormat.RGB24, false);
             var rect = new Rect(screenPosition.x, screenPosition.y, 1, 1);
             texture.ReadPixels(rect, 0, 0, false);
             texture.Apply();
             Color = texture.GetPixel(0, 0);
+            Destroy(texture);
 
             OnReported(EventArgs.Empty);
         }
