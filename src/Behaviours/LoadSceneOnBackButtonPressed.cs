@@ -36,6 +36,7 @@ namespace Behaviours
         {
             if (_backButton != null)
             {
+                _backButton.RemoveActionListener(HandleBackButtonPressed);
             }
         }
     }
