@@ -30,6 +30,14 @@ namespace Behaviours
 			_orientation = LazySingletonBehaviour<DeviceOrientationBehaviour>.Instance;
 			_orientation.OrientationChanged += HandleOrientationChanged;
 		}
+
+		void OnDestroy()
+		{
+			if(_orientation != null)
+			{
+				_orientation.OrientationChanged -= HandleOrientationChanged;
+			}
+		}
 		#endregion
 		
 		#region Event handlers
