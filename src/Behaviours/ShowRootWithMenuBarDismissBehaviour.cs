@@ -58,13 +58,17 @@ namespace Behaviours
 		private void HandleSettingsEnded( object sender, StageEndedEventArgs e )
 		{
 			// Only the resolution matching _startTutorialResolutionCode, HelpClicked by default,
-			// raises ReplayTutorials; any other result ends the stage silently.
+			// raises ReplayTutorials; any other result closes the menu's panels and raises ReadyToDismiss.
 			if( e.ResolutionCode == (int)_startTutorialResolutionCode )
 			{
 				if( ReplayTutorials != null )
 				{
 					ReplayTutorials( this, System.EventArgs.Empty );
 				}
+			}
+			else
+			{
+				_menuFlow.DismissAll();
 			}
 		}
 		
