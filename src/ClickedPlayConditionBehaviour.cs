@@ -23,6 +23,7 @@ public class ClickedPlayConditionBehaviour : AbstractPresentationPlayConditionBe
   /// Resubscribes here because the click handler removed itself when it fired.
   /// </summary>
   public override void ResetState () {
+    _clickBehaviour.Clicked -= HandleClicked;
     _clickBehaviour.Clicked += HandleClicked;
     IsMet = false;
   }
