@@ -62,6 +62,7 @@ public class ConditionalLockOrientationAfterPresentationBehaviour : MonoBehaviou
     UnRegisterConditions ();
     _presentation.Ended -= HandleEnded;
     _presentation.Started -= HandleStarted;
+    _resetTutorials.ReadyToReplayTutorials -= HandleReadyToReplayTutorials;
   }
 
   void HandleStarted (object sender, EventArgs e) {
