@@ -86,7 +86,9 @@ public class ConditionalPlayPresentationBehaviour : MonoBehaviour {
 
   void UnregisterConditions () {
     foreach (AbstractPresentationPlayConditionBehaviour condition in _conditions) {
-      condition.PlayConditionMet -= HandlePlayConditionMet;
+      if (condition != null) {
+        condition.PlayConditionMet -= HandlePlayConditionMet;
+      }
     }
   }
 }
