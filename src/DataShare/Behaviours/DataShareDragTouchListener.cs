@@ -88,6 +88,7 @@ namespace DataShare.Behaviours
             var byteY = GetByteFromFloat(normY);
 
             _driving = true;
+            _normalizedPosition = e.NormalizedTouchPosition;
 
             if(_dataShare != null)
 			{   
