@@ -40,8 +40,9 @@ namespace DataShare.Behaviours
 
             if(_trickControl != null)
             {
-                // Subscribed on each sharing enable, so repeated enables send each name several
-                // times.
+                // Re-subscribed on each sharing enable; the previous subscription is removed first,
+                // so each name is sent once.
+                _trickControl.TrickOccured -= HandleTrickOccured;
                 _trickControl.TrickOccured += HandleTrickOccured;
             }
         }
