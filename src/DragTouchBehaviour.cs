@@ -94,9 +94,11 @@ public class DragTouchBehaviour : MonoBehaviour, IDragTouchReporter
 
 	void OnDestroy()
 	{
-		// Removes a lock on destroy even when no touch is held, which can take away a lock this
-		// object never added.
-		OrientationBehaviour.RemoveLockCount();
+		// Removes the lock on destroy only when a touch is still held.
+		if (_pressed)
+		{
+			OrientationBehaviour.RemoveLockCount();
+		}
 
 		OrientationBehaviour.OrientationChanged -= new EventHandler<OrientationChangedEventArgs>(HandleOrientationChanged);
 	}
@@ -338,6 +340,8 @@ public class DragTouchBehaviour : MonoBehaviour, IDragTouchReporter
 		_worldPlanePosition = GetWorldTouchPosition();
 		_normalizedPosition = GetNormalizedTouchPosition(_worldPlanePosition);
 		_initialPosition = GetScaledTouchPosition(_normalizedPosition);
+		_lastPosition = _initialPosition;
+		_velocityDistance = 0;
 
 		// Paired with the RemoveLockCount in ResetTouch.
 		OrientationBehaviour.AddLockCount();
@@ -362,7 +366,7 @@ public class DragTouchBehaviour : MonoBehaviour, IDragTouchReporter
 	/// <returns></returns>
 	private bool ShouldHandleTouch()
 	{
-		return _trackedTouch == UICamera.currentTouchID;
+		return _pressed && _trackedTouch == UICamera.currentTouchID;
 	}
 
 	/// <summary>
@@ -388,9 +392,11 @@ public class DragTouchBehaviour : MonoBehaviour, IDragTouchReporter
 	/// </summary>
 	private void ResetTouch()
 	{
-		// The lock is removed even when no touch is pressed, as when EndTouches is called with no
-		// touch held.
-		OrientationBehaviour.RemoveLockCount();
+		// The lock is removed only when a touch is pressed.
+		if (_pressed)
+		{
+			OrientationBehaviour.RemoveLockCount();
+		}
 
 		// Saved before the reset so listeners still get the final delta.
 		Vector2 delta = _touchDelta;
