@@ -17,6 +17,11 @@ public class EnableObjectDuringOrientationBehaviour : MonoBehaviour
         _orientationBehaviour = LazySingletonBehaviour<DeviceOrientationBehaviour>.Instance;
         _orientationBehaviour.OrientationChanged += HandleOrientationChanged;
     }
+
+    private void OnDestroy()
+    {
+        _orientationBehaviour.OrientationChanged -= HandleOrientationChanged;
+    }
        
     private void HandleOrientationChanged(object sender, OrientationChangedEventArgs e)
     {
