@@ -7,6 +7,7 @@ namespace EndlessMode.Behaviours
     {
 
         UILabel _label;
+        TaskStreamBehaviour _stream;
 
         void Awake()
         {
@@ -14,7 +15,8 @@ namespace EndlessMode.Behaviours
 
             // Subscribed in Awake and filled in Start, so the label follows the head of the task
             // queue.
-            LazySingletonBehaviour<TaskStreamBehaviour>.Instance.Completed += HandleCompleted;
+            _stream = LazySingletonBehaviour<TaskStreamBehaviour>.Instance;
+            _stream.Completed += HandleCompleted;
         }
 
         void Start()
@@ -24,6 +26,10 @@ namespace EndlessMode.Behaviours
 
         void OnDestroy()
         {
+            if (_stream != null)
+            {
+                _stream.Completed -= HandleCompleted;
+            }
         }
 
         void HandleCompleted(object sender, EventArgs e)
