@@ -172,7 +172,6 @@ namespace GameMode
 			Tricks.Add(trick);
 
 			Score += trick.Score;
-			AirTime += trick.AirTime;
 			TotalTime += trick.Time;
 
 			if (trick.Switched)
@@ -181,9 +180,11 @@ namespace GameMode
 
 			}
 
-			// Only aerial tricks are counted here, while TotalTime also includes ground tricks.
+			// Only aerial tricks are counted here and add air time, while TotalTime also includes
+			// ground tricks.
 			if (trick.Type == Trick.TrickType.Aerial)
 			{
+				AirTime += trick.AirTime;
 				AerialTrickCount++;
 			}
 		}

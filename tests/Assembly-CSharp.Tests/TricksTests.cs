@@ -225,6 +225,9 @@ public class TricksTests : GameTest
 		Assert.Null(GameObject.Find("Clock"));
 		Assert.Equal("Total Tricks: 1", Text("_trickCountLabel"));
 		Assert.Equal("Total Score: 720", Text("_totalScoreLabel"));
+		// A ground trick has no air time.
+		Assert.Equal("Air Time: 0", Text("_airTimeLabel"));
+		Assert.Equal("Average Air Time: 0", Text("_averageAirTimeLabel"));
 		Assert.Equal("\nHighest Scoring Trick: \n360 Flip", Text("_highestScoreTrickLabel"));
 	}
 
