@@ -27,7 +27,10 @@ public class GameObjectOrientationBehaviour : MonoBehaviour
             if (_orientationBehaviour == null)
             {
                 _orientationBehaviour = LazySingletonBehaviour<DeviceOrientationBehaviour>.Instance;
-                RotateObject(_orientationBehaviour.LastGoodOrientation);
+                if (_currentObject != null)
+                {
+                    RotateObject(_orientationBehaviour.LastGoodOrientation);
+                }
             }
             return _orientationBehaviour;
         }
