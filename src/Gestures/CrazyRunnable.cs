@@ -200,6 +200,7 @@ namespace Gestures
 				// next update.
 				ResetCrazyValues();
 				OvalMessageQueue.SendOval(OvalHelper.GetEndCrazyString());
+				OvalMessageQueue.ClearUnqueuedOval();
 
 				SendEndGestureEvent();
 			}
