@@ -133,6 +133,7 @@ namespace Gestures
 		{
 			if (ShouldEnd())
 			{
+				_state = GestureState.Idle;
 				_runnable.EndGesture();
 
 				if (GestureEnded != null)
