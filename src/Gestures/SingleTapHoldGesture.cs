@@ -38,7 +38,7 @@ public class SingleTapHoldGesture : IGesture
 	public void EvaluateTouchStarted (PositionEventArgs e)
 	{
 		// Only the first touch is counted; further touches before a release are ignored.
-		if(_touchCount < 1)
+		if(_touchCount < 1 && _state != GestureState.Started)
 		{
 			_currentTime = _fixedTime;
 			_touchCount++;
