@@ -93,7 +93,7 @@ public class GetColorFromTouchHSBBehaviour : AbstractMonitorBehaviour
         if (_collider.radius < mag)
         {
             var offsetNormal = offset /mag;
-            localPosition = (_collider.center + offsetNormal) * _collider.radius;
+            localPosition = _collider.center + offsetNormal * _collider.radius;
         }
 
         _puck.transform.localPosition = localPosition;
@@ -114,6 +114,7 @@ public class GetColorFromTouchHSBBehaviour : AbstractMonitorBehaviour
         texture.ReadPixels(rect, 0, 0, false);
         texture.Apply();
         this.Color = texture.GetPixel(0, 0);
+        Destroy(texture);
         _color = HSBColor.FromColor(this.Color);
         // Setting Color above already reset _color from the pixel, so the slider brightness is
         // applied again here.
