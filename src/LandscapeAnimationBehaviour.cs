@@ -35,4 +35,9 @@ public class LandscapeAnimationBehaviour : MonoBehaviour
 	{
 		_animationObject.SetActive(shouldBeActive);
 	}
+	
+	void OnDestroy()
+	{
+		_orientationBehaviour.OrientationChanged -= HandleOrientationChanged;
+	}
 }
