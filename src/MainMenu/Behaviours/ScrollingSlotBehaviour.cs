@@ -181,12 +181,12 @@ namespace MainMenu.Behaviours
         }
 
         /// <summary>
-        /// A release counts as a tap only when a collider was hit at touch start and the drag delta
-        /// stays under the threshold; everything else snaps.
+        /// A release counts as a tap only when a slot item's collider was hit at touch start and the
+        /// drag delta stays under the threshold; everything else snaps.
         /// </summary>
         private void HandleTouchEnded(object sender, PositionEventArgs e)
         {
-            if (_touchedCollider == null)
+            if (_touchedCollider == null || _touchedCollider.GetComponent<ScrollingSlotItemBehaviour>() == null)
             {
                 _scrollingSlot.Snap();
             }
