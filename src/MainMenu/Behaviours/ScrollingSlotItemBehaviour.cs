@@ -99,6 +99,7 @@ namespace MainMenu.Behaviours
 
 		public void Snap(int destination)
 		{
+			StopScroll();
 			_animateRoutine = StartCoroutine(AnimateToPosition(destination));
 
 			// fire our zoom / pressed animation
