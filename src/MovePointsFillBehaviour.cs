@@ -52,9 +52,9 @@ public class MovePointsFillBehaviour : MonoBehaviour
 	void HandleTrickOccured (object sender, TrickEventArgs e)
 	{
 		float score = e.CurrentScore;
-		// With _highScore 0 a positive score gives infinity, which is clamped to 1, a full fill; a
-		// zero score gives NaN, which the clamps pass through.
-		float ratio = score / (float)_highScore;
+		// Until a high score is known, the default first high score is used as the reference.
+		int highScore = _highScore > 0 ? _highScore : _defaultFirstHighscore;
+		float ratio = highScore > 0 ? score / (float)highScore : 0f;
 		ratio = ratio < 0 ? 0 : ratio;
 		ratio = ratio > 1 ? 1 : ratio;
 		
