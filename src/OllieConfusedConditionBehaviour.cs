@@ -25,6 +25,8 @@ public class OllieConfusedConditionBehaviour : AbstractPresentationPlayCondition
   [SerializeField]
   private float _delayAfterTrickTutorial = 10.0f;
 
+  private Coroutine _delayRoutine;
+
   void Awake () {
     _joystick.PositionChanged += HandlePositionChanged;
     _clickDismissable.Ended += HandleReadyToDismiss;
@@ -60,15 +62,21 @@ public class OllieConfusedConditionBehaviour : AbstractPresentationPlayCondition
     if (_canRecieveDrive) {
       _joystick.PositionChanged -= HandlePositionChanged;
       _canRecieveDrive = false;
-      StartCoroutine (ShowAfterDelay ());
+      _delayRoutine = StartCoroutine (ShowAfterDelay ());
     }
   }
 
   /// <summary>
-  /// Adds every handler again without removing first, so a handler that has not fired yet gets
-  /// attached twice.
+  /// Removes and then adds every handler again, so each handler is attached exactly once.
   /// </summary>
   public override void ResetState () {
+    if (_delayRoutine != null) {
+      StopCoroutine (_delayRoutine);
+      _delayRoutine = null;
+    }
+    _joystick.PositionChanged -= HandlePositionChanged;
+    _clickDismissable.Ended -= HandleReadyToDismiss;
+    _trickModePresentation.Ended -= HandleEnded;
     _joystick.PositionChanged += HandlePositionChanged;
     _clickDismissable.Ended += HandleReadyToDismiss;
     _trickModePresentation.Ended += HandleEnded;
@@ -78,7 +86,7 @@ public class OllieConfusedConditionBehaviour : AbstractPresentationPlayCondition
   }
 
   /// <summary>
-  /// Not stopped on reset, so a pending delay can still mark the condition met after ResetState.
+  /// Stopped on reset, so a pending delay cannot mark the condition met after ResetState.
   /// </summary>
   IEnumerator ShowAfterDelay () {
     yield return new WaitForSeconds (_delayAfterTrickTutorial);
