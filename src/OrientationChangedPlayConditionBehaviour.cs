@@ -27,6 +27,7 @@ public class OrientationChangedPlayConditionBehaviour : AbstractPresentationPlay
 	/// </summary>
 	public override void ResetState () {
 		_orientation = LazySingletonBehaviour<DeviceOrientationBehaviour>.Instance;
+		_orientation.OrientationChanged -= HandleOrientationChanged;
 		_orientation.OrientationChanged += HandleOrientationChanged;
 		IsMet = false;
 	}
