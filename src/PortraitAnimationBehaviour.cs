@@ -23,6 +23,11 @@ public class PortraitAnimationBehaviour : MonoBehaviour
 	void Start()
 	{
 	}
+	
+	void OnDestroy()
+	{
+		_orientationBehaviour.OrientationChanged -= HandleOrientationChanged;
+	}
 	#endregion
 	
 	private void HandleOrientationChanged (object sender, OrientationChangedEventArgs e)
