@@ -57,8 +57,8 @@ public class PowerStateMonitorBehaviour : MonoBehaviour
     }
 
     /// <summary>
-    /// UnregisterEvents also drops the Initialized and Backgrounded subscriptions, so after one
-    /// backgrounding no new connection reattaches a monitor.
+    /// Drops only the current monitor; the Initialized and Backgrounded subscriptions are kept, so
+    /// a new connection reattaches a monitor.
     /// </summary>
     void HandleBackgrounded(object sender, System.EventArgs e)
     {
@@ -99,19 +99,19 @@ public class PowerStateMonitorBehaviour : MonoBehaviour
     }
 
     /// <summary>
-    /// UnregisterEvents removes this object from _connectionControl.Initialized as well, so only
-    /// the first initialization attaches a monitor; a null monitor throws at the subscription.
+    /// Any previous monitor is detached first; every initialization attaches its monitor, and a
+    /// null monitor throws at the subscription.
     /// </summary>
     void SetPowerStateMonitor(IPowerStateMonitor monitor)
     {
-        UnregisterEvents();
+        if (_monitor != null) _monitor.PowerStateUpdated -= HandlePowerStateUpdated;
         _monitor = monitor;
         _monitor.PowerStateUpdated += HandlePowerStateUpdated;
     }
 
     void ShutdownMonitor()
     {
-        UnregisterEvents();
+        if (_monitor != null) _monitor.PowerStateUpdated -= HandlePowerStateUpdated;
         _monitor = null;
     }
 
