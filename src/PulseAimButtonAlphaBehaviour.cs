@@ -70,7 +70,9 @@ public class PulseAimButtonAlphaBehaviour : MonoBehaviour
 	
 	void HandleGyroLimitExceeded (object sender, GyroLimitExceededEventArgs e)
 	{
-		_fastAlphaTween.style = UITweener.Style.Loop;
+		_fastAlphaTween.enabled = false;
+
+		_slowAlphaTween.style = UITweener.Style.Loop;
 		_slowAlphaTween.PlayForward();
 	}
 	#endregion
