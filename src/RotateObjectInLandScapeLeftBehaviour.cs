@@ -18,6 +18,14 @@ public class RotateObjectInLandScapeLeftBehaviour : MonoBehaviour
 		_orientation = LazySingletonBehaviour<DeviceOrientationBehaviour>.Instance;
 		_orientation.OrientationChanged += HandleOrientationChanged;
 	}
+
+	void OnDestroy ()
+	{
+		if(_orientation != null)
+		{
+			_orientation.OrientationChanged -= HandleOrientationChanged;
+		}
+	}
 	
 	#endregion
 
