@@ -57,9 +57,9 @@ namespace Score
 		
 		public void ResetHighScore()
 		{
-			// The event that follows still carries the in-memory HighScore, which this does not
-			// change.
+			// The event that follows carries the HighScore read back from storage after the reset.
 			ScoreStorage.ResetHighScore();
+			HighScore = ScoreStorage.GetHighScore();
 			
 			SendScoreEvent();
 		}
