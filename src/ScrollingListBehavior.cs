@@ -40,6 +40,8 @@ public abstract class ScrollingListBehavior<T, V> : MonoBehaviour
         // Reset before and after the rebuild so new rows are laid out and shown from the top.
         _scrollView.ResetPosition();
         _items.Clear();
+        foreach (V oldView in _itemViews) { if (oldView != null) Destroy(oldView.gameObject); }
+        _itemViews.Clear();
         _items.AddRange(items);
 
         ListChanged();
@@ -89,8 +91,8 @@ public abstract class ScrollingListBehavior<T, V> : MonoBehaviour
     }
 
     private V GetNewItemView(Vector2 itemPosition) {
-        // Each row is a fresh copy; views already in _itemViews are kept, so repeated SetItems
-        // calls add rows without removing old ones.
+        // Each row is a fresh copy; SetItems destroys the previous rows before new ones are
+        // built.
         V itemView = (V)Instantiate(m_itemViewPrototype);
         itemView.transform.parent = transform;
         PositionItemView(itemPosition, itemView);

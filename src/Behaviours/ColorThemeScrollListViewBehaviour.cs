@@ -14,7 +14,7 @@ namespace Behaviours
         private get { return _themes; }
         set {
             _themes = value;
-            // Each assignment adds rows; the base class never clears earlier views.
+            // Each assignment rebuilds the rows; the base class destroys earlier views first.
             ShowListItems();
         }
     }
