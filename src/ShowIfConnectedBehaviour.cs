@@ -17,11 +17,13 @@ public class ShowIfConnectedBehaviour : MonoBehaviour
 
     void Awake()
 	{
-		// Both fields are used without null checks, so a scene without a firmware updater throws
-		// here.
+		// The state monitor is used without a null check; the firmware updater is optional.
 		_stateMonitor.RobotConnected += HandleRobotConnected;
 
-		_firmwareUpdater.FirmwareIsGood += HandleFirmwareIsGood;
+		if(_firmwareUpdater != null)
+		{
+			_firmwareUpdater.FirmwareIsGood += HandleFirmwareIsGood;
+		}
 	}
 
 	void OnDestroy()
