@@ -285,7 +285,7 @@ public class SoundPlayer : LazySingletonBehaviour<SoundPlayer>, ISoundPlayer
 			}
 			
 			//Wait for the next frame
-			yield return new WaitForSeconds(increment);
+			yield return null;
 		}
 		
 		// Destroy is called even if the source was already destroyed during the fade.
