@@ -11,11 +11,15 @@ public class StageEndedPlayConditionBehaviour : AbstractPresentationPlayConditio
     private ConditionResolution _expectedResolution;
 
     /// <summary>
-    /// Unsubscribes as well, so a reset condition stays unmet until something subscribes again.
+    /// Subscribes again, so a reset condition can be met by a later stage end.
     /// </summary>
     public override void ResetState ()
     {
         this.UnregisterStageEnded();
+        if (this._stage != null)
+        {
+            this._stage.Stage.Ended += HandleEnded;
+        }
         this.IsMet = false;
     }
 
