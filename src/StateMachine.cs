@@ -54,10 +54,9 @@ public class StateMachine<T>
 
     public void DelayedStateSwitch(State<T> state, float delay)
     {
-        // This compares the pending state with the current one, not the incoming state. When the
-        // pending state is already current, any pending switch is cancelled and the request is
-        // dropped.
-        if (m_stateToEnter == m_currentState)
+        // When the requested state is already current, any pending switch is cancelled and the
+        // request is dropped.
+        if (state == m_currentState)
         {
             CancelDelayedStateSwitch();
             return;
