@@ -75,7 +75,8 @@ namespace StuntCam.Behaviours
 				
 				// Example Json value: "2013-07-05T14:31:06.706Z"
 				DateTime endDate = DateTime.ParseExact (result["end"].ToString (),
-					"yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.CurrentCulture);
+					"yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture,
+					System.Globalization.DateTimeStyles.AssumeUniversal);
 				
 				string prizeName = result["prize_name"].ToString ();
 				
