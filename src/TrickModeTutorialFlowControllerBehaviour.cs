@@ -46,8 +46,8 @@ public class TrickModeTutorialFlowControllerBehaviour : MonoBehaviour
 
         if(_summaryAnimation != null)
         {
-            // Subscribed here and again before each play, so the summary handler may be attached
-            // twice.
+            // Subscribed here; SwipeMoveEnded removes it before adding it again, so the summary
+            // handler is attached once.
             _summaryAnimation.AnimationEnded += HandleSummaryEnded;
         }
 
@@ -211,6 +211,7 @@ public class TrickModeTutorialFlowControllerBehaviour : MonoBehaviour
         _summaryLabel.SetSummaryLabelText ("SUPER SPIN TRICK!");
         // Re-subscribing here lets the summary still report after an earlier end removed the
         // handler.
+        _summaryAnimation.AnimationEnded -= HandleSummaryEnded;
         _summaryAnimation.AnimationEnded += HandleSummaryEnded;
         _summaryAnimation.Play ();
     }
@@ -219,8 +220,7 @@ public class TrickModeTutorialFlowControllerBehaviour : MonoBehaviour
     {
         if (_summaryAnimation != null)
         {
-            // Removes one subscription; a second one left from Awake would call this again and
-            // raise Ended twice.
+            // Removes the single subscription, so Ended is raised once per play.
             _summaryAnimation.AnimationEnded -= HandleSummaryEnded;
         }
 
