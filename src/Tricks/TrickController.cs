@@ -272,7 +272,7 @@ namespace Tricks
 				StartDriftTrick();
 				SendTrickEvent();
 			}
-			else if ((int)status == (int)DriftStatus.DriftEnded)
+			else if ((int)status == (int)DriftStatus.DriftEnded && ShouldEndTrick())
 			{
 				EndDriftTrick();
 			}
