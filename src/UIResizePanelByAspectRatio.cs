@@ -30,9 +30,9 @@ public class UIResizePanelByAspectRatio : MonoBehaviour {
 
         var baseclipRegion = m_panel.baseClipRegion;
 
-        // The left edge is set to half the width, negated, so the clip region is centred. For
-        // example, a width of 480 gives x = -240.
-        baseclipRegion.x = -m_widthRatio / 2;
+        // The centre is set to zero, so the clip region is centred. For
+        // example, a width of 480 spans x = -240 to 240.
+        baseclipRegion.x = 0;
         baseclipRegion.z = m_widthRatio;
         
         m_panel.baseClipRegion = baseclipRegion;
