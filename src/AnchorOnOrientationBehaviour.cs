@@ -51,6 +51,14 @@ public class AnchorOnOrientationBehaviour : MonoBehaviour
 		_orientation.OrientationChanged += HandleOrientationChanged;
     }
 
+    private void OnDestroy()
+    {
+		if (_orientation != null)
+		{
+			_orientation.OrientationChanged -= HandleOrientationChanged;
+		}
+    }
+
 	private void Start()
 	{
 		// The bounds are measured once; later changes to the parent's size are not picked up.

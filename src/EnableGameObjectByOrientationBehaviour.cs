@@ -26,6 +26,14 @@ public class EnableGameObjectByOrientationBehaviour : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (_orientation != null)
+        {
+            _orientation.OrientationChanged -= HandleOrientationChanged;
+        }
+    }
+
     private void Start()
     {
         // Applies the starting orientation, since no change event fires for it.

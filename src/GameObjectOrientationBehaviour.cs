@@ -41,6 +41,14 @@ public class GameObjectOrientationBehaviour : MonoBehaviour
         OrientationBehaviour.OrientationChanged += HandleOrientationChanged;
     }
 
+    private void OnDestroy()
+    {
+        if (_orientationBehaviour != null)
+        {
+            _orientationBehaviour.OrientationChanged -= HandleOrientationChanged;
+        }
+    }
+
     void HandleOrientationChanged(object sender, OrientationChangedEventArgs e)
     {
         // Skips the turn while either object is inactive; OnEnable catches up from the last good

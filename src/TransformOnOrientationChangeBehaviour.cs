@@ -41,6 +41,13 @@ public class TransformOnOrientationChangeBehaviour : MonoBehaviour
 		_orientationBehaviour.OrientationChanged += HandleOrientationChanged;
 	}
 
+	private void OnDestroy ()
+	{
+		if (_orientationBehaviour != null) {
+			_orientationBehaviour.OrientationChanged -= HandleOrientationChanged;
+		}
+	}
+
 	/// <summary>
 	/// Handles the orientation changed event.
 	/// </summary>

@@ -72,6 +72,10 @@ public class TweenWhenDraggingBehaviour : MonoBehaviour
 				dragTouchBehaviour.TouchEnded -= HandleTouchEnded;
 			}
 		}
+
+		if (_orientationBehaviour != null) {
+			_orientationBehaviour.OrientationChanged -= HandleOrientationChanged;
+		}
 	}
 
 	/// <summary>

@@ -23,6 +23,14 @@ namespace Behaviours
 			_orientation = LazySingletonBehaviour<DeviceOrientationBehaviour>.Instance;
 			_orientation.OrientationChanged += HandleOrientationChanged;
 		}
+
+		void OnDestroy()
+		{
+			if(_orientation != null)
+			{
+				_orientation.OrientationChanged -= HandleOrientationChanged;
+			}
+		}
 		
 		#endregion
 		
