@@ -56,8 +56,9 @@ namespace DataShare.Behaviours
 
             if(_trickControl != null)
             {
-                // Trick events are subscribed only once sharing is on; a second enable adds the
-                // handler twice.
+                // Trick events are subscribed only once sharing is on; the previous subscription is
+                // removed first, so a second enable does not add the handler twice.
+                _trickControl.TrickOccured -= HandleTrickOccured;
                 _trickControl.TrickOccured += HandleTrickOccured;
             }
         }

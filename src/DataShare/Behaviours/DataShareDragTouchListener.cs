@@ -60,6 +60,9 @@ namespace DataShare.Behaviours
 
             if(_dragTouch != null)
             {
+                _dragTouch.TouchStarted -= HandleTouchStarted;
+                _dragTouch.PositionChanged -= HandlePositionChanged;
+                _dragTouch.TouchEnded -= HandleTouchEnded;
                 _dragTouch.TouchStarted += HandleTouchStarted;
                 _dragTouch.PositionChanged += HandlePositionChanged;
                 _dragTouch.TouchEnded += HandleTouchEnded;

@@ -53,6 +53,8 @@ namespace DataShare.Behaviours
 
             if(_trickControl != null)
             {
+                _trickControl.TrickStarted -= HandleTrickStarted;
+                _trickControl.TrickOccured -= HandleTrickOccured;
                 _trickControl.TrickStarted += HandleTrickStarted;
                 _trickControl.TrickOccured += HandleTrickOccured;
             }
