@@ -31,11 +31,12 @@ public class PresentationNotPlayedPlayConditionBehaviour : AbstractPresentationP
     }
 
     /// <summary>
-    /// Calling this twice without a start in between subscribes twice.
+    /// Calling this twice without a start in between still subscribes once.
     /// </summary>
     public override void ResetState ()
     {
         this.IsMet = true;
+        this._presentation.Started -= HandlePresentationStarted;
         this._presentation.Started += HandlePresentationStarted;
     }
 }

@@ -43,10 +43,12 @@ public class PresentationPlayedConditionBehaviour : AbstractPresentationPlayCond
 
     public override void ResetState()
     {
-        // Resetting twice before a start adds the handler twice, and the condition then fires
-        // twice.
+        // The handler is removed before it is added, so resetting twice before a start attaches it
+        // once; pending delayed meets are cancelled, so a reset condition is not met later.
+        this._presentation.Started -= HandlePresentationStarted;
         this._presentation.Started += HandlePresentationStarted;
         this.IsMet = false;
+        this.StopAllCoroutines();
     }
 
     private IEnumerator MeetConditionAfterDelay()

@@ -29,6 +29,7 @@ public class ReplayTutorialsSelectedPlayConditionBehaviour : AbstractPresentatio
 
     public override void ResetState()
     {
+        _resetTutorials.ReadyToReplayTutorials -= HandleReadyToReplayTutorials;
         _resetTutorials.ReadyToReplayTutorials += HandleReadyToReplayTutorials;
 
         IsMet = false;
