@@ -16,6 +16,14 @@ public class ReplayTutorialsSelectedPlayConditionBehaviour : AbstractPresentatio
         _resetTutorials.ReadyToReplayTutorials += HandleReadyToReplayTutorials;
     }
 
+    private void OnDestroy()
+    {
+        if (_resetTutorials != null)
+        {
+            _resetTutorials.ReadyToReplayTutorials -= HandleReadyToReplayTutorials;
+        }
+    }
+
     private void HandleReadyToReplayTutorials(object sender, EventArgs e)
     {
         // Unsubscribing makes the condition fire only once; ResetState subscribes again so it can
