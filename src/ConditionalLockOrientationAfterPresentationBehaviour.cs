@@ -123,7 +123,9 @@ public class ConditionalLockOrientationAfterPresentationBehaviour : MonoBehaviou
 
     if (_conditions != null) {
       foreach (AbstractPresentationPlayConditionBehaviour condition in _conditions) {
-        condition.ResetState ();
+        if (condition != null) {
+          condition.ResetState ();
+        }
       }
     }
 

@@ -23,16 +23,19 @@ public class ConditionalPlayPresentationBehaviour : MonoBehaviour {
   }
 
   /// <summary>
-  /// Unlike registration, these loops do not skip null entries, and they assume both arrays are
-  /// assigned.
+  /// Like registration, these loops skip null entries; they assume both arrays are assigned.
   /// </summary>
   public void ResetConditions () {
     _played = false;
     foreach (AbstractPresentationPlayConditionBehaviour precondition in _preconditions) {
-      precondition.ResetState ();
+      if (precondition != null) {
+        precondition.ResetState ();
+      }
     }
     foreach (AbstractPresentationPlayConditionBehaviour condition in _conditions) {
-      condition.ResetState ();
+      if (condition != null) {
+        condition.ResetState ();
+      }
     }
     RegisterConditions ();
     _presentation.Reset ();

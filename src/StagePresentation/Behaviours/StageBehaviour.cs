@@ -81,14 +81,16 @@ namespace StagePresentation.Behaviours {
 		}
 
 		/// <summary>
-		/// Each condition behaviour produces a fresh condition instance; a null array is skipped,
-		/// but a null element would throw.
+		/// Each condition behaviour produces a fresh condition instance; a null array or element is
+		/// skipped.
 		/// </summary>
 		private void AddPreConditions() {
 			if (_preconditions != null) {
 				foreach (AbstractConditionBehaviour condition in _preconditions) {
-					ICondition newCondition = condition.GetNewCondition();
-					Stage.AddPrecondition(newCondition);
+					if (condition != null) {
+						ICondition newCondition = condition.GetNewCondition();
+						Stage.AddPrecondition(newCondition);
+					}
 				}
 			}
 		}
@@ -96,8 +98,10 @@ namespace StagePresentation.Behaviours {
 		private void AddStartConditions() {
 			if (_startConditions != null) {
 				foreach (AbstractConditionBehaviour condition in _startConditions) {
-					ICondition newCondition = condition.GetNewCondition();
-					Stage.AddStartCondition(newCondition);
+					if (condition != null) {
+						ICondition newCondition = condition.GetNewCondition();
+						Stage.AddStartCondition(newCondition);
+					}
 				}
 			}
 		}
@@ -105,8 +109,10 @@ namespace StagePresentation.Behaviours {
 		private void AddEndConditions() {
 			if (_endConditions != null) {
 				foreach (AbstractConditionBehaviour condition in _endConditions) {
-					ICondition newCondition = condition.GetNewCondition();
-					Stage.AddEndCondition(newCondition);
+					if (condition != null) {
+						ICondition newCondition = condition.GetNewCondition();
+						Stage.AddEndCondition(newCondition);
+					}
 				}
 			}
 		}
