@@ -17,8 +17,16 @@ namespace Behaviours
 
         void Start()
         {
-            // Never removed, so this stays on the consumer stack until a back press pops it.
+            // Stays on the consumer stack until a back press pops it or this object is destroyed.
             _backButton.AddActionListener (HandleBackButtonPressed);
+        }
+
+        void OnDestroy()
+        {
+            if (_backButton != null)
+            {
+                _backButton.RemoveActionListener (HandleBackButtonPressed);
+            }
         }
 
         void HandleBackButtonPressed ()

@@ -67,6 +67,11 @@ namespace Behaviours
             {
                 _stateMonitor.RobotDidSleep -= HandleRobotDidSleep;
             }
+
+            if (_backButton != null)
+            {
+                _backButton.RemoveActionListener(HandleBackPressed);
+            }
         }
 
         private static void FinishAndroidActivity()

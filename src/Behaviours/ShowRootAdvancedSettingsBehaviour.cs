@@ -51,6 +51,14 @@ namespace Behaviours
 			_systemBackButtonPressed.AddActionListener( SendBackButtonClickedEvent );
 		}
 
+		private void OnDestroy()
+		{
+			if( _systemBackButtonPressed != null )
+			{
+				_systemBackButtonPressed.RemoveActionListener( SendBackButtonClickedEvent );
+			}
+		}
+
 		private void HandleBackButtonClicked( object sender, System.EventArgs e )
 		{
 			SendBackButtonClickedEvent();
