@@ -21,6 +21,7 @@ namespace Behaviours
 			{
 				// The cast throws if the first robot is not an Ollie.
 				_ollie = (Ollie) provider.ConnectedRobots [0];
+				_ollie.ReceivedResponse -= HandleRobotReceivedResponse;
 				_ollie.ReceivedResponse += HandleRobotReceivedResponse;
 				_orbBasicControl = _ollie.OrbBasicControl;
 				if (_orbBasicControl != null)
