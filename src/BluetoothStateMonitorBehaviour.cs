@@ -56,8 +56,8 @@ public class BluetoothStateMonitorBehaviour : MonoBehaviour, IBluetoothStateMoni
 
 	private void StartRequestLoop(float pollTime)
 	{
-		// Only the latest coroutine handle is kept; starting twice leaves an earlier loop that
-		// StopRequestLoop cannot stop.
+		// Only the latest coroutine handle is kept, so an earlier loop is stopped first.
+		StopRequestLoop();
 		_requestAfterDelay = StartCoroutine(RequestStateAfterDelay(pollTime));
 	}
 
