@@ -27,6 +27,7 @@ public class MenusTests : GameTest
 			GameObject slots = Child(root, "Slots");
 			slots.transform.localPosition = new Vector3(0f, 0f, 10f);
 			drive = Button(slots, "DriveItem", 0f, 0f, 280f, 280f);
+			Button(slots, "Backdrop", 0f, -250f, 600f, 100f);
 			var context = new MenuContext { HighlightMessage = "Drive", BackgroundTween = Child(drive, "Background").AddComponent<TweenAlpha>(),
 				LoadLevelRunnable = Add<LoadLevelRunnableBehaviour>(drive, "_levelToLoad", "DriveScene", "_loadAsync", true) };
 			var item = Add<ScrollingSlotItemBehaviour>(drive, "_context", context, "_buttonSprite", drive.AddComponent<UISprite>(), "_iconSprite", drive.AddComponent<UISprite>());
@@ -43,6 +44,8 @@ public class MenusTests : GameTest
 		((ScrollingSlotBehaviour)UnityEngine.Object.FindObjectOfType(typeof(ScrollingSlotBehaviour))).AnimateOverAllItems();
 		Frames(1f);
 
+		// A tap on the row's backdrop, off the items, only snaps the row.
+		Tap("Backdrop");
 		Tap(drive);
 
 		Assert.True(driveSceneBuilt);
@@ -85,6 +88,25 @@ public class MenusTests : GameTest
 	}
 
 	[Fact]
+	public void OnceASceneLoaderIsGoneTheBackKeyReachesTheListenerBeforeIt()
+	{
+		bool consumed = false;
+		GameObject loader = null;
+		Build(() =>
+		{
+			LazySingletonBehaviour<BackButtonPressedBehaviour>.Instance.AddActionListener(() => consumed = true);
+			loader = Add<LoadSceneOnBackButtonPressed>(new GameObject("Loader"), "_levelToLoad", "MainMenuScene").gameObject;
+		});
+		UnityEngine.Object.Destroy(loader);
+		Input.PressKey(KeyCode.Escape);
+		Frames(0.1f);
+		Input.ReleaseKey(KeyCode.Escape);
+		Frames(0.1f);
+
+		Assert.True(consumed);
+	}
+
+	[Fact]
 	public void TheSoundToggleSilencesTheSounds()
 	{
 		GameObject toggle = null;
@@ -110,6 +132,23 @@ public class MenusTests : GameTest
 		{
 			AudioSource.Played -= count;
 		}
+	}
+
+	[Fact]
+	public void ALoopingSoundWithNoFadeTimeIsGoneWithItsObject()
+	{
+		AudioListener listener = null;
+		GameObject hum = null;
+		Build(() =>
+		{
+			listener = new GameObject("Listener").AddComponent<AudioListener>();
+			hum = Add<PlaySoundOnStart>(new GameObject("Hum"), "m_clip", Clip("hum"), "m_loop", true, "m_newAudioSource", true, "m_fadeOut", true).gameObject;
+		});
+		Assert.True(listener.GetComponent<AudioSource>().isPlaying);
+		UnityEngine.Object.Destroy(hum);
+		Frames(0.5f);
+
+		Assert.True(listener.GetComponent<AudioSource>() == null);
 	}
 
 	[Fact]

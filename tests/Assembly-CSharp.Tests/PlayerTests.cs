@@ -55,6 +55,20 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void APauseWhileTheRobotIsSoughtStopsDiscoveryAndTheResumeStartsItAgain()
+	{
+		StartGame(0.3f);
+
+		EngineHost.Pause(true);
+		Frames(3f);
+		Assert.False(SimulatedRobot.Robot.IsOnline);
+		EngineHost.Pause(false);
+		Frames(5f);
+
+		Assert.True(SimulatedRobot.Robot.IsOnline);
+	}
+
+	[Fact]
 	public void ARobotWhoseConnectionIsLostIsFoundAgainAndTheConnectionInitializedAgain()
 	{
 		ConnectionControlSingleton connection = StartGame();

@@ -260,6 +260,8 @@ public class PresentTests : GameTest
 	public void AMinuteAfterTheAimAndDriveLessonsTheTrickModeTutorialRunsFromThePromptToItsSummary()
 	{
 		PlayerTests.StartGame();
+		int ended = 0;
+		((TrickModeTutorialFlowControllerBehaviour)UnityEngine.Object.FindObjectOfType(typeof(TrickModeTutorialFlowControllerBehaviour))).Ended += (sender, e) => ended++;
 		Frames(60f);
 		Assert.Null(GameObject.Find("TrickModePrompt(Clone)"));
 		Frames(10f);
@@ -279,6 +281,7 @@ public class PresentTests : GameTest
 		}
 
 		Assert.Equal("SUPER SPIN TRICK!", GameObject.Find("TrickName").GetComponent<UILabel>().text);
+		Assert.Equal(1, ended);
 	}
 
 	[Fact]

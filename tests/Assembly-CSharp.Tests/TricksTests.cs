@@ -149,6 +149,22 @@ public class TricksTests : GameTest
 	}
 
 	[Fact]
+	public void ADoubleTapOnTheTrickPadEndsOnceThoughAllGesturesAreEndedAfterIt()
+	{
+		PlayerTests.StartGame();
+		GestureAreaBehaviour pad = GameObject.Find("TrickPad").GetComponent<GestureAreaBehaviour>();
+		int ended = 0;
+		pad.GestureBehaviourEnded += (sender, e) => ended++;
+		UICamera.Tap(pad.gameObject);
+		Frames(0.1f);
+		UICamera.Tap(pad.gameObject);
+		Frames(0.1f);
+		Assert.Equal(1, ended);
+		pad.EndGestures();
+		Assert.Equal(1, ended);
+	}
+
+	[Fact]
 	public void TrickNotificationsShowTheNamedTrickWithItsPointsAndRaiseTheHighScore()
 	{
 		TrickLabels();
@@ -267,6 +283,20 @@ public class TricksTests : GameTest
 		SimulatedRobot.SendOvalNotification(6, 1);
 		SimulatedRobot.SendOvalNotification(6, 0);
 		Assert.Equal("Drift", Text("TrickName"));
+	}
+
+	[Fact]
+	public void ADriftEndWithNoDriftRunningIsNoTrick()
+	{
+		TrickLabels();
+		int tricks = 0;
+		_tricks.TrickOccured += (sender, e) => tricks++;
+		SimulatedRobot.SendOvalNotification(6, 0);
+		Assert.Equal(0, tricks);
+		SimulatedRobot.SendOvalNotification(6, 1);
+		SimulatedRobot.SendOvalNotification(6, 0);
+		SimulatedRobot.SendOvalNotification(6, 0);
+		Assert.Equal(1, tricks);
 	}
 
 	[Fact]
