@@ -62,6 +62,7 @@ public class ConditionalLockOrientationAfterPresentationBehaviour : MonoBehaviou
     UnRegisterConditions ();
     _presentation.Ended -= HandleEnded;
     _presentation.Started -= HandleStarted;
+    _resetTutorials.ReadyToReplayTutorials -= HandleReadyToReplayTutorials;
   }
 
   void HandleStarted (object sender, EventArgs e) {
@@ -122,7 +123,9 @@ public class ConditionalLockOrientationAfterPresentationBehaviour : MonoBehaviou
 
     if (_conditions != null) {
       foreach (AbstractPresentationPlayConditionBehaviour condition in _conditions) {
-        condition.ResetState ();
+        if (condition != null) {
+          condition.ResetState ();
+        }
       }
     }
 

@@ -27,7 +27,10 @@ public class GameObjectOrientationBehaviour : MonoBehaviour
             if (_orientationBehaviour == null)
             {
                 _orientationBehaviour = LazySingletonBehaviour<DeviceOrientationBehaviour>.Instance;
-                RotateObject(_orientationBehaviour.LastGoodOrientation);
+                if (_currentObject != null)
+                {
+                    RotateObject(_orientationBehaviour.LastGoodOrientation);
+                }
             }
             return _orientationBehaviour;
         }
@@ -36,6 +39,14 @@ public class GameObjectOrientationBehaviour : MonoBehaviour
     private void Awake()
     {
         OrientationBehaviour.OrientationChanged += HandleOrientationChanged;
+    }
+
+    private void OnDestroy()
+    {
+        if (_orientationBehaviour != null)
+        {
+            _orientationBehaviour.OrientationChanged -= HandleOrientationChanged;
+        }
     }
 
     void HandleOrientationChanged(object sender, OrientationChangedEventArgs e)

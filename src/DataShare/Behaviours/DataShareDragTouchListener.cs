@@ -60,6 +60,9 @@ namespace DataShare.Behaviours
 
             if(_dragTouch != null)
             {
+                _dragTouch.TouchStarted -= HandleTouchStarted;
+                _dragTouch.PositionChanged -= HandlePositionChanged;
+                _dragTouch.TouchEnded -= HandleTouchEnded;
                 _dragTouch.TouchStarted += HandleTouchStarted;
                 _dragTouch.PositionChanged += HandlePositionChanged;
                 _dragTouch.TouchEnded += HandleTouchEnded;
@@ -88,6 +91,7 @@ namespace DataShare.Behaviours
             var byteY = GetByteFromFloat(normY);
 
             _driving = true;
+            _normalizedPosition = e.NormalizedTouchPosition;
 
             if(_dataShare != null)
 			{   
