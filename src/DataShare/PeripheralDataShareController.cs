@@ -38,7 +38,7 @@ namespace DataShare
 			byte[] message = { (acceptRequest ? (byte) 1 : (byte) 0) };
 			if (_peripheralManager != null)
 			{
-				_peripheralManager.SendMessage (5, message);
+				_peripheralManager.SendMessage ((byte)ByteMessageKeys.PermissionResponse, message);
 			}
 			// A refusal is reported as DataSharingDisabled at once, without waiting for the link
 			// to drop.

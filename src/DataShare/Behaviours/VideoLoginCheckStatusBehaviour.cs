@@ -86,11 +86,11 @@ namespace DataShare.Behaviours
 			if (_dataShareable != null)
 			{
 				DebugLogManager.Log (Tag + "Sharing Data", DebugLogManager.LogLevel.Info);
-				// Keys 6, 7 and 8 carry the user id, robot name and robot address; the central
-				// must use the same numbers.
-				_dataShareable.BroadcastToCentral (6, preparedUserId);
-				_dataShareable.BroadcastToCentral (7, preparedOllieName);
-				_dataShareable.BroadcastToCentral (8, preparedOllieMacAddress);
+				// The user id, robot name and robot address go under their own keys; the central
+				// must use the same keys.
+				_dataShareable.BroadcastToCentral ((byte)ByteMessageKeys.VideoUserId, preparedUserId);
+				_dataShareable.BroadcastToCentral ((byte)ByteMessageKeys.RobotName, preparedOllieName);
+				_dataShareable.BroadcastToCentral ((byte)ByteMessageKeys.RobotMacAddress, preparedOllieMacAddress);
 			}
 		}
 

@@ -37,9 +37,9 @@ namespace StagePresentation.Behaviours
 
         private void HandleReceivedData (object sender, ReceivedMessageEventArgs e)
         {
-            // Key 4 carries the display name, which is decoded with the platform's default
-            // encoding.
-            if(e.Key == 4)
+            // The DeviceName key carries the display name, which is decoded with the platform's
+            // default encoding.
+            if(e.Key == (byte)ByteMessageKeys.DeviceName)
             {
                 string nameStr = System.Text.Encoding.Default.GetString(e.Value);
 

@@ -105,11 +105,11 @@ namespace StagePresentation.Behaviours
 			{
                 DebugLogManager.Log("VideoLoginCheckStatusBehaviour+Sharing Data", DebugLogManager.LogLevel.Info);
                 
-                // Keys 6, 7 and 8 carry the user id, robot name and address in that order, so the
-                // receiver must use the same keys.
-                _dataShareable.BroadcastToCentral(6, nameByteArray);
-                _dataShareable.BroadcastToCentral(7, ollieNameArray);
-                _dataShareable.BroadcastToCentral(8, bluetoothArray);
+                // The user id, robot name and address go under their own keys, so the receiver
+                // must use the same keys.
+                _dataShareable.BroadcastToCentral((byte)ByteMessageKeys.VideoUserId, nameByteArray);
+                _dataShareable.BroadcastToCentral((byte)ByteMessageKeys.RobotName, ollieNameArray);
+                _dataShareable.BroadcastToCentral((byte)ByteMessageKeys.RobotMacAddress, bluetoothArray);
             }
         }
         

@@ -4,7 +4,8 @@ using SpheroUnityPlugin.ByteKeyValueShare;
 namespace StagePresentation.Conditions 
 {
 	/// <summary>
-	/// Becomes met when a received message carries key 12; messages with any other key are ignored.
+	/// Becomes met when a received message carries the CameraManCancelled key; messages with any
+	/// other key are ignored.
 	/// </summary>
 	public class OnStuntCamCancelled : AbstractCondition
     {
@@ -17,7 +18,7 @@ namespace StagePresentation.Conditions
 
         void HandleReceivedData (object sender, ReceivedMessageEventArgs e)
         {
-			if (e.Key == 12)
+			if (e.Key == (byte)ByteMessageKeys.CameraManCancelled)
 			{
 				Evaluate();
 			}
