@@ -288,8 +288,7 @@ public class AssetManager : LazySingletonBehaviour<AssetManager>
     
     private void UpdateAtlasesWP8()
     {
-        int hRes = (int)(Screen.height);
-        SetToVRes(hRes);
+        SetToVRes(Screen.height);
     }
     
     private IEnumerator DEBUGPrintSubroutine()

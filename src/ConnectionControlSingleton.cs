@@ -267,9 +267,7 @@ public class ConnectionControlSingleton : SingletonBehaviour<ConnectionControlSi
 	{
 		if (_ollie != null)
 		{
-			AsyncMessage.AsyncId asyncId = AsyncMessage.AsyncId.Diagnostics;
-			Type typeFromHandle = typeof(L1DiagnosticsMessage);
-			AsyncMessageFactory.RegisterAsyncMessageType(asyncId, typeFromHandle);
+			AsyncMessageFactory.RegisterAsyncMessageType(AsyncMessage.AsyncId.Diagnostics, typeof(L1DiagnosticsMessage));
 		}
 	}
 

@@ -14,7 +14,7 @@ public class InstantiatePrefabs : MonoBehaviour
         {
             // The instance is created with this entry's parent. With a null parent it stays at the
             // root.
-            var usePrefab = GameUtils.Instantiate(parent, prefab);
+            GameUtils.Instantiate(parent, prefab);
         }
     }
 

@@ -136,12 +136,12 @@ namespace Drive
 		#region Private Methods
 		
 		/// <summary>
-		/// Maps scale 0..1 to 5000..1500. For example, 0.5 gives 3250. 3500 is _maxPyd minus
-		/// _minPyd. Scales above 1 go below _minPyd.
+		/// Maps scale 0..1 to 5000..1500. For example, 0.5 gives 3250. Scales above 1 go below
+		/// _minPyd.
 		/// </summary>
 		private int GetHandlingScaleValue(float scale)
 		{	
-			int pydRange = 3500;
+			int pydRange = _maxPyd - _minPyd;
 			
 			float pydScaled = scale * pydRange;
 			

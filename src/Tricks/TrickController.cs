@@ -272,7 +272,7 @@ namespace Tricks
 				StartDriftTrick();
 				SendTrickEvent();
 			}
-			else if ((int)status == (int)DriftStatus.DriftEnded && ShouldEndTrick())
+			else if (status == DriftStatus.DriftEnded && ShouldEndTrick())
 			{
 				EndDriftTrick();
 			}

@@ -67,7 +67,7 @@ namespace StuntCam.Behaviours
 				Dictionary<string, object> result = ((List<object>)challengeJson["result"])[0] as Dictionary<string, object>;
 				Dictionary<string, object> type = result["challengetype"] as Dictionary<string, object>;
 				
-				DebugLogManager.Log ("GetWeeklyChallengeBehaviour+Type: Name = " + (string)type["name"].ToString(),
+				DebugLogManager.Log ("GetWeeklyChallengeBehaviour+Type: Name = " + type["name"].ToString(),
 					DebugLogManager.LogLevel.Info, 1);
 				
 				string name = result["name"].ToString ();
