@@ -52,10 +52,10 @@ public class AimOllieOneTouchBehaviour : MonoBehaviour {
 	#region Private Methods
 
 	private void HandleAimResumed (object sender, AimingEventArgs e) {
-		float _resumedAngle = e.CurrentAngle;
+		float resumedAngle = e.CurrentAngle;
 		// For example, paused at 1.0 rad and resumed at 1.5 rad adds 0.5, so later angles are
 		// shifted back by 0.5.
-		float delta = _resumedAngle - _pausedAngle;
+		float delta = resumedAngle - _pausedAngle;
 		
         _correction += delta;
 		DebugLogManager.Log("AimOllieOneTouchBehaviour+HandleAimResumed: correction: " + _correction, DebugLogManager.LogLevel.Info);

@@ -43,12 +43,12 @@ public class FlipAnchorByOrientationBehavior : MonoBehaviour
         SetAnchor(_currentOrientation);
     }
 
-    void SetAnchor(DeviceOrientation _currentOrientation)
+    void SetAnchor(DeviceOrientation orientation)
     {
         // The first matching entry wins; later duplicates for the same orientation are ignored.
         for (int i = 0; i < _mappingDataList.Count; i++)
         {
-            if (_currentOrientation == _mappingDataList[i].Orientation){
+            if (orientation == _mappingDataList[i].Orientation){
                 Vector3 newScale = Vector3.one;
                 // The world position is saved and then written back as a local position; these
                 // match only under an untransformed parent.

@@ -170,9 +170,9 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 	{
 		// The controller of an earlier initialization is let go, so each trick counts once.
 		ReleaseTrickController();
-		GridNameStrategy _nameStrategy = GetNameStrategy();
+		GridNameStrategy nameStrategy = GetNameStrategy();
 		// Goes through the TrickControl setter so the stored mode applies at once.
-		TrickControl = new TrickController(ovalControl, _scoreController, _nameStrategy, _scoreStrategy.GetScoreStrategy())
+		TrickControl = new TrickController(ovalControl, _scoreController, nameStrategy, _scoreStrategy.GetScoreStrategy())
 		{
 			MovementControl = _movementController
 		};
@@ -185,7 +185,7 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 	GridNameStrategy GetNameStrategy()
 	{
 		// The last two arguments are passed as null, as the strategy keeps neither.
-		GridNameStrategy _nameStrategy = new GridNameStrategy(
+		GridNameStrategy nameStrategy = new GridNameStrategy(
 			_trickNameBehaviour.BaseTrickNames, 
 			_trickNameBehaviour.CountAdjectives,
 			_trickNameBehaviour.HeightAdjectives,
@@ -201,7 +201,7 @@ public class TrickControlBehaviour : MonoBehaviour, ITrickMonitor
 			StalledTrickName = _trickNameBehaviour.StallTrickName,
 			DriftTrickName = _trickNameBehaviour.DriftTrickName
 		};
-		return _nameStrategy;
+		return nameStrategy;
 	}
 	
 	void SendTrickControlInitializedEvent ()

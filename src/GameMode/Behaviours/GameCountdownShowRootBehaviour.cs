@@ -11,9 +11,9 @@ namespace GameMode.Behaviours
         /// <summary>
         /// Hands the game to the clock, which then shows its remaining time.
         /// </summary>
-        public override void OnGameSet(Game _game)
+        public override void OnGameSet(Game game)
         {
-            _countdown.Game = _game;
+            _countdown.Game = game;
         }
     }
 }

@@ -10,10 +10,10 @@ namespace GameMode.Behaviours
         /// <summary>
         /// Shows the current score at once, then follows each ScoreUpdated.
         /// </summary>
-        public override void OnGameSet(Game _game)
+        public override void OnGameSet(Game game)
         {
-            _game.ScoreUpdated += HandleScoreUpdated;
-            _label.text = _game.Score.ToString();
+            game.ScoreUpdated += HandleScoreUpdated;
+            _label.text = game.Score.ToString();
         }
 
         void HandleScoreUpdated(object sender, Game.ScoreUpdatedEventArgs e)

@@ -5,7 +5,7 @@ namespace GameMode.Behaviours
     {
         private Game _game;
 
-        public abstract void OnGameSet(Game _game);
+        public abstract void OnGameSet(Game game);
 
         public Game Game
         {
