@@ -202,10 +202,10 @@ public class DragCalibrateBehaviour : MonoBehaviour, IAimReporter {
 			return;
 		}
 		
-		float worldAngle = GetRadianAngleOffset();
+		float currentAngle = GetRadianAngleOffset();
 
 		if(AimUpdated != null) {
-			AimUpdated(this, new AimingEventArgs{CurrentAngle = worldAngle});
+			AimUpdated(this, new AimingEventArgs{CurrentAngle = currentAngle});
 		}
 	}
 	

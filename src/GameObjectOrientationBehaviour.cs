@@ -92,7 +92,7 @@ public class GameObjectOrientationBehaviour : MonoBehaviour
     {
         // Taken from world rotation but later written back as world rotation, keeping X and Y
         // unchanged.
-        Vector3 currentOrientationZ = _currentObject.transform.rotation.eulerAngles;
+        Vector3 eulerAngles = _currentObject.transform.rotation.eulerAngles;
 
         // Orientations whose mode is unsupported leave the rotation unchanged; face up and down
         // never rotate.
@@ -100,28 +100,28 @@ public class GameObjectOrientationBehaviour : MonoBehaviour
         {
             if (orientation == DeviceOrientation.Portrait)
             {
-                currentOrientationZ.z = 0;
-                _currentObject.transform.rotation = Quaternion.Euler(currentOrientationZ);
+                eulerAngles.z = 0;
+                _currentObject.transform.rotation = Quaternion.Euler(eulerAngles);
             }
 
             if (orientation == DeviceOrientation.PortraitUpsideDown)
             {
-                currentOrientationZ.z = 180;
-                _currentObject.transform.rotation = Quaternion.Euler(currentOrientationZ);
+                eulerAngles.z = 180;
+                _currentObject.transform.rotation = Quaternion.Euler(eulerAngles);
             }
         }
         if (_supportLandscape)
         {
             if (orientation == DeviceOrientation.LandscapeLeft)
             {
-                currentOrientationZ.z = 270;
-                _currentObject.transform.rotation = Quaternion.Euler(currentOrientationZ);
+                eulerAngles.z = 270;
+                _currentObject.transform.rotation = Quaternion.Euler(eulerAngles);
             }
 
             if (orientation == DeviceOrientation.LandscapeRight)
             {
-                currentOrientationZ.z = 90;
-                _currentObject.transform.rotation = Quaternion.Euler(currentOrientationZ);
+                eulerAngles.z = 90;
+                _currentObject.transform.rotation = Quaternion.Euler(eulerAngles);
             }
 
         }

@@ -59,8 +59,8 @@ public class GestureAreaBehaviour : MonoBehaviour
 	private void InitializeWithEmptyDriveStrategy()
 	{
 		var messageQueue = new OvalMessageQueue();
-		var behaviour = new AutoHeadingAdjuster(LazySingletonBehaviour<SettingsController>.Instance, new UnityGyro());
-		var controller = new MovementController(new EmptyDriveStrategy(), behaviour, 0.1f);
+		var headingAdjuster = new AutoHeadingAdjuster(LazySingletonBehaviour<SettingsController>.Instance, new UnityGyro());
+		var controller = new MovementController(new EmptyDriveStrategy(), headingAdjuster, 0.1f);
 		
 		Initialize(messageQueue, controller);
 	}

@@ -38,8 +38,8 @@ public class ShowWhenLowBatteryBehaviour : MonoBehaviour {
     SetActiveByState(e.PowerState);
   }
 
-  private void SetActiveByState(BatteryState e) {
-    gameObject.SetActive(e == BatteryState.Low);
+  private void SetActiveByState(BatteryState state) {
+    gameObject.SetActive(state == BatteryState.Low);
   }
   #endregion
 }

@@ -99,8 +99,8 @@ public class VersionChecker : MonoBehaviour
         //to avoid false positives during first load on device
         if (requiredVersion > m_currentVersion && !enterpriseLocal)
         {
-            var url2 = parsed[platformPrefix + "url"] as string;
-            if (url2 == null)
+            var updateUrl = parsed[platformPrefix + "url"] as string;
+            if (updateUrl == null)
             {
                 Debug.Log("VersionChecker: Error parsing update URL key");
                 m_loadingVersion = false;
@@ -126,7 +126,7 @@ public class VersionChecker : MonoBehaviour
                 NewVersionAvailable(this, new NewAppVersionAvailableEventArgs() {
                     CurrentVersion = m_currentVersion,
                     NewVersion = requiredVersion,
-                    UpdateURL = url2,
+                    UpdateURL = updateUrl,
                     Required = isReq
                 });
         }

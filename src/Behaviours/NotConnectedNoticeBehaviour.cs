@@ -39,7 +39,7 @@ namespace Behaviours
         void Awake()
         {
             _stateMonitor.RobotConnecting += HandleRobotConnecting;
-            _stateMonitor.RobotConnected += HandleInitialized;
+            _stateMonitor.RobotConnected += HandleRobotConnected;
             _stateMonitor.RobotDisconnected += HandleRobotDisconnected;
         }
 
@@ -53,7 +53,7 @@ namespace Behaviours
             if (_stateMonitor != null)
             {
                 _stateMonitor.RobotConnecting -= HandleRobotConnecting;
-                _stateMonitor.RobotConnected -= HandleInitialized;
+                _stateMonitor.RobotConnected -= HandleRobotConnected;
                 _stateMonitor.RobotDisconnected -= HandleRobotDisconnected;
             }
         }
@@ -70,7 +70,7 @@ namespace Behaviours
             _label.text = _connectingText;
         }
 
-        void HandleInitialized(object sender, System.EventArgs e)
+        void HandleRobotConnected(object sender, System.EventArgs e)
         {
             _label.text = _connectedText;
             // Each connect starts another coroutine; a disconnect within _dismissDelay does not

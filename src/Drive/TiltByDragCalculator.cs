@@ -66,8 +66,8 @@ namespace Drive
             // The tilt is negated and spans half the range either way; with a range of 30, a full
             // drag gives -15.
             float half = range / 2.0f * -1;
-            float xTilt = scale * half;
-            return xTilt;
+            float tilt = scale * half;
+            return tilt;
         }
 
         private Vector2 GetScaledTilt(float magnitude, Vector2 gradient)

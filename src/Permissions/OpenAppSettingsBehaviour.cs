@@ -11,13 +11,13 @@ namespace Permissions
             Debug.Log("[OpenSettingsBehaviour] OpenAppSettings 1");
 
 #if UNITY_ANDROID
-            using(AndroidJavaClass jajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using(AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using(AndroidJavaObject jao = jajc.GetStatic<AndroidJavaObject>("currentActivity"))
+                using(AndroidJavaObject currentActivity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
                     Debug.Log("[OpenSettingsBehaviour] OpenAppSettings 2");
 
-                    string packageName = jao.Call<string>("getPackageName");
+                    string packageName = currentActivity.Call<string>("getPackageName");
 
                     using(AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri"))
                     {
@@ -29,7 +29,7 @@ namespace Permissions
                                 intentObject.Call<AndroidJavaObject>("addCategory", "android.intent.category.DEFAULT");
 
                                 intentObject.Call<AndroidJavaObject>("setFlags", 0x10000000); // flag: Intent.FLAG_ACTIVITY_NEW_TASK (must be included when calling startActivity from outside an activity
-                                jao.Call("startActivity", intentObject);
+                                currentActivity.Call("startActivity", intentObject);
                             }
                         }
                     }

@@ -13,9 +13,9 @@ namespace StagePresentation
         private IView _view;
         private float _fixedTime;
 
-        public Stage(IView proximityView)
+        public Stage(IView view)
         {
-            _view = proximityView;
+            _view = view;
         }
 
         /// <summary>
