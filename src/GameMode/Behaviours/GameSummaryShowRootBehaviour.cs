@@ -57,7 +57,7 @@ namespace GameMode.Behaviours
 			// not 12.
 			_averageScoreLabel.text = "Average Score: " + (summary.Score / (float)summary.Tricks.Count);
 			_airTimeLabel.text = "Air Time: " + summary.AirTime;
-			_averageAirTimeLabel.text = "Average Air Time: " + (summary.AerialTrickCount > 0 ? summary.AirTime / (float)summary.AerialTrickCount : 0f);
+			_averageAirTimeLabel.text = "Average Air Time: " + (summary.AerialTrickCount > 0 ? summary.AirTime / summary.AerialTrickCount : 0f);
 			_switchCountLabel.text = "Switches: " + summary.Switches;
 
 			_highestScoreTrickLabel.text = "\nHighest Scoring Trick: \n" + summary.HighestScoringTrickName;
