@@ -104,14 +104,17 @@ public class PowerStateMonitorBehaviour : MonoBehaviour
     /// </summary>
     void SetPowerStateMonitor(IPowerStateMonitor monitor)
     {
-        if (_monitor != null) _monitor.PowerStateUpdated -= HandlePowerStateUpdated;
+        ShutdownMonitor();
         _monitor = monitor;
         _monitor.PowerStateUpdated += HandlePowerStateUpdated;
     }
 
     void ShutdownMonitor()
     {
-        if (_monitor != null) _monitor.PowerStateUpdated -= HandlePowerStateUpdated;
+        if (_monitor != null)
+        {
+            _monitor.PowerStateUpdated -= HandlePowerStateUpdated;
+        }
         _monitor = null;
     }
 
