@@ -21,7 +21,7 @@ namespace EndlessMode.Behaviours
 
         void Start()
         {
-            _label.text = LazySingletonBehaviour<TaskStreamBehaviour>.Instance.CurrentTask.ToString();
+            _label.text = _stream.CurrentTask.ToString();
         }
 
         void OnDestroy()
@@ -36,7 +36,7 @@ namespace EndlessMode.Behaviours
         {
             // Completed fires after the old task is dequeued, so CurrentTask is already the next
             // task.
-            _label.text = LazySingletonBehaviour<TaskStreamBehaviour>.Instance.CurrentTask.ToString();
+            _label.text = _stream.CurrentTask.ToString();
         }
     }
 }
