@@ -242,8 +242,6 @@ namespace Drive
         {
             if(_aiming == false)
             {
-                _aiming = true;
-
                 //If we're in switch mode, switch back to forward
                 //for aiming.  Otherwise, the drive strategy
                 //will freak out since negative speeds aren't
@@ -252,6 +250,9 @@ namespace Drive
                 {
                     Switch = false;
                 }
+
+                // Set after the switch reset, whose drive would otherwise end this aim at once.
+                _aiming = true;
 
                 // DriveStarted is raised here without setting _driving, so the next Drive call
                 // raises it again.

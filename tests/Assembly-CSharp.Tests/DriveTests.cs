@@ -295,9 +295,14 @@ public class DriveTests : GameTest
 
 		Assert.Contains("robot <- drive(270, -165);", Sent(() => controller.Switch = true));
 		Assert.Contains("robot <- drive(0, -41);", Drive(0f, -0.55f));
+		int aimsEnded = 0;
+		controller.AimModeEnded += (sender, e) => aimsEnded++;
 		string aim = Sent(() => controller.StartAim());
 		Assert.False(controller.Switch);
 		Assert.Contains("robot <- drive(180, 41);\nrobot <- startAim();", aim);
+		Assert.Equal(0, aimsEnded);
+		Drive(0f, 0.55f);
+		Assert.Equal(1, aimsEnded);
 	}
 
 	[Fact]
