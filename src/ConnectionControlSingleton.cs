@@ -367,6 +367,8 @@ public class ConnectionControlSingleton : SingletonBehaviour<ConnectionControlSi
 	{
 		_ollie = null;
 		MovementControl = null;
+		// Scene relays started before the next connection wait for it instead of relaying these nulls.
+		IsInitialized = false;
 		if (_messageQueue != null)
 		{
 			// Unsent entries are cleared before the queue is dismissed and released.

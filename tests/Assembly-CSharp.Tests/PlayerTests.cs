@@ -38,6 +38,7 @@ public class PlayerTests : GameTest
 		EngineHost.Pause(false);
 		Frames(0.1f);
 		Assert.False(SimulatedRobot.Robot.IsOnline);
+		Assert.False(connection.IsInitialized);
 		Frames(5f);
 
 		Assert.True(connection != null);
