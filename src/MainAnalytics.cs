@@ -468,10 +468,6 @@ public class MainAnalytics : MonoBehaviour {
         m_connected = false;
         m_aimNeeded = false;
         m_lowBattery = false;
-
-        // This removes the component after the session end is sent. OnDestroy then unsubscribes
-        // every handler, so "SessionEnd" is logged at most once per instance.
-        Destroy(this);
     }
 
     void OnDestroy()

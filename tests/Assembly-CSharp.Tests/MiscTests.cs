@@ -223,6 +223,14 @@ public class MiscTests : GameTest, IDisposable
 		EngineHost.Pause(true);
 		Frames(0.1f);
 		Assert.Single(FlurryAndroid.Log, entry => entry.StartsWith("event SessionEnd"));
+
+		// The next backgrounding ends the next session too.
+		EngineHost.Pause(false);
+		Frames(0.1f);
+		FlurryAndroid.Log.Clear();
+		EngineHost.Pause(true);
+		Frames(0.1f);
+		Assert.Single(FlurryAndroid.Log, entry => entry.StartsWith("event SessionEnd"));
 	}
 
 	/// <summary>
