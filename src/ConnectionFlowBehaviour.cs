@@ -210,6 +210,11 @@ public class ConnectionFlowBehaviour : MonoBehaviour
     {
         // Serialized references can already be destroyed when this object is torn down, so each is
         // checked before unsubscribing.
+        if(_spheroBridge != null)
+        {
+            _spheroBridge.ApplicationBackgroundStateChanged -= SpheroBridge_ApplicationBackgroundStateChanged;
+        }
+
         if(_connectionState != null)
         {
             _connectionState.SignalStrengthUpdated -= HandleSignalStrengthUpdated;

@@ -139,6 +139,19 @@ public class ConnectTests : GameTest
 	}
 
 	[Fact]
+	public void OnceTheFlowIsGoneABackgroundingLeavesTheConnectionStateAlone()
+	{
+		EngineHost.SetPlatform(RuntimePlatform.IPhonePlayer, false);
+		Start();
+		Frames(6f);
+		Object.Destroy(_flow);
+		Frames(0.1f);
+
+		EngineHost.Pause(true);
+		Assert.Equal(Connection.ConnectionState.Connected, ((ConnectionStateMonitorBehaviour)_control.ConnectionStateMonitor).ConnectionState);
+	}
+
+	[Fact]
 	public void AnOldFirmwareIsUpdatedWhileTheMinigameShowsThenTheCompleteAndLinkedScreensFollow()
 	{
 		SimulatedRobot.FirmwareVersion = "0.9";
