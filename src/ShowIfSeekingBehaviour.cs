@@ -21,9 +21,8 @@ public class ShowIfSeekingBehaviour : MonoBehaviour
 
 	void Start()
 	{
-		// Awake checks _stateMonitor for null but this line does not, so a missing monitor throws
-		// here.
-		if(_stateMonitor.ConnectionState == ConnectionState.Seeking)
+		// With no monitor, as in Awake, nothing reports seeking, so the object is hidden.
+		if(_stateMonitor != null && _stateMonitor.ConnectionState == ConnectionState.Seeking)
 		{
 			gameObject.SetActive(true);
 		}
