@@ -148,7 +148,7 @@ public class ConnectTests : GameTest
 		Frames(0.1f);
 
 		EngineHost.Pause(true);
-		Assert.Equal(Connection.ConnectionState.Connected, ((ConnectionStateMonitorBehaviour)_control.ConnectionStateMonitor).ConnectionState);
+		Assert.Equal(Connection.ConnectionState.Connected, _control.ConnectionStateMonitor.ConnectionState);
 	}
 
 	[Fact]
